@@ -1,0 +1,20 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace TMS.Client.Views.CF
+{
+    /// <summary>
+    /// OrganizationListPage.xaml 的交互逻辑
+    /// </summary>
+    public partial class OrganizationListPage : Page
+    {
+        /// <summary>
+        /// InitializeComponent builds the XAML-declared controls; named elements stay null until it
+        /// returns.
+        /// </summary>
+        public OrganizationListPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

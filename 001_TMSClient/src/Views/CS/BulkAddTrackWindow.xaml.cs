@@ -1,0 +1,20 @@
+using System.Windows;
+using System.Windows.Controls;
+using TMS.Client.ViewModels.OP;
+
+namespace TMS.Client.Views.CS
+{
+    /// <summary>
+    /// BulkAddTrackWindow.xaml 的交互逻辑
+    /// </summary>
+    public partial class BulkAddTrackWindow : Window
+    {
+        /// <summary>
+        /// Builds the window from its markup; named elements exist only after this call.
+        /// </summary>
+        public BulkAddTrackWindow()
+        {
+            InitializeComponent();
+        }
+    }
+}

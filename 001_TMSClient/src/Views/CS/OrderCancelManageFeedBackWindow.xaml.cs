@@ -1,0 +1,18 @@
+using System.Windows;
+
+namespace TMS.Client.Views.CS
+{
+    /// <summary>
+    /// OrderCancelManageFeedBackWindow.xaml 的交互逻辑
+    /// </summary>
+    public partial class OrderCancelManageFeedBackWindow : Window
+    {
+        /// <summary>
+        /// Builds the window from its markup; named elements exist only after this call.
+        /// </summary>
+        public OrderCancelManageFeedBackWindow()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System.Windows;
+using System.Windows.Controls;
+using TMS.Client.ViewModel;
+using TMS.Client.Views.UC;
+
+namespace TMS.Client.Views.CS
+{
+    /// <summary>
+    /// OrderManagementPage.xaml 的交互逻辑
+    /// </summary>
+    public partial class OrderManagementPage : Page
+    {
+        /// <summary>
+        /// The page's named elements are only usable after InitializeComponent has run.
+        /// </summary>
+        public OrderManagementPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System.Windows;
+using System.Windows.Controls;
+using TMS.Client.ViewModel;
+using TMS.Client.Views.UC;
+
+namespace TMS.Client.Views.CS
+{
+    /// <summary>
+    /// PickupPage.xaml 的交互逻辑
+    /// </summary>
+    public partial class PickupPage : Page
+    {
+        /// <summary>
+        /// All page setup comes from the markup, which InitializeComponent loads before anything
+        /// else can touch it.
+        /// </summary>
+        public PickupPage()
+        {
+            InitializeComponent();
+        }
+
+        private void DataGrid_SelectionChanged()
+        {
+            
+        }
+    }
+}

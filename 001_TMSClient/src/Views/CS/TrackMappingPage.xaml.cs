@@ -1,0 +1,22 @@
+using System.Windows;
+using System.Windows.Controls;
+using TMS.Client.ViewModel;
+using TMS.Client.Views.UC;
+using Model.Const;
+
+namespace TMS.Client.Views.CS
+{
+    /// <summary>
+    /// TrackMappingPage.xaml 的交互逻辑
+    /// </summary>
+    public partial class TrackMappingPage : Page
+    {
+        /// <summary>
+        /// The markup loads here; named controls do not exist before this call.
+        /// </summary>
+        public TrackMappingPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

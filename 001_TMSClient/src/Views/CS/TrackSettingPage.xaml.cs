@@ -1,0 +1,22 @@
+using System.Windows;
+using System.Windows.Controls;
+using TMS.Client.ViewModel;
+using TMS.Client.Views.UC;
+using Model.Const;
+
+namespace TMS.Client.Views.CS
+{
+    /// <summary>
+    /// TrackSettingPage.xaml 的交互逻辑
+    /// </summary>
+    public partial class TrackSettingPage : Page
+    {
+        /// <summary>
+        /// The page's named elements are only usable after InitializeComponent has run.
+        /// </summary>
+        public TrackSettingPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using System.Windows;
+using TMS.Client.Domain.Models.FM;
+using TMS.Client.Util;
+using TMS.Client.ViewModels.FM;
+using TMS.Client.Domain.Models;
+
+namespace TMS.Client.Views.FM
+{
+    /// <summary>
+    /// DetailedBillAddWindow.xaml 的交互逻辑
+    /// </summary>
+    public partial class DetailedBillAddWindow : Window
+    {
+        /// <summary>
+        /// Only loads the XAML; this class adds no logic.
+        /// </summary>
+        public DetailedBillAddWindow()
+        {
+            InitializeComponent();
+        }
+        
+    }
+}

@@ -1,0 +1,18 @@
+using System.Windows.Controls;
+
+namespace TMS.Client.Views.FM
+{
+    /// <summary>
+    /// ChargebackPage.xaml 的交互逻辑
+    /// </summary>
+    public partial class ChargebackPage : Page
+    {
+        /// <summary>
+        /// Builds the page from its markup; named elements exist only after this call.
+        /// </summary>
+        public ChargebackPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

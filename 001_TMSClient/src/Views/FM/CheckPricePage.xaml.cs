@@ -1,0 +1,18 @@
+using Microsoft.Practices.Prism.Events;
+using System.Windows;
+using System.Windows.Controls;
+using TMS.Client.Data;
+using TMS.Client.Events;
+using TMS.Client.Utils;
+using static TMS.Client.ViewModels.FM.CheckPricePageViewModel;
+
+namespace TMS.Client.Views.FM
+{
+    public partial class CheckPricePage : Page
+    {
+        public CheckPricePage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System.Windows;
+
+namespace TMS.Client.Views.FM
+{
+    /// <summary>
+    /// ServiceProviderBillAddPaymentWindow.xaml 的交互逻辑
+    /// </summary>
+    public partial class ServiceProviderBillAddPaymentWindow : Window
+    {
+        /// <summary>
+        /// Builds the window from its markup; named elements exist only after this call.
+        /// </summary>
+        public ServiceProviderBillAddPaymentWindow()
+        {
+            InitializeComponent();
+        }
+    }
+}
