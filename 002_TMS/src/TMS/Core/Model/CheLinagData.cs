@@ -1,4 +1,3 @@
-using TMS.Core.ComFunc;
 
 namespace TMS.Core.Model
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TMS.Core.DataService;
-using TMS.Core.Server.Base;
 using System.Transactions;
 using TMS.Core.Common;
 using System.Data.SqlClient;

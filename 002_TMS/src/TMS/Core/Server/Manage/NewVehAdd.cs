@@ -5,7 +5,7 @@ using TMS.Core.DataService;
 using TMS.Core.Utility;
 using System.Transactions;
 
-namespace TMS.Core.Manage
+namespace TMS.Core.Server.Manage
 {
     public class NewVehAdd
     {

@@ -10,7 +10,7 @@ using System.Transactions;
 using TMS.Core.Model;
 using System.Linq.Expressions;
 
-namespace TMS.Core.Manage
+namespace TMS.Core.Server.Manage
 {
     public class VehicleSpendingManage
     {

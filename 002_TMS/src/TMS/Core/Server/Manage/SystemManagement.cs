@@ -8,7 +8,7 @@ using TMS.Core.Utility;
 using TMS.Core.DataService;
 using log4net;
 
-namespace TMS.Core.Manage
+namespace TMS.Core.Server.Manage
 {
     public class SystemManagement
     {

@@ -1,4 +1,4 @@
-namespace TMS.Core.Manage
+namespace TMS.Core.Server.Manage
 {
     using System;
     using System.Collections.Generic;

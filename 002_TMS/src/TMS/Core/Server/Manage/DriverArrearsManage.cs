@@ -2,11 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TMS.Core.DataService;
-using TMS.Core.DTO;
 using log4net;
 using System.Reflection;
 
-namespace TMS.Core.Manage
+namespace TMS.Core.Server.Manage
 {
     public class DriverArrearsManage
     {

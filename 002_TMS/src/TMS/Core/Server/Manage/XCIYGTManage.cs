@@ -5,7 +5,7 @@ using System.Linq;
 
 using TMS.Core;
 using TMS.Core.DataService;
-namespace TMS.Core.Manage
+namespace TMS.Core.Server.Manage
 {
     /// <summary>
     /// All methods share one Entities context for the lifetime of this object, so entities loaded

@@ -3,11 +3,10 @@ using System.Transactions;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using FENDEFEN.Util;
 using System.Windows.Forms;
 using TMS.Core.DataService;
 
-namespace TMS.Core.Manage
+namespace TMS.Core.Server.Manage
 {
     /// <summary>
     /// Manages vehicle arrears back-payments. Each instance holds its own Entities context, so
