@@ -32,7 +32,7 @@ namespace TMS.Core.Common
         /// <summary>
         /// 交强险结束时间
         /// </summary>
-        public string TFIEndDate { get; set; }
+        public System.DateTime? TFIEndDate { get; set; }
         /// <summary>
         /// 交强险签收时间
         /// </summary>
@@ -46,7 +46,7 @@ namespace TMS.Core.Common
         /// <summary>
         /// 商业险结束时间
         /// </summary>
-        public string BIEndDate { get; set; }
+        public System.DateTime? BIEndDate { get; set; }
         /// <summary>
         /// 商业险签收时间
         /// </summary>

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace TMS.Core.Common
 {
-    public class checkVeh
+    public class CheckVeh
     {
         public class operation
         {

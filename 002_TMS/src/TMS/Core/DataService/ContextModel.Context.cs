@@ -896,6 +896,17 @@ namespace TMS.Core.DataService
 
         #endregion 
 
+        #region veh_ServiceFeeProfessional
+
+        public virtual DbSet<veh_ServiceFeeProfessional> veh_ServiceFeeProfessional
+        {
+            get { return _vehServiceFeeProfessional; }
+            set { _vehServiceFeeProfessional = value; }
+        }
+        private DbSet<veh_ServiceFeeProfessional> _vehServiceFeeProfessional;
+
+        #endregion 
+
         #region vehicleSelColumns
 
         public virtual DbSet<vehicleSelColumns> vehicleSelColumns

@@ -470,5 +470,42 @@ namespace TMS.Core.DataService
             get { return (tailNumber); }
             set { (tailNumber) = value; }
         }
+
+
+        /// <summary>
+        /// 服务到期日期: the server's income manager sets it to the EndDate of a paid service fee
+        /// (ItemCode "01").
+        /// </summary>
+        private System.Nullable<System.DateTime> serviceDate;
+
+        public System.Nullable<System.DateTime> ServiceDate
+        {
+            get { return (serviceDate); }
+            set { (serviceDate) = value; }
+        }
+
+
+        /// <summary>
+        /// 服务费: the RealAmounts of that same service fee.
+        /// </summary>
+        private System.Nullable<decimal> serviceFee;
+
+        public System.Nullable<decimal> ServiceFee
+        {
+            get { return (serviceFee); }
+            set { (serviceFee) = value; }
+        }
+
+
+        /// <summary>
+        /// 车辆类别: copied into Veh_PropertyLicense.VehicleType when a property licence is read.
+        /// </summary>
+        private string vehicleCategory;
+
+        public string VehicleCategory
+        {
+            get { return (vehicleCategory); }
+            set { (vehicleCategory) = value; }
+        }
     }
 }

@@ -266,5 +266,43 @@ namespace TMS.Core.DataService
             get { return _updateddate; }
             set { _updateddate = value; }
         }
+        /// <summary>
+        /// 公司车辆数, 管理员数 (Roles "10002"), 员工数 (Roles "10003"): not columns of Sys_Company.
+        /// AccountManage.getCompanyInfoByCompanyId counts the company's enabled VehicleInfo and
+        /// Sys_User rows into them before returning the company; elsewhere they stay null.
+        /// </summary>
+        private Nullable<int> _companyvehicelcount;
+        private Nullable<int> _companymanagercount;
+        private Nullable<int> _companyworkercount;
+        /// <summary>
+        /// Desc:公司车辆数
+        /// Default:
+        /// Nullable:True
+        /// </summary>       
+        public Nullable<int> CompanyVehicelCount
+        {
+            get { return _companyvehicelcount; }
+            set { _companyvehicelcount = value; }
+        }
+        /// <summary>
+        /// Desc:公司管理员数
+        /// Default:
+        /// Nullable:True
+        /// </summary>       
+        public Nullable<int> CompanyManagerCount
+        {
+            get { return _companymanagercount; }
+            set { _companymanagercount = value; }
+        }
+        /// <summary>
+        /// Desc:公司员工数
+        /// Default:
+        /// Nullable:True
+        /// </summary>       
+        public Nullable<int> CompanyWorkerCount
+        {
+            get { return _companyworkercount; }
+            set { _companyworkercount = value; }
+        }
     }
 }

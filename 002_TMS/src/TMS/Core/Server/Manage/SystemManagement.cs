@@ -936,7 +936,7 @@ namespace TMS.Core.Server.Manage
         /// </summary>
         /// <param name="model"></param>
         /// <returns></returns>
-        public User_Setting createUserSetting(setModel model)
+        public User_Setting createUserSetting(SetModel model)
         {
             try
             {

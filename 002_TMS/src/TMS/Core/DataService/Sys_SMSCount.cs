@@ -1,0 +1,55 @@
+namespace TMS.Core.DataService
+{
+    using System;
+
+    /// <summary>
+    /// 短信余量 (table Sys_SMSCount): one row per company (Owner) holding its remaining messages.
+    /// </summary>
+    public class Sys_SMSCount
+    {
+        /// <summary>
+        /// 主键
+        /// </summary>
+        public long Id { get; set; }
+
+        /// <summary>
+        /// 剩余短信条数
+        /// </summary>
+        public Nullable<int> Count { get; set; }
+
+        /// <summary>
+        /// 备注
+        /// </summary>
+        public string Remark { get; set; }
+
+        /// <summary>
+        /// 状态
+        /// </summary>
+        public Nullable<int> Status { get; set; }
+
+        /// <summary>
+        /// 所有者（公司Id）
+        /// </summary>
+        public string Owner { get; set; }
+
+        /// <summary>
+        /// 创建人
+        /// </summary>
+        public string CreatedBy { get; set; }
+
+        /// <summary>
+        /// 创建日期
+        /// </summary>
+        public Nullable<System.DateTime> CreatedDate { get; set; }
+
+        /// <summary>
+        /// 修改人
+        /// </summary>
+        public string UpdatedBy { get; set; }
+
+        /// <summary>
+        /// 修改日期
+        /// </summary>
+        public Nullable<System.DateTime> UpdatedDate { get; set; }
+    }
+}

@@ -1,0 +1,1 @@
+<%@ Application Inherits="TMS.Server.WebApiApplication" Language="C#" %>

@@ -1,0 +1,19 @@
+#!/usr/bin/env bash
+# Builds TMS.sln and runs the xunit tests under Mono; prints "N passed, N failed".
+set -euo pipefail
+cd "$(dirname "$0")/.."
+dotnet build TMS.sln -nologo -v q -clp:ErrorsOnly
+runner="$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net472)/xunit.console.exe"
+mkdir -p TestResults
+set +e
+mono "$runner" tests/bin/Debug/net48/TMS.Tests.dll -noshadow -parallel none -xml TestResults/tests.xml
+code=$?
+set -e
+python3 - <<'PY'
+import xml.etree.ElementTree as ET
+a = ET.parse('TestResults/tests.xml').getroot().find('assembly')
+total, failed, skipped = (int(a.get(k)) for k in ('total', 'failed', 'skipped'))
+errors = int(a.get('errors', '0'))
+print(f"{total - failed - skipped} passed, {failed + errors} failed, {skipped} skipped")
+PY
+exit $code
