@@ -80,7 +80,7 @@ namespace TMS.Server.Controllers
         {
            
                 _sys.createSysLog("根据车id获得欠款", "车辆财务表", writeLog()[1].ToString(), writeLog()[0].ToString(), "根据车id获得欠款");
-                return Ok(manage.GetArrearByVehicleId((decimal)model.VehicleId));
+                return Ok(manage.GetArrearByVehicleId((long)model.VehicleId));
             
         }
 

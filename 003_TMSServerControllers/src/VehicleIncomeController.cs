@@ -148,7 +148,7 @@ namespace TMS.Server.Controllers
         {
            
                 _sys.createSysLog("根据车id获得余额", "车辆财务表", writeLog()[1].ToString(), writeLog()[0].ToString(), "根据车id获得余额");
-                return Ok(manage.GetLeftFeeByVehicleId((decimal)model.VehicleId));
+                return Ok(manage.GetLeftFeeByVehicleId((long)model.VehicleId));
             
         }
 

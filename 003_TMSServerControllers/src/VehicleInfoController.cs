@@ -7,9 +7,7 @@ using TMS.Core.Common;
 using TMS.Core.DataService;
 using TMS.Core.Model;
 using TMS.Core.Server.WebAPI;
-using TMS.Core.Server.error;
 using TMS.Core.Server.Manage;
-using TMS.Server.Util;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

@@ -42,6 +42,17 @@ namespace TMS.Core.Server.Manage
             }
         }
 
+        /// <summary>
+        /// 根据车牌号和所属企业获取该车在起止日期之间办理的gps记录
+        /// </summary>
+        public IEnumerable<GPSPrefessional> getGPSHistory(string num, string start, string end, string owner)
+        {
+            DateTime startDate = Convert.ToDateTime(start);
+            DateTime endDate = Convert.ToDateTime(end);
+            return db.GPSPrefessional.Where(m => m.VehicleNumber == num && m.Owner == owner
+                && m.WorkDate >= startDate && m.WorkDate <= endDate).ToList();
+        }
+
         private Entities db = new Entities();
 
     }

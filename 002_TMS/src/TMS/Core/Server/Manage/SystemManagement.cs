@@ -248,6 +248,46 @@ namespace TMS.Core.Server.Manage
             }
         }
         /// <summary>
+        /// 修改字典类型: 同一字典代码下的字典项一起改为新的代码和名称
+        /// </summary>
+        /// <param name="model"></param>
+        /// <returns></returns>
+        public bool updateDictionarys(Sys_Dictionary model)
+        {
+            Sys_Dictionary old = db.Sys_Dictionary.Find(model.Id);
+            if (old == null)
+            {
+                return false;
+            }
+            foreach (Sys_Dictionary item in db.Sys_Dictionary.Where(m => m.Owner == old.Owner && m.DictCode == old.DictCode).ToList())
+            {
+                item.DictCode = model.DictCode;
+                item.DictName = model.DictName;
+                item.UpdatedBy = model.UpdatedBy;
+                item.UpdatedDate = DateTime.Now;
+            }
+            old.Remark = model.Remark;
+            db.SaveChanges();
+            return true;
+        }
+        /// <summary>
+        /// 删除字典类型: 同一字典代码下的字典项一起删除(置为无效)
+        /// </summary>
+        /// <param name="model"></param>
+        /// <returns></returns>
+        public bool delDictionary(Sys_Dictionary model)
+        {
+            List<Sys_Dictionary> items = db.Sys_Dictionary.Where(m => m.Owner == model.Owner && m.DictCode == model.DictCode && m.Status > 0).ToList();
+            foreach (Sys_Dictionary item in items)
+            {
+                item.Status = 0;
+                item.UpdatedBy = model.UpdatedBy;
+                item.UpdatedDate = DateTime.Now;
+            }
+            db.SaveChanges();
+            return items.Count > 0;
+        }
+        /// <summary>
         /// 数据字典代码校验
         /// </summary>
         /// <param name="DictCode">字典代码</param>
@@ -805,6 +845,20 @@ namespace TMS.Core.Server.Manage
             {
                 throw;
             }
+        }
+        /// <summary>
+        /// 保存公司和它的管理员用户: list[0] 为公司, list[1] 为用户
+        /// </summary>
+        /// <param name="list"></param>
+        /// <returns></returns>
+        public string createCompanyAndUser(IList<object> list)
+        {
+            Sys_Company company = JsonUtils.DeserializeJsonToObject<Sys_Company>(list[0].ToString());
+            Sys_User user = JsonUtils.DeserializeJsonToObject<Sys_User>(list[1].ToString());
+            user.Owner = company.CompanyId;
+            db.Sys_Company.Add(company);
+            db.Sys_User.Add(user);
+            return db.SaveChanges() > 0 ? "ok" : "fail";
         }
         /// <summary>
         /// 获取角色列表
