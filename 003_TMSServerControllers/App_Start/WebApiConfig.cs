@@ -15,6 +15,8 @@ namespace TMS.Server
             // JSON by default (browsers send Accept: text/html)
             config.Formatters.JsonFormatter.SupportedMediaTypes.Add(new MediaTypeHeaderValue("text/html"));
             config.Formatters.Remove(config.Formatters.XmlFormatter);
+            // [Serializable] entities (Finance_ProfitTable, Finance_SalaryPayment) go by property name, as the clients' JsonConvert sends them
+            ((Newtonsoft.Json.Serialization.DefaultContractResolver)config.Formatters.JsonFormatter.SerializerSettings.ContractResolver).IgnoreSerializableAttribute = true;
         }
     }
 }
