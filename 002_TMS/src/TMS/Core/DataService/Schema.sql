@@ -1402,8 +1402,8 @@ CREATE TABLE IF NOT EXISTS "Veh_LeftFee" (
 
 CREATE TABLE IF NOT EXISTS "Veh_Maintenance" (
   "Id" INTEGER PRIMARY KEY AUTOINCREMENT,
-  "VehicleId" integer,
   "VehicleNumber" nvarchar,
+  "CheZhuName" nvarchar,
   "MaintenanceDate" datetime,
   "Content" nvarchar,
   "Fee" decimal(18,2),

@@ -3,8 +3,9 @@ namespace TMS.Core.DataService
     using System;
 
     /// <summary>
-    /// 车辆维护信息 (table Veh_Maintenance), posted whole to VehMaintenanceController. No code here
-    /// reads a column, so beyond the vehicle link the columns are assumed.
+    /// 车辆维护信息 (table Veh_Maintenance), posted whole to VehMaintenanceController. Like Veh_Service
+    /// it names the vehicle by VehicleNumber and its owner by CheZhuName, the two columns
+    /// VehMaintenanceManage filters on; the maintenance columns are assumed.
     /// </summary>
     public class Veh_Maintenance
     {
@@ -14,14 +15,14 @@ namespace TMS.Core.DataService
         public long Id { get; set; }
 
         /// <summary>
-        /// 车辆Id
-        /// </summary>
-        public Nullable<long> VehicleId { get; set; }
-
-        /// <summary>
         /// 车牌号
         /// </summary>
         public string VehicleNumber { get; set; }
+
+        /// <summary>
+        /// 车主姓名
+        /// </summary>
+        public string CheZhuName { get; set; }
 
         /// <summary>
         /// 维护日期
