@@ -65,7 +65,7 @@ namespace TMS.Tests
 
             Assert.Single(JArray.Parse(api.Get("GpsApiData/GetCarList?orgId=7001")));
             Assert.Empty(JArray.Parse(api.Get("GpsApiData/GetCarList?orgId=7002")));
-            Assert.Equal("苏A7101X", (string)JToken.Parse(api.Get("GpsApiData/GetCarInfo?carId=7101"))["_PlateNo"]);
+            Assert.Equal("苏A7101X", (string)JToken.Parse(api.Get("GpsApiData/GetCarInfo?carId=7101"))["PlateNo"]);
             Assert.Equal("GT06", (string)JToken.Parse(api.Get("GpsApiData/GetTerminalInfo?TerminalID=T7101"))["Model"]);
             Assert.Equal("0", (string)JToken.Parse(api.Post("GpsApiData/createGpscar", new object[0])));
         }
