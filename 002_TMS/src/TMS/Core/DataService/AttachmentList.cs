@@ -3,7 +3,7 @@ namespace TMS.Core.DataService
     using System;
 
     /// <summary>
-    /// 附件记录 (table AttachmentList); the columns of Model/AttachmentListModel.cs. No code reads it.
+    /// 附件记录 (table AttachmentList); the columns of Model/AttachmentListModel.cs. AttachmentManage reads it.
     /// </summary>
     public class AttachmentList
     {

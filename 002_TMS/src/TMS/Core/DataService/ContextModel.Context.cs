@@ -573,6 +573,28 @@ namespace TMS.Core.DataService
 
         #endregion 
 
+        #region User_Message
+
+        public virtual DbSet<User_Message> User_Message
+        {
+            get { return _userMessage; }
+            set { _userMessage = value; }
+        }
+        private DbSet<User_Message> _userMessage;
+
+        #endregion 
+
+        #region User_MessageReply
+
+        public virtual DbSet<User_MessageReply> User_MessageReply
+        {
+            get { return _userMessageReply; }
+            set { _userMessageReply = value; }
+        }
+        private DbSet<User_MessageReply> _userMessageReply;
+
+        #endregion 
+
         #region User_Notes
 
         public virtual DbSet<User_Notes> User_Notes

@@ -1074,6 +1074,34 @@ CREATE TABLE IF NOT EXISTS "Sys_SMSSend" (
   "UpdatedDate" datetime
 );
 
+CREATE TABLE IF NOT EXISTS "User_Message" (
+  "Id" INTEGER PRIMARY KEY AUTOINCREMENT,
+  "MessageContent" nvarchar,
+  "Remark" nvarchar,
+  "Status" int,
+  "Owner" nvarchar,
+  "CreatedBy" nvarchar,
+  "CreatedDate" datetime,
+  "UpdatedBy" nvarchar,
+  "UpdatedDate" datetime
+);
+
+CREATE TABLE IF NOT EXISTS "User_MessageReply" (
+  "Id" INTEGER PRIMARY KEY AUTOINCREMENT,
+  "MessageId" integer,
+  "ReplyId" integer,
+  "Receiver" nvarchar,
+  "ReplyType" int,
+  "ReplyContent" nvarchar,
+  "Remark" nvarchar,
+  "Status" int,
+  "Owner" nvarchar,
+  "CreatedBy" nvarchar,
+  "CreatedDate" datetime,
+  "UpdatedBy" nvarchar,
+  "UpdatedDate" datetime
+);
+
 CREATE TABLE IF NOT EXISTS "User_Notes" (
   "Id" INTEGER PRIMARY KEY AUTOINCREMENT,
   "Content" nvarchar,

@@ -711,7 +711,7 @@ namespace TMS.Core.Server.Manage
 
             }
             models.LianXiPhone = veh.Tel;
-            models.LossSign = veh.LossMark.Value ? 1 : 0;
+            models.LossSign = veh.LossMark == true ? 1 : 0;
             models.VehicleNumber = veh.VehicleNumber;
             Veh_OperatLicense vo = db.Veh_OperatLicense.FirstOrDefault(vol => vol.VehicleId == veh.Id && vol.Status == (int)StatusEnum.IsValid);
             if (vo != null)
