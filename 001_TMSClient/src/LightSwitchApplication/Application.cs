@@ -9,7 +9,6 @@ namespace LightSwitchApplication {
     using Microsoft.LightSwitch;
     using Microsoft.LightSwitch.Framework.Client;
     using Microsoft.LightSwitch.Presentation;
-    using Microsoft.LightSwitch.Presentation.Extensions;
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.LightSwitch.BuildTasks.CodeGen", "10.0.0.0")]

@@ -8,9 +8,6 @@ using System.Windows.Controls;
 using Microsoft.LightSwitch;
 using Microsoft.LightSwitch.Framework.Client;
 using Microsoft.LightSwitch.Presentation;
-using Microsoft.LightSwitch.Presentation.Implementation;
-using Microsoft.LightSwitch.Utilities;
-using Microsoft.LightSwitch.Threading;
 
 namespace LightSwitchApplication
 {
@@ -553,7 +550,7 @@ namespace LightSwitchApplication
                 }
                 private static global::Microsoft.LightSwitch.IDataServiceQueryable _Carrier_CreateQuery(global::LightSwitchApplication.CarrierManagement.DetailsClass d, object[] args)
                 {
-                    return null;
+                    return d.Screen.DataWorkspace.ApplicationData.Carriers.Where(c => c.Id == d.Screen.Id);
                 }
                 static void _Carrier_OnValueChanged(global::LightSwitchApplication.CarrierManagement s)
                 {

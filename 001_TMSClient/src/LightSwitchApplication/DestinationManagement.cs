@@ -8,7 +8,6 @@ namespace LightSwitchApplication
     using Microsoft.LightSwitch;
     using Microsoft.LightSwitch.Framework.Client;
     using Microsoft.LightSwitch.Presentation;
-    using Microsoft.LightSwitch.Presentation.Extensions;
     
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.LightSwitch.BuildTasks.CodeGen", "10.0.0.0")]
     public sealed class DestinationManagement : Microsoft.LightSwitch.Framework.Client.ScreenObject<DestinationManagement, DestinationManagement.DetailsClass>
@@ -649,8 +648,8 @@ namespace LightSwitchApplication
                 [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.LightSwitch.BuildTasks.CodeGen", "10.0.0.0")]
                 private static Microsoft.LightSwitch.IDataServiceQueryable _Destination_CreateQuery(DestinationManagement.DetailsClass d, object[] args)
                 {
-                    // This query factory returns null in every case.
-                    return null;
+                    // The stored destination with the screen's Id.
+                    return d.Screen.DataWorkspace.ApplicationData.Destinations.Where(x => x.Id == d.Screen.Id);
                 }
                 
                 [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -16,7 +16,6 @@ namespace LightSwitchApplication
     using Microsoft.LightSwitch;
     using Microsoft.LightSwitch.Framework.Client;
     using Microsoft.LightSwitch.Presentation;
-    using Microsoft.LightSwitch.Presentation.Extensions;
     using Microsoft.LightSwitch.Details.Framework.Base;
     using Microsoft.LightSwitch.Details.Framework.Client;
     
@@ -189,6 +188,19 @@ namespace LightSwitchApplication
         
         private void CalculateInvoice_Changed()
         {
+        }
+        
+        /// <summary>
+        /// The invoice line under the search: how many orders the search lists and the sum of their amounts.
+        /// Validation reruns it whenever the screen's data changes, so it follows the search.
+        /// </summary>
+        [EditorBrowsable(EditorBrowsableState.Advanced)]
+        private void CalculateInvoice_Validate(ScreenValidationResultsBuilder results)
+        {
+            decimal total = 0;
+            foreach (OrderHeader order in this.SearchOrder)
+                total += order.Amount;
+            this.CalculateInvoice = string.Format("{0} orders, total {1:0.00}", this.SearchOrder.Count, total);
         }
         
         [EditorBrowsable(EditorBrowsableState.Advanced)]

@@ -8,14 +8,9 @@ namespace LightSwitchApplication
 	using Microsoft.LightSwitch.Details.Framework;
 	using Microsoft.LightSwitch.Details.Framework.Base;
 	using Microsoft.LightSwitch.Details.Framework.Client;
-	using Microsoft.LightSwitch.Details.Framework.Implementation;
 	using Microsoft.LightSwitch.Framework;
 	using Microsoft.LightSwitch.Framework.Base;
 	using Microsoft.LightSwitch.Framework.Client;
-	using Microsoft.LightSwitch.Runtime;
-	using Microsoft.LightSwitch.Threading;
-	using Microsoft.LightSwitch.Validation;
-	using Microsoft.LightSwitch.Validation.Client;
 
 	// User code will be merged with this class file
 	#region SearchCarrier

@@ -4,8 +4,6 @@ namespace LightSwitchApplication {
     using Microsoft.LightSwitch.Details.Framework.Client;
     using Microsoft.LightSwitch.Framework.Base;
     using Microsoft.LightSwitch.Details.Client;
-    using Microsoft.LightSwitch.Runtime.Shell;
-    using Microsoft.LightSwitch.Utilities;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.LightSwitch.BuildTasks.CodeGen", "10.0.0.0")]
     public sealed class SearchDestination : Microsoft.LightSwitch.Framework.Client.ScreenObject<SearchDestination, SearchDestination.DetailsClass> {
@@ -176,7 +174,7 @@ namespace LightSwitchApplication {
             }
             
             private Microsoft.LightSwitch.IDataServiceQueryable SearchDestination1Query(string DestinationCompany, string City, string State) {
-                return Screen.DataWorkspace.ApplicationData.SearchDestination(DestinationCompany, City, State).Include("CityLists").Include("StateList");
+                return Screen.DataWorkspace.ApplicationData.SearchDestination(DestinationCompany, City, State).Include("CityList").Include("StateList");
             }
             
             [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.LightSwitch.BuildTasks.CodeGen", "10.0.0.0")]

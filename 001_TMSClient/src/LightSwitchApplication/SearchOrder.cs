@@ -5,7 +5,6 @@ namespace LightSwitchApplication
     using System.Windows.Controls;
     using Microsoft.LightSwitch;
     using Microsoft.LightSwitch.Presentation;
-    using Microsoft.LightSwitch.Presentation.Extensions;
     
     public sealed partial class SearchOrder : Microsoft.LightSwitch.Framework.Client.ScreenObject<SearchOrder, SearchOrder.DetailsClass>
     {

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using Microsoft.LightSwitch;
 using Microsoft.LightSwitch.Framework.Client;
 using Microsoft.LightSwitch.Presentation;
-using Microsoft.LightSwitch.Presentation.Framework;
 
 
 namespace LightSwitchApplication

@@ -513,7 +513,7 @@ namespace LightSwitchApplication
                 
                 private static IDataServiceQueryable _Source_CreateQuery(SourceManagement.DetailsClass d, object[] args)
                 {
-                    return null;
+                    return d.Screen.DataWorkspace.ApplicationData.Sources.Where(s => s.Id == d.Screen.SourceID);
                 }
                 
                 private static void _Source_OnValueChanged(SourceManagement s)

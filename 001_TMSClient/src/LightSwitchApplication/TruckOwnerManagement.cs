@@ -12,8 +12,6 @@ namespace LightSwitchApplication
     using Microsoft.LightSwitch.Client;
     using Microsoft.LightSwitch.Framework;
     using Microsoft.LightSwitch.Framework.Client;
-    using Microsoft.LightSwitch.Security;
-    using Microsoft.LightSwitch.Threading;
     using Microsoft.LightSwitch.Details;
     using Microsoft.LightSwitch.Details.Framework;
     using Microsoft.LightSwitch.Details.Framework.Base;
@@ -729,7 +727,7 @@ namespace LightSwitchApplication
 
                 private static Microsoft.LightSwitch.IDataServiceQueryable _TruckOwner_CreateQuery(DetailsClass d, object[] args)
                 {
-                    return null;
+                    return d.Screen.DataWorkspace.ApplicationData.TruckOwners.Where(o => o.Id == d.Screen.Id);
                 }
 
                 private static void _TruckOwner_OnValueChanged(TruckOwnerManagement s)
