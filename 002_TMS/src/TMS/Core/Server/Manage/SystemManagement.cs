@@ -432,9 +432,9 @@ namespace TMS.Core.Server.Manage
                 {
                     return null;
                 }
+                MenulLe = int.Parse(MenueLevel);
                 if (String.IsNullOrEmpty(name))
                 {
-                    MenulLe = int.Parse(MenueLevel);
                     sysMenus = from m in db.Sys_Menu
                                where m.Owner == owner
                                && m.MenuLevel == MenulLe
