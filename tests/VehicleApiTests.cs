@@ -1,0 +1,105 @@
+using System;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace TMS.Tests
+{
+    [Collection("server")]
+    public class VehicleApiTests
+    {
+        private readonly ApiFixture api;
+
+        public VehicleApiTests(ApiFixture api)
+        {
+            this.api = api;
+        }
+
+        private static string Unique()
+        {
+            return Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        private string CreateVehicle(string plate)
+        {
+            return (string)JToken.Parse(api.Post("VehicleInfo/CreateVehicleInfo0", new object[]
+            {
+                new { VehicleNumber = plate, Name = "张三", Status = 1, LossMark = false, Owner = "10000" },
+                new { VehicleNumber = plate, PropertyNumber = "P1", Status = 1, Owner = "10000" }
+            }));
+        }
+
+        /// <summary>一笔服务费: 应收 500, 实收 300, 欠 200; 返回车辆 Id</summary>
+        private long SaveIncome(string plate)
+        {
+            long vehicleId = long.Parse(CreateVehicle(plate));
+            var fee = new { VehicleId = vehicleId, VehicleNumber = plate, ItemCode = "01", ItemName = "服务费", StartDate = "2026-01-01", EndDate = "2027-01-01", PaymentDate = "2026-12-14", ShouldAmounts = 500, RealAmounts = 300, ArrearsAmounts = 200, IsArrears = true, BUUser = "admin", ReceiptNumber = "00000001", Status = 1, Owner = "10000" };
+            Assert.Equal("成功", (string)JToken.Parse(api.Post("VehicleIncome/SaveVehicleIncomeFee", new object[] { new[] { fee }, new[] { new { PreStoreAmounts = 0, LeftAmounts = 0 } } })));
+            return vehicleId;
+        }
+
+        private JArray ArrearsList(string receiptNumber)
+        {
+            return JArray.Parse(api.Post("VehicleArrears/GetVehicleArrearsList", new { VehicleId = 1, Owner = "10000", ItemCode = "0", BUUser = "0", ReceiptNumber = receiptNumber, StartDate = "2020-01-01", EndDate = "2030-01-01", PaymentDate = "2020-01-01", UpdatedDate = "2030-01-01", Status = 0 }));
+        }
+
+        [Fact]
+        public void CreateVehicleInfo0_ThenGetVehicleInfoByNum_SamePlateRefused()
+        {
+            string plate = "鲁A" + Unique();
+            string id = CreateVehicle(plate);
+
+            var found = JArray.Parse(api.Get("VehicleInfo/GetVehicleInfoByNum?num=" + Uri.EscapeDataString(plate) + "&owner=10000"));
+            Assert.Equal(long.Parse(id), (long)found.Single()["Id"]);
+            Assert.Equal("012", CreateVehicle(plate));
+        }
+
+        [Fact]
+        public void SaveVehicleIncomeFee_ThenListedByPlate_WithItsArrears()
+        {
+            string plate = "鲁B" + Unique();
+            long vehicleId = SaveIncome(plate);
+
+            var list = JArray.Parse(api.Post("VehicleIncome/GetVehicleIncomeByVehicleNumber", new { VehicleNumber = plate, Owner = "10000" }));
+            Assert.Equal(300m, (decimal)list.Single()["RealAmounts"]);
+            Assert.Equal(200m, (decimal)JToken.Parse(api.Post("VehicleArrears/GetArrearByVehicleId", new { VehicleId = vehicleId })));
+        }
+
+        [Fact]
+        public void SaveVehicleArrears_ThenListedWithTheRestOwed()
+        {
+            string plate = "鲁C" + Unique(), receipt = "R" + Unique();
+            long vehicleId = SaveIncome(plate);
+            long incomeId = (long)JArray.Parse(api.Post("VehicleArrears/GetVehicleArrears", new { VehicleId = vehicleId, Owner = "10000" })).Single()["Id"];
+
+            Assert.Equal("成功", (string)JToken.Parse(api.Post("VehicleArrears/SaveVehicleArrears", new[] { new { VehicleId = vehicleId, VehicleIncomeId = incomeId, VehicleNumber = plate, ItemCode = "01", StartDate = "2026-01-01", EndDate = "2027-01-01", PaymentDate = "2026-12-14", ArrearsAmounts = 200, PaymentArrears = 150, ArrearsNumber = "00000001", ReceiptNumber = receipt, BUUser = "admin", Status = 1, Owner = "10000" } })));
+
+            Assert.Equal(50m, (decimal)ArrearsList(receipt).Single()["ArrearsAmounts"]);
+            Assert.Equal(50m, (decimal)JToken.Parse(api.Post("VehicleArrears/GetArrearByVehicleId", new { VehicleId = vehicleId })));
+        }
+
+        [Fact]
+        public void SaveVehicleArrears_UnknownIncome_KeepsNothing()
+        {
+            string receipt = "R" + Unique();
+            string answer = (string)JToken.Parse(api.Post("VehicleArrears/SaveVehicleArrears", new[] { new { VehicleId = 1, VehicleIncomeId = 999999, ItemCode = "01", StartDate = "2026-01-01", EndDate = "2027-01-01", PaymentDate = "2026-12-14", PaymentArrears = 10, ArrearsNumber = "00000001", ReceiptNumber = receipt, BUUser = "admin", Status = 1, Owner = "10000" } }));
+
+            Assert.NotEqual("成功", answer);
+            Assert.Empty(ArrearsList(receipt));
+        }
+
+        [Theory]
+        [InlineData("0", 1)]
+        [InlineData("x,admin", 1)]
+        [InlineData("adm", 0)]
+        public void SaveDriverIncomeFee_ThenGetDriverIncomeList_ByBusinessUser(string buUser, int count)
+        {
+            string driver = "D" + Unique();
+            var fee = new { DriverId = 7, DriverNumber = driver, ItemCode = "01", ItemName = "服务费", StartDate = "2026-01-01", EndDate = "2027-01-01", PaymentDate = "2026-12-14", ShouldAmounts = 400, RealAmounts = 400, ArrearsAmounts = 0, BUUser = "admin", ReceiptNumber = "00000001", Status = 1, Owner = "10000" };
+            Assert.Equal("成功", (string)JToken.Parse(api.Post("DriverIncome/SaveDriverIncomeFee", new object[] { new[] { fee } })));
+
+            var list = JArray.Parse(api.Post("DriverIncome/GetDriverIncomeList", new { Owner = "10000", DriverNumber = driver, ItemCode = "0", BUUser = buUser, StartDate = "2020-01-01", EndDate = "2030-01-01", PaymentDate = "2020-01-01", UpdatedDate = "2030-01-01", Status = 900 }));
+            Assert.Equal(count, list.Count);
+        }
+    }
+}
