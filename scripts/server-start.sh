@@ -44,6 +44,13 @@ http {
 }
 CONF
 
+# the stand-ins of the outside services (transport regulator platform, violation lookup, SMS gateway),
+# listening on 127.0.0.1 at the addresses of Web.config's appSettings (ygtApiUrl, illegalApiUrl, smsApiUrl)
+STUBS_EXE="$HERE/stubs/TMS.Stubs.Services/bin/Debug/net48/TMS.Stubs.Services.exe"
+[ -f "$STUBS_EXE" ] || { echo "build first: dotnet build TMS.sln" >&2; exit 1; }
+setsid mono "$STUBS_EXE" "$APP_DIR/Web.config" > "$RUN_DIR/stubs.out" 2>&1 < /dev/null &
+echo $! > "$RUN_DIR/stubs.pid"
+
 # the ASP.NET host, in its own session so stop.sh can end its whole group
 setsid fastcgi-mono-server4 /applications=/:"$APP_DIR" /socket=tcp:127.0.0.1:$FCGI_PORT \
   /loglevels=Standard /logfile="$RUN_DIR/fastcgi.log" \

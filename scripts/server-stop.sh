@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Stops what start.sh started (nginx and fastcgi-mono-server4 of RUN_DIR).
+# Stops what start.sh started (nginx, fastcgi-mono-server4 and the stand-in services of RUN_DIR).
 HERE="$(cd "$(dirname "$0")/.." && pwd)"
 RUN_DIR="${TMS_RUN_DIR:-$HERE/run}"
 if [ -f "$RUN_DIR/nginx.pid" ]; then
@@ -12,5 +12,9 @@ if [ -f "$RUN_DIR/fastcgi.pid" ]; then
   for i in $(seq 1 10); do kill -0 "$pid" 2>/dev/null || break; sleep 0.5; done
   kill -9 -- -"$pid" 2>/dev/null || true
   rm -f "$RUN_DIR/fastcgi.pid"
+fi
+if [ -f "$RUN_DIR/stubs.pid" ]; then
+  kill "$(cat "$RUN_DIR/stubs.pid")" 2>/dev/null || true
+  rm -f "$RUN_DIR/stubs.pid"
 fi
 echo stopped

@@ -38,6 +38,7 @@ namespace TMS.Tests
                 }
             }
             AppDomain.CurrentDomain.SetData("DataDirectory", dir);
+            OutsideServices.KeepAppSettings();
             var config = new HttpConfiguration();
             WebApiConfig.Register(config);
             config.IncludeErrorDetailPolicy = IncludeErrorDetailPolicy.Always;

@@ -36,3 +36,7 @@ INSERT INTO Sys_Dictionary (DictType, DictCode, DictName, ItemCode, ItemName, St
 ('1', 'VehicleIncomeType', '车辆收费项目', '04', '车船', 1, '10000', 'admin', datetime('now', 'localtime')),
 ('1', 'VehicleIncomeType', '车辆收费项目', '05', '营运证', 1, '10000', 'admin', datetime('now', 'localtime')),
 ('1', 'VehicleIncomeType', '车辆收费项目', '06', '交强险', 1, '10000', 'admin', datetime('now', 'localtime'));
+
+-- 公司 10000 对应运管平台的业户 (许可证号 610100000001)
+INSERT INTO Sys_CompanyMapping (CompanyId, CompanyName, ShortName, TPCompanyId, TPCompanyName, TPShortName, Type, Status, Owner, CreatedBy, CreatedDate)
+VALUES ('10000', '示例运输公司', '示例运输', '610100000001', '示例运输公司', '示例运输', 'YGT', 1, '10000', 'admin', datetime('now', 'localtime'));

@@ -314,7 +314,7 @@ namespace TMS.Server.Controllers
                 //notify_id从通知校验URL中得到
 
 
-                string strUrl = "https://mapi.alipay.com/gateway.do?service=notify_verify";
+                string strUrl = ConfigurationManager.AppSettings["alipayNotifyVerifyUrl"];
                 string seller_email = "YOUR_ALIPAY_PARTNER_ID";
                 string key = "YOUR_ALIPAY_KEY";
                 string _input_charset = "GBK";

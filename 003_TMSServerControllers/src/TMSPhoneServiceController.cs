@@ -365,7 +365,7 @@ namespace TMS.Server.Controllers
             {
                 var httpClient = new HttpClient();
                 var appKey = ConfigurationManager.AppSettings["apiID"];
-                var requestUrl = string.Format("http://api.jisuapi.com/illegal/query?appkey={0}&carorg=xian&lsprefix={1}&lsnum={2}&lstype=&frameno={3}&engineno={4}&iscity=1",
+                var requestUrl = string.Format(ConfigurationManager.AppSettings["illegalApiUrl"] + "?appkey={0}&carorg=xian&lsprefix={1}&lsnum={2}&lstype=&frameno={3}&engineno={4}&iscity=1",
                     appKey, vehicleNum.Substring(0, 1), vehicleNum.Substring(1, vehicleNum.Length - 1), frameNo, engineNo);
                 var responseString = await httpClient.GetStringAsync(requestUrl);
                 var ipResult = JsonUtils.DeserializeJsonToObject<PeccancyModel>(responseString);

@@ -468,7 +468,7 @@ namespace TMS.Server.Controllers
         {
             try
             {
-                return Ok(manage.SetYGTCarListToTMS(paras));
+                return Ok(manage.SetYGTCarListToTMS(paras[0], paras[1]));
             }
             catch (Exception ex)
             {

@@ -10,7 +10,7 @@ using TMS.Core;
 
 namespace TMS.Server.Common
 {
-    public class AsyncWebApiMethod
+    public static class AsyncWebApiMethod
     {
         /// <summary>
         /// 会话id，用于解决远程调用session会丢失问题
@@ -22,7 +22,7 @@ namespace TMS.Server.Common
             set { _sessionID = value; }
         }
 
-        public static Task<string> RequestJsonGetMethod(string sUrl)
+        public static Task<string> RequestJsonGetMethod(this string sUrl)
         {
             return Request(sUrl, "GET", "", "JSON");
         }
