@@ -5,7 +5,6 @@ using System.Linq;
 using System.Web.Http;
 using System.Web.Http.Controllers;
 using TMS.Core.DataService;
-using TMS.Core.DataServices;
 using TMS.Core.Server.Manage;
 using TMS.Server.Controllers;
 using System.Linq.Expressions;

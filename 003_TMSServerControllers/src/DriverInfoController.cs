@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Web.Http;
 using System.Web.Http.Controllers;
 using TMS.Core.DataService;
-using TMS.Core.DataServices;
 using TMS.Core.Server.Manage;
 using TMS.Server.Controllers;
 using System.Linq.Expressions;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.Http;
 using TMS.Core.DataService;
-using TMS.Core.DataServices;
 using TMS.Core.Server.Manage;
 
 namespace TMS.Server.Controllers

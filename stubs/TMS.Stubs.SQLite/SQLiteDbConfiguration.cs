@@ -25,6 +25,7 @@ namespace TMS.Stubs.SQLite
             SetProviderServices("System.Data.SQLite.EF6", services);
             // On Mono EF's default resolver returns a null factory for a SQLiteConnection.
             SetProviderFactoryResolver(new SQLiteProviderFactoryResolver());
+            AddInterceptor(new SQLiteScopeConnectionInterceptor());
         }
     }
 

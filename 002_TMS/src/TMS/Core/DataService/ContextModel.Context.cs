@@ -896,6 +896,17 @@ namespace TMS.Core.DataService
 
         #endregion 
 
+        #region veh_ConsumerCreditDetail
+
+        public virtual DbSet<veh_ConsumerCreditDetail> veh_ConsumerCreditDetail
+        {
+            get { return _vehConsumerCreditDetail; }
+            set { _vehConsumerCreditDetail = value; }
+        }
+        private DbSet<veh_ConsumerCreditDetail> _vehConsumerCreditDetail;
+
+        #endregion 
+
         #region veh_ServiceFeeProfessional
 
         public virtual DbSet<veh_ServiceFeeProfessional> veh_ServiceFeeProfessional

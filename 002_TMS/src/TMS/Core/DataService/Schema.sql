@@ -1798,6 +1798,25 @@ CREATE TABLE IF NOT EXISTS "Veh_PropertyLicense" (
   "VehicleId" integer
 );
 
+CREATE TABLE IF NOT EXISTS "veh_ConsumerCreditDetail" (
+  "id" INTEGER PRIMARY KEY AUTOINCREMENT,
+  "veh_ConsumerCreditId" integer,
+  "xh" int,
+  "capital" decimal(18,2),
+  "interest" decimal(18,2),
+  "balance" decimal(18,2),
+  "payfee" decimal(18,2),
+  "payfeeTotal" decimal(18,2),
+  "payDate" datetime,
+  "owner" nvarchar,
+  "status" int,
+  "createdDate" datetime,
+  "createdBy" int,
+  "updatedDate" datetime,
+  "updatedBy" int,
+  "remark" nvarchar
+);
+
 CREATE TABLE IF NOT EXISTS "veh_ServiceFeeProfessional" (
   "id" INTEGER PRIMARY KEY AUTOINCREMENT,
   "vehicelId" integer,
