@@ -564,7 +564,7 @@ namespace TMS.Server.Controllers
             ApiModel<MonthModel> apiModel = new ApiModel<MonthModel>();
             try
             {
-                var manage = _VehLossManagement.getLossList(companyId);
+                var manage = _VehLossManagement.getLossList("", companyId);
                 if (manage.Count() > 0)
                 {
                     apiModel.code = "0";
