@@ -1,5 +1,6 @@
 using System.Net.Http.Headers;
 using System.Web.Http;
+using Newtonsoft.Json.Serialization;
 
 namespace TMS.Server
 {
@@ -15,6 +16,8 @@ namespace TMS.Server
             // JSON by default (browsers send Accept: text/html)
             config.Formatters.JsonFormatter.SupportedMediaTypes.Add(new MediaTypeHeaderValue("text/html"));
             config.Formatters.Remove(config.Formatters.XmlFormatter);
+            // [Serializable] entities (GPSPrefessional...) by their property names, as the clients read them
+            ((DefaultContractResolver)config.Formatters.JsonFormatter.SerializerSettings.ContractResolver).IgnoreSerializableAttribute = true;
         }
     }
 }

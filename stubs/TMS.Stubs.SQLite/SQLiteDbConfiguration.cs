@@ -17,6 +17,7 @@ namespace TMS.Stubs.SQLite
     {
         public SQLiteDbConfiguration()
         {
+            AddInterceptor(new SQLiteToStringInterceptor());
             SetProviderFactory("System.Data.SQLite", SQLiteFactory.Instance);
             SetProviderFactory("System.Data.SQLite.EF6", SQLiteProviderFactory.Instance);
             var services = (DbProviderServices)((IServiceProvider)SQLiteProviderFactory.Instance)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using TMS.Client.Common;
 using TMS.Core.Client.Common;
 using TMS.Core.Common;
 using TMS.Core.DataService;
