@@ -37,7 +37,7 @@ namespace TMS.Client.Example
                 DialogResult result = form.ShowDialog();
                 Console.WriteLine("VehicleSelListFrm: {0} {1} {2} {3} {4} {5} {6}", result, form.VehicleNumber, form.CheZhuName,
                     form.CheZhuMobile1, form.CheZhuMobile2, form.CheZhuAddress, form.VehicleId);
-                foreach (int n in new[] { 88, 89, 91, 92 })
+                foreach (int n in result == DialogResult.OK ? new[] { 88, 89, 91, 92 } : new int[0])
                 {
                     using (var history = new HistoryDetail(n, form.VehicleNumber, form.CheZhuName, form.VehicleId))
                     {

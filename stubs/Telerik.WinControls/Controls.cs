@@ -159,9 +159,9 @@ namespace Telerik.WinControls.UI
             Value = value;
         }
 
-        public string Text { get; set; }
+        public string Text { get; private set; }
 
-        public object Value { get; set; }
+        public object Value { get; private set; }
 
         public override string ToString()
         {
