@@ -1,5 +1,6 @@
 using System.Net.Http.Headers;
 using System.Web.Http;
+using Newtonsoft.Json.Serialization;
 
 namespace TMS.Server
 {
