@@ -11,7 +11,6 @@ using System.Text;
 using System.Web;
 using System.Windows;
 using TMS.Utils;
-using W.Core;
 
 namespace TMS.Client.Utils
 {

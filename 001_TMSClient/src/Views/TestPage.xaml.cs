@@ -1,11 +1,7 @@
 using System.Speech.Synthesis;
 using System.Windows;
 using System.Windows.Controls;
-using Export.Printing;
 using NPOI.HSSF.UserModel;
-using TMS.Client.Views.DEV;
-using W.Core;
-using W.Core.Utilities;
 
 namespace TMS.Client.Views
 {

@@ -4,11 +4,6 @@ namespace TMS.Client.Views
     using System.Windows.Controls;
     using NPOI.HSSF.UserModel;
     using Spire.Pdf;
-    using Spire.Pdf.Graphics;
-    using TMS.Client.Views.DEV;
-    using W.Core;
-    using W.Core.Claims;
-    using W.Core.Utilities;
 
     /// <summary>
     /// TestPage2018.xaml 的交互逻辑

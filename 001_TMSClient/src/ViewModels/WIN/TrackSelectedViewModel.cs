@@ -7,7 +7,6 @@ using System.Linq;
 using System.Text;
 using System.Windows;
 using TMS.Client.Utils;
-using TMS.Client.Views.WebOrder;
 using TMS.Client.Views.WIN;
 
 namespace TMS.Client.ViewModels.WIN

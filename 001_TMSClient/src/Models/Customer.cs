@@ -1,0 +1,22 @@
+using System;
+
+namespace TMS.Client.Models
+{
+    /// <summary>
+    /// 客户 (t_client)
+    /// </summary>
+    public class Customer
+    {
+        public int? Id { get; set; }
+
+        public string Name { get; set; }
+
+        public string Email { get; set; }
+
+        public string MobilePhone { get; set; }
+
+        public string ManagerName { get; set; }
+
+        public DateTime? CreateDate { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+namespace TMS.Client.Models
+{
+    /// <summary>
+    /// 服务商 (t_service_provider)
+    /// </summary>
+    public class ServiceProvider
+    {
+        public int? Id { get; set; }
+
+        public string Name { get; set; }
+
+        public string Address { get; set; }
+
+        public string Contact { get; set; }
+
+        public string Phone { get; set; }
+
+        public string Account { get; set; }
+
+        public short? Status { get; set; }
+
+        public string Memo { get; set; }
+    }
+}
