@@ -278,7 +278,7 @@ namespace TMS.Client.Utils
 
                 if (entity.Equals(typeof(string)) || entity.Equals(typeof(int)) || entity.Equals(typeof(int?)) || entity.Equals(typeof(short)) || entity.Equals(typeof(short?)) || entity.Equals(typeof(long)) || entity.Equals(typeof(long?)) || entity.Equals(typeof(decimal)) || entity.Equals(typeof(decimal?)) || entity.Equals(typeof(bool?)) || entity.Equals(typeof(bool?)))
                 {
-                    return Converter.Convert(row[0], entity);
+                    return Converter.Convert<T>(row[0]);
                 }
                 T t = Activator.CreateInstance<T>();
                 foreach (System.Data.DataColumn column in columns)
