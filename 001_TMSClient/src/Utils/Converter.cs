@@ -8,7 +8,9 @@ namespace TMS.Client.Utils
         public static T Convert<T>(object value)
         {
             Type t = typeof(T);
-            return (T)(dynamic)Convert(value, t);
+            object result = Convert(value, t);
+            //值类型的空值 (DBNull) 取默认值
+            return result == System.Convert.DBNull ? default(T) : (T)(dynamic)result;
         }
 
         public static object Convert(object value, Type type)

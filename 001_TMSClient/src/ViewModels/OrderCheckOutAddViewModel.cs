@@ -228,7 +228,7 @@ namespace TMS.Client.ViewModels
                 }
                 string json = JsonConvert.SerializeObject(item);
                 // Waits up to 60000 ms, sixty seconds, for the server to answer the post.
-                Result<int?> result = DataRequest.Post<int?>("/mainwaybill/add", json, Timeout: 60000, showErr: true);
+                Result<int?> result = DataRequest.Post<int?>("/mainwaybill/add", json, timeout: 60000, alert: true);
                 if (result.Status == "success")
                 {
                     // Setting DialogResult closes the dialog and reports success to the caller of

@@ -388,7 +388,7 @@ namespace TMS.Client.ViewModels
 
 
                             string jres = JsonConvert.SerializeObject(ids1);
-                            var res = DataRequest.Post<int?>(serviceName: "/waybillnumber/delete", content: jres, isAsync: true);
+                            var res = DataRequest.Post<int?>(url: "/waybillnumber/delete", json: jres);
                             if (res.Status == "success")
                             {
                                 MessageBox.Show(Language.Get("Lang.DeleteSuccess"));

@@ -427,7 +427,7 @@ namespace TMS.Client.ViewModels.FM
 
                 // Shows a loading indicator while the query runs. The result is assigned to Data
                 // before any field is read from it.
-                this.Data = DataRequest.QueryDictionary(sql, new object[] { this.Id }, isLoadingShow: true);
+                this.Data = DataRequest.QueryDictionary(sql, new object[] { this.Id });
 
                 if (Data != null)
                 {

@@ -79,7 +79,7 @@ namespace TMS.Client.ViewModels.FM
         private void ImportDetail()
         {
             DataTable = DataRequest.Query(@"select '' WAYBILL_NUM,''DES,''TRANSFER_NUM,''WEIGHT,''LENGTH,''WIDTH,''HEIGHT,'' MEMO,'' RESULT from dual "
-                , DataColumnUtils.IsSelectedDefaultFalse, DataColumnUtils.CHECK_RESULT);
+                , new[] { DataColumnUtils.IsSelectedDefaultFalse, DataColumnUtils.CHECK_RESULT });
             Dictionary<String, String> Cons = new Dictionary<string, string>();
             Cons.Add(Language.Get("Lang.WaybillNumber"), "WAYBILL_NUM");
             Cons.Add(Language.Get("Lang.Des"), "DES");

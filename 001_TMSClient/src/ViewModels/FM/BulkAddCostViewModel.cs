@@ -257,7 +257,7 @@ namespace TMS.Client.ViewModels.FM
             {
                 string body = JsonConvert.SerializeObject(costList);
 
-                Result<int?> result = DataRequest.Post<int?>("/fm/cost/add", body, requireAuth: true);
+                Result<int?> result = DataRequest.Post<int?>("/fm/cost/add", body);
 
                 if (result.Status == "success")
                 {

@@ -175,7 +175,7 @@ namespace TMS.Client.ViewModels.FM
                     };
                     string bodys = JsonConvert.SerializeObject(body);
                     
-                    Result<object> result = DataRequest.Post<object>("/fm/clientBill/update", bodys, requireAuth: true);
+                    Result<object> result = DataRequest.Post<object>("/fm/clientBill/update", bodys);
                     if (result.Status == "success")
                     {
                         MessageBox.Show(Language.Get("Lang.UpdateSuccess"));
@@ -202,7 +202,7 @@ namespace TMS.Client.ViewModels.FM
 
                     }
                     string bodys = JsonConvert.SerializeObject(body);
-                    Result<object> rs = DataRequest.Post<object>("/fm/clientBill/updateBillDate", bodys, requireAuth: true);
+                    Result<object> rs = DataRequest.Post<object>("/fm/clientBill/updateBillDate", bodys);
                     if (rs.Status == "success")
                     {
                         MessageBox.Show(Language.Get("Lang.UpdateSuccess"));

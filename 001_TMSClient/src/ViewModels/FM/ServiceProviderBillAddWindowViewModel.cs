@@ -512,7 +512,7 @@ namespace TMS.Client.ViewModels.FM
 
                 string body = JsonConvert.SerializeObject(parameter);
 
-                Result<int?> result = DataRequest.Post<int?>("/serviceProviderBill/add", body, requireAuth: true);
+                Result<int?> result = DataRequest.Post<int?>("/serviceProviderBill/add", body);
 
                 if (result.Status == "success")
                 {

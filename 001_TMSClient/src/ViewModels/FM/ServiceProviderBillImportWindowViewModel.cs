@@ -189,7 +189,7 @@ namespace TMS.Client.ViewModels.FM
                                                   from t_service_provider_bill t
                                                  where t.id = ?");
                 Dictionary<string, object> data = new Dictionary<string, object>();
-                data = DataRequest.QueryDictionary(sql: sqlb, paras: new object[] { this.Id }, needAuthorize: true);
+                data = DataRequest.QueryDictionary(sql: sqlb, args: new object[] { this.Id });
                 // The header fields are assigned only when the bill row returns a bill number,
                 // otherwise the current values stay.
                 if (data["BILL_NUM"] != null)
@@ -203,7 +203,7 @@ namespace TMS.Client.ViewModels.FM
 
                 var sqlt = string.Format(@"select t.*, t.rowid from T_SERVICE_PROVIDER_BILL_ITEM t where t.bill_id = ?");
                 DataTable dt = new DataTable();
-                dt = DataRequest.Query(sql: sqlt, paras: new object[] { this.Id }, initColumnAction: DataColumnUtils.IsSelectedDefaultFalse, needAuthorize: true);
+                dt = DataRequest.Query(sql: sqlt, args: new object[] { this.Id }, column: DataColumnUtils.IsSelectedDefaultFalse);
                 if (dt != null && dt.Rows.Count > 0)
                 {
                     foreach (DataRow ds in dt.Rows)
@@ -327,7 +327,7 @@ namespace TMS.Client.ViewModels.FM
                                             T.REFER_NUM AS REFER_NUM
                                             FROM T_ORDER T
                                             WHERE {0} = ?", str);
-                                 data = DataRequest.QueryDictionary(sql: sqlw, paras: new object[] { row["SERVICEPROVIDER_NUMBER"].ToString().Trim() }, needAuthorize: true);
+                                 data = DataRequest.QueryDictionary(sql: sqlw, args: new object[] { row["SERVICEPROVIDER_NUMBER"].ToString().Trim() });
                                 if (data["WAYBILL_NUM"] == null)
                                 {
                                     strShow += row["SERVICEPROVIDER_NUMBER"].ToString() + Language.Get("Lang.Alert.NotExist", "Lang.ServiceProviderNumber") + "\r\n";

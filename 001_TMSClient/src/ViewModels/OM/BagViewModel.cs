@@ -135,7 +135,7 @@ namespace TMS.Client.ViewModels.OM
                     // Newtonsoft writes the null count as JSON null.
                     param.Add("count", null);
                     var paramJson = JsonConvert.SerializeObject(param);
-                    var result = DataRequest.Post<string>("/label/bag", paramJson, isShowAlert: true);
+                    var result = DataRequest.Post<string>("/label/bag", paramJson, alert: true);
                     if (result.Status == "success" && !string.IsNullOrEmpty(result.Data))
                     {
                         var exeFullName = System.Environment.CurrentDirectory;

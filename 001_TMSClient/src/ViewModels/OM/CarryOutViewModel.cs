@@ -66,7 +66,7 @@ namespace TMS.Client.ViewModels.OM
                 };
 
                 var json = JsonConvert.SerializeObject(param);
-                var result = DataRequest.Post<int?>("/mainwaybill/finish", json, isShowAlert: true);
+                var result = DataRequest.Post<int?>("/mainwaybill/finish", json, alert: true);
                 if (result.Status == "success")
                 {
                     MessageBox.Show(Language.Get("Lang.RunSuccess"));

@@ -174,7 +174,7 @@ namespace TMS.Client.ViewModels.RPT
                         return;
                     }
                     var json = JsonConvert.SerializeObject(param);
-                    var result = DataRequest.Post<int?>("/organization/add", json, isShowAlert: true);
+                    var result = DataRequest.Post<int?>("/organization/add", json, alert: true);
                     if (result.Status == "success")
                     {
                         MessageBox.Show(Language.Get("Lang.AddSuccess"));
@@ -219,7 +219,7 @@ namespace TMS.Client.ViewModels.RPT
                         return;
                     }
                     var json = JsonConvert.SerializeObject(param);
-                    var result = DataRequest.Post<int?>("/organization/update", json, isShowAlert: true);
+                    var result = DataRequest.Post<int?>("/organization/update", json, alert: true);
                     if (result.Status == "success")
                     {
                         MessageBox.Show(Language.Get("Lang.UpdateSuccess"));

@@ -205,7 +205,7 @@ namespace TMS.Client.ViewModels.SystemSetting
             System.Data.DataTable dtCheck = DataRequest.Query(sql, DataColumnUtils.IsSelectedDefaultFalse);
             if (dtCheck.Rows.Count > 0)
             {
-                var res = DataRequest.Post<Int32?>(serviceName: "/config/update", content: content, isAsync: true);
+                var res = DataRequest.Post<Int32?>(url: "/config/update", json: content);
                 if (res.Status == "success")
                 {
                     MessageBox.Show(Language.Get("Lang.SaveSuccess"));
@@ -218,7 +218,7 @@ namespace TMS.Client.ViewModels.SystemSetting
             }
             else
             {
-                var res = DataRequest.Post<Int32?>(serviceName: "/config/add", content: content, isAsync: true);
+                var res = DataRequest.Post<Int32?>(url: "/config/add", json: content);
                 if (res.Status == "success")
                 {
                     MessageBox.Show(Language.Get("Lang.SaveSuccess"));

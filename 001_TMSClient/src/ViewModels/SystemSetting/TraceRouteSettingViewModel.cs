@@ -79,7 +79,7 @@ namespace TMS.Client.ViewModels.SystemSetting
             // and add, so the key is not inserted twice.
             if (dt.Rows.Count > 0)
             {
-                var result = DataRequest.Post<int?>("/config/update", json, isShowAlert: true);
+                var result = DataRequest.Post<int?>("/config/update", json, alert: true);
                 if (result.Status == "success")
                 {
                     MessageBox.Show(Language.Get("Lang.UpdateSuccess"));
@@ -93,7 +93,7 @@ namespace TMS.Client.ViewModels.SystemSetting
             }
             else
             {
-                var result = DataRequest.Post<int?>("/config/add", json, isShowAlert: true);
+                var result = DataRequest.Post<int?>("/config/add", json, alert: true);
                 if (result.Status == "success")
                 {
                     MessageBox.Show(Language.Get("Lang.AddSuccess"));
