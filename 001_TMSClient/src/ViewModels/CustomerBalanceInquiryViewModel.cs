@@ -10,7 +10,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Windows;
-using TMS.Client.Core;
 using TMS.Client.Utils;
 using TMS.Client.Views;
 using TMS.Client.Views.CM;

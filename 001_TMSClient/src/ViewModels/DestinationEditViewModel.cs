@@ -6,8 +6,6 @@ using System.Collections.Generic;
 using System.Windows;
 using TMS.Client.Utils;
 using TMS.Client.Views.CF;
-using TMS.Client.Views.CrossAreaPackage;
-using TMS.Client.Views.PublicWindow;
 
 namespace TMS.Client.ViewModels
 {

@@ -5,7 +5,6 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using TMS.Client.Models.Partial;
 using TMS.Client.Utils;
 
 namespace TMS.Client.ViewModels

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Windows;
-using TMS.Client.Models.Partial;
 using TMS.Client.Utils;
 namespace TMS.Client.ViewModels
 {

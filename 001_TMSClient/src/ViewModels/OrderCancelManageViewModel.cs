@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows;
-using TMS.Client.Models.Partial;
 using TMS.Client.Utils;
 using TMS.Client.Views.CS;
 

@@ -9,17 +9,11 @@ using System.Windows.Controls;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using Export;
-using TMS.Client.Convertors;
-using TMS.Client.FrameWork;
-using TMS.Client.Models.OM;
-using TMS.Client.Resource;
 using TMS.Client.Utils;
 using TMS.Client.Views.CS;
 using TMS.Client.Views.OM;
 using TMS.Client.ViewModels.OM;
 using TMS.Client.Models.Settings;
-using TMS.Client.Models.CS;
-using TMS.Client.Models.DM;
 
 namespace TMS.Client.ViewModels
 {

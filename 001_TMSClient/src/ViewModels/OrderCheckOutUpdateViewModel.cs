@@ -8,7 +8,6 @@ using System.Windows.Controls;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using Newtonsoft.Json;
-using TMS.Client.Filters;
 using TMS.Client.Utils;
 using TMS.Client.Views;
 

@@ -8,7 +8,6 @@ using TMS.Client.Utils;
 using System.Windows;
 using Microsoft.Practices.Prism.Commands;
 using TMS.Client.Views.OM;
-using TMS.Client.ViewModels.Common;
 using TMS.Client.Views.WIN;
 
 namespace TMS.Client.ViewModels

@@ -13,7 +13,6 @@ using System.Windows;
 using TMS.Client.Models;
 using TMS.Client.Models.Settings;
 using TMS.Client.Utils;
-using TMS.Client.ViewModels.CheckInCenter;
 using TMS.Client.ViewModels.SystemSetting;
 using TMS.Client.Views.CS;
 using TMS.Client.Views.OM;

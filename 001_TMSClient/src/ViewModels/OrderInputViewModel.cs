@@ -21,7 +21,6 @@ using TMS.Client.Views.OM;
 using TMS.Client.Models.Settings;
 using TMS.Client.Views.CS;
 using TMS.Client.Views;
-using TMS.Client.Views.ORD;
 using System.Configuration;
 using NLog;
 using TMS.Client.Data;

@@ -7,18 +7,13 @@ using Microsoft.Practices.Prism.ViewModel;
 using Microsoft.Practices.Prism.Commands;
 using System.Linq;
 using System.ComponentModel;
-using TMS.Client.Views.FEE;
 using Newtonsoft.Json;
 using System.Data.OleDb;
-using Models;
 using TMS.Client.Data;
 using Spire.Pdf;
 using System.Drawing.Printing;
 using System.Windows.Controls;
-using Spire.Pdf.Print;
 using TMS.Client.Views.CS;
-using TMS.Client.UserControls.CS;
-using TMS.Client.UserControls.OPS;
 
 namespace TMS.Client.ViewModels
 {

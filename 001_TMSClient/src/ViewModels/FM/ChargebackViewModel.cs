@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows;
-using TMS.Client.Model;
 using TMS.Client.Utils;
 using TMS.Client.Views.WIN;
 

@@ -7,7 +7,6 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Windows;
-using TMS.Client.Operate;
 using TMS.Client.Utils;
 using TMS.Client.Views.FM;
 

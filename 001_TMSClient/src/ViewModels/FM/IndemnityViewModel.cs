@@ -1,6 +1,5 @@
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
-using TMS.Client.Model;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

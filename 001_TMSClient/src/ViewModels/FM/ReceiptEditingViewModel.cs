@@ -1,4 +1,3 @@
-using ICSharpCode.AvalonEdit.Utils;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using Newtonsoft.Json;

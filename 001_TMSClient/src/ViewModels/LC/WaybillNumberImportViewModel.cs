@@ -2,7 +2,6 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using Newtonsoft.Json;
 using TMS.Client.Utils;
-using TMS.Client.Views.CAL;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -8,7 +8,6 @@ using System.Data;
 using System.Linq;
 using System.Threading;
 using System.Windows;
-using TMS.Client.Model;
 using TMS.Client.Utils;
 
 namespace TMS.Client.ViewModels.OM

@@ -10,11 +10,7 @@ using System.Text;
 using System.Windows;
 using TMS.Client.Data;
 using TMS.Client.Models;
-using TMS.Client.Models.ClientReport;
-using TMS.Client.Models.SystemSetting;
 using TMS.Client.Utils;
-using TMS.Client.Views.CRM.Checkin;
-using TMS.Client.Views.SystemSetting;
 using TMS.Client.Views.WIN;
 using TMS.Client.ViewModels.WIN;
 

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using TMS.Client.ViewModel;
 
 namespace TMS.Client.Views.CM
 {

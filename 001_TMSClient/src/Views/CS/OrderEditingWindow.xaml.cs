@@ -1,10 +1,7 @@
 using System.Windows;
 using System.Windows.Input;
-using TMS.Client.Views.UC;
 using TMS.Client.Views.WIN;
 using System.Windows.Controls;
-using TMS.Client.Model;
-using TMS.Client.ViewModel.Falcon;
 
 namespace TMS.Client.Views.CS
 {

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using TMS.Client.Views.UC;
 
 namespace TMS.Client.Views.CS
 {

@@ -1,8 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using TMS.Client.ViewModel;
-using TMS.Client.Views.UC;
-using Model.Const;
 
 namespace TMS.Client.Views.CS
 {

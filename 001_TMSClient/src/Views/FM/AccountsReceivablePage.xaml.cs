@@ -1,4 +1,3 @@
-using Microsoft.Practices.Prism.Events;
 using System.Windows;
 using System.Windows.Controls;
 using TMS.Client.Utils;

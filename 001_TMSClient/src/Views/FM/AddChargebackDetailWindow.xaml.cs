@@ -1,6 +1,4 @@
 using System.Windows;
-using TMS.Client.Domain.Models;
-using TMS.Client.Domain.Models.FM;
 using TMS.Client.Util;
 using TMS.Client.ViewModels.FM;
 

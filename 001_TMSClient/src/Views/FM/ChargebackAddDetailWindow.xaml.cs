@@ -1,8 +1,6 @@
 using System.Windows;
-using TMS.Client.Domain.Models.FM;
 using TMS.Client.Util;
 using TMS.Client.ViewModels.FM;
-using TMS.Client.Domain.Models;
 
 namespace TMS.Client.Views.FM
 {

@@ -1,8 +1,6 @@
-using Microsoft.Practices.Prism.Events;
 using System.Windows;
 using System.Windows.Controls;
 using TMS.Client.Data;
-using TMS.Client.Events;
 using TMS.Client.Utils;
 using static TMS.Client.ViewModels.FM.EstimatedCostViewModel;
 

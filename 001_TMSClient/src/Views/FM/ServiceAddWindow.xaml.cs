@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using TMS.Client.Model.CS;
 namespace TMS.Client.Views.FM
 {
     /// <summary>

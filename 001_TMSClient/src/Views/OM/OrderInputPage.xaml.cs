@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using W.Core.Claims;
 
 namespace TMS.Client.Views.OM
 {

@@ -5,7 +5,6 @@ namespace TMS.Client.Views.OM
     using System.Windows.Input;
     using TMS.Client.ViewModels.OM;
     using TMS.Client.Views.WIN;
-    using W.Core.Claims;
 
     /// <summary>
     /// OrderInputPrePage.xaml 的交互逻辑
