@@ -10,11 +10,7 @@ using System.Text;
 using System.Windows;
 using TMS.Client.Data;
 using TMS.Client.Models;
-using TMS.Client.Models.ClientReport;
-using TMS.Client.Models.SystemSetting;
 using TMS.Client.Utils;
-using TMS.Client.Views.CRM.Checkin;
-using TMS.Client.Views.SystemSetting;
 using TMS.Client.Views.WIN;
 using TMS.Client.ViewModels.WIN;
 
@@ -205,7 +201,7 @@ namespace TMS.Client.ViewModels.SystemSetting
             System.Data.DataTable dtCheck = DataRequest.Query(sql, DataColumnUtils.IsSelectedDefaultFalse);
             if (dtCheck.Rows.Count > 0)
             {
-                var res = DataRequest.Post<Int32?>(serviceName: "/config/update", content: content, isAsync: true);
+                var res = DataRequest.Post<Int32?>(url: "/config/update", json: content);
                 if (res.Status == "success")
                 {
                     MessageBox.Show(Language.Get("Lang.SaveSuccess"));
@@ -218,7 +214,7 @@ namespace TMS.Client.ViewModels.SystemSetting
             }
             else
             {
-                var res = DataRequest.Post<Int32?>(serviceName: "/config/add", content: content, isAsync: true);
+                var res = DataRequest.Post<Int32?>(url: "/config/add", json: content);
                 if (res.Status == "success")
                 {
                     MessageBox.Show(Language.Get("Lang.SaveSuccess"));
