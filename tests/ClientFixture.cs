@@ -57,7 +57,10 @@ INSERT INTO Veh_IPrefessional (VehicleId, Veh_VehicleNumber, TFICompany, BICompa
                 }
             }
             if (Script("server-start.sh") != 0)
+            {
+                Script("server-stop.sh");
                 throw new InvalidOperationException("the server host did not start; see " + runDir);
+            }
             string message;
             User = new UserManage().UserLogin("admin", "admin123", out message);
         }
@@ -78,6 +81,8 @@ INSERT INTO Veh_IPrefessional (VehicleId, Veh_VehicleNumber, TFICompany, BICompa
             var start = new ProcessStartInfo("bash", Path.Combine(root, "scripts", name)) { UseShellExecute = false };
             start.EnvironmentVariables["TMS_PORT"] = port;
             start.EnvironmentVariables["TMS_RUN_DIR"] = runDir;
+            // the host's own stand-ins of the outside services, on the port after it (clear of the tests' 18618/18619)
+            start.EnvironmentVariables["TMS_STUBS_PORT"] = (int.Parse(port) + 1).ToString();
             using (Process process = Process.Start(start))
             {
                 process.WaitForExit();

@@ -5,6 +5,7 @@ using TMS.Client;
 using TMS.Client.Driver;
 using TMS.Client.ProfessionalManage;
 using TMS.Client.Vehicle;
+using TMS.Client.YGTmanage;
 using TMS.Core.DataService;
 using Xunit;
 
@@ -102,6 +103,28 @@ namespace TMS.Tests
                     var rows = Ui.Find<RadGridView>(form, "radGridViewDetail").Rows;
                     Assert.Equal(new object[] { "中国人保", "平安保险", "", "" },
                         new[] { rows[0].Cells[3].Value, rows[0].Cells[9].Value, rows[1].Cells[3].Value, rows[1].Cells[9].Value });
+                }
+            });
+        }
+
+        // 运管通: by permit alone (业务编号 empty), by permit and business number, by plate and colour; the host's stand-in platform answers
+        [Theory]
+        [InlineData("radButtonSelect", "radTextBoxyunshZH", "610100100002", "radTextBoxYeWuBH", "", "陕A67890")]
+        [InlineData("radButtonSelect", "radTextBoxyunshZH", "610100100003", "radTextBoxYeWuBH", "YH610100002", "陕B24680")]
+        [InlineData("radButtonSelect2", "radTextBoxChePaiH", "陕A12345", "radTextBoxChePaiYS", "黄色", "陕A12345")]
+        public void FormYGTCheLiang_FindsTheVehicleOnThePlatform(string button, string box1, string text1, string box2, string text2, string plate)
+        {
+            Ui.Run(() =>
+            {
+                using (var form = new FormYGTCheLiang())
+                {
+                    form.Show();
+                    Ui.Find<RadTextBox>(form, box1).Text = text1;
+                    Ui.Find<RadTextBox>(form, box2).Text = text2;
+                    Ui.Find<RadButton>(form, button).PerformClick();
+                    var rows = Ui.Find<RadGridView>(form, "radGridViewData").Rows;
+                    Assert.Equal(1, rows.Count);
+                    Assert.Equal(plate, rows[0].Cells["ChePaiHM"].Value);
                 }
             });
         }

@@ -110,7 +110,10 @@ namespace TMS.Stubs.Services
                     rows = Table("YeHu").Where(r => Eq(r, "XuKeZhengHao", a["xukezh"]) && Between(r, "GengXinSJ", a["kaishisj"], a["jiezhisj"]));
                     break;
                 case "GetCheLiangXX":
-                    rows = Table("CheLiang").Where(r => Eq(r, "CHELIANGDLYSZH", a["CheLiangDLYSZH"]) && Eq(r, "YEHUBH", a["YeHuBH"]));
+                    //运输证号和业务编号至少有一个不能为空，为空的一项不作条件
+                    rows = Table("CheLiang").Where(r => (Eq(r, "CHELIANGDLYSZH", a["CheLiangDLYSZH"]) || Eq(r, "YEHUBH", a["YeHuBH"]))
+                        && (string.IsNullOrEmpty(a["CheLiangDLYSZH"]) || Eq(r, "CHELIANGDLYSZH", a["CheLiangDLYSZH"]))
+                        && (string.IsNullOrEmpty(a["YeHuBH"]) || Eq(r, "YEHUBH", a["YeHuBH"])));
                     break;
                 case "GetCheLiangXXByCP":
                     rows = Table("CheLiang").Where(r => Eq(r, "CHEPAIHM", a["ChePaiHM"]) && Eq(r, "CHEPAIYS", a["ChePaiYS"]));
