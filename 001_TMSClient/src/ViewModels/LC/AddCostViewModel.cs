@@ -262,7 +262,7 @@ namespace TMS.Client.ViewModels.LC
             table.Columns.Add("IsSelected", typeof(Boolean));
             table.Columns.Add("Id", typeof(int));
             table.Columns.Add("Name", typeof(String));
-            List<Price> list = new DynamicDataProvider().SupplierCost;
+            List<Price> list = new DynamicDataProvider().Price;
             // Editing ("Mod") fills the name, type and formula from the stored row before the
             // table is built.
             if (OperType == "Mod")
@@ -273,7 +273,7 @@ namespace TMS.Client.ViewModels.LC
 
             // Every supplier price table becomes a row with IsSelected false. Id and Name are
             // written as strings and converted by the typed columns.
-            foreach (Price i in new DynamicDataProvider().SupplierCost)
+            foreach (Price i in new DynamicDataProvider().Price)
             {
                 DataRow row = table.NewRow();
                 row["Id"] = i.Id.ToString();

@@ -118,8 +118,8 @@ namespace TMS.Client.ViewModels.LC
                                         return;
                                     }
                                     string jsonParams = JsonConvert.SerializeObject(obj);
-                                    var result = DataRequest.Post<int?>("/serviceProvider/add", jsonParams, 300000, true);
-                                    if (result.Status == "success")
+                                    var addResult = DataRequest.Post<int?>("/serviceProvider/add", jsonParams, 300000, true);
+                                    if (addResult.Status == "success")
                                     {
                                         item["RunStatus"] = 1;
                                         item["RunResult"] = Language.Get("Lang.RunSuccess");
