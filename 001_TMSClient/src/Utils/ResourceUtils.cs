@@ -37,5 +37,18 @@ namespace TMS.Client.Utils
                 return Application.Current.FindResource("Lang.Enum." + type + "." + value) as string;
             return value as string;
         }
+
+        /// <summary>
+        /// 获取数据源文本: 系统账户 (t_fund_account 的 Id) 对应的银行名称
+        /// </summary>
+        /// <param name="provider">动态数据</param>
+        /// <param name="value">账户 Id</param>
+        /// <returns></returns>
+        public static string DataSource(TMS.Client.Data.DynamicDataProvider provider, object value)
+        {
+            if (value == null || value.Equals(System.DBNull.Value) || string.IsNullOrEmpty(value.ToString()))
+                return value as string;
+            return DataRequest.QueryOne<string>("select t.bank_name from t_fund_account t where t.id = ?", new object[] { value });
+        }
     }
 }

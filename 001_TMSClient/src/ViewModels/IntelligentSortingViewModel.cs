@@ -233,7 +233,7 @@ namespace TMS.Client.ViewModels
             }
             else if (Id.HasValue)
             {
-                MessageBoxResult r = MessageBox.Show(Language.Get("Lang.Tips.ConfirmDelete", "Lang.PriceList"), Language.Get("Lang.Title.Alert"), MessageBoxButton.OKCancel, MessageBoxImage.Question);
+                MessageBoxResult r = MessageBox.Show(Language.Get("Lang.Tips.ConfirmDelete", "Lang.SortingRule"), Language.Get("Lang.Title.Alert"), MessageBoxButton.OKCancel, MessageBoxImage.Question);
                 if (r == MessageBoxResult.OK)
                 {
                     List<Object> parameterList = new List<Object>();

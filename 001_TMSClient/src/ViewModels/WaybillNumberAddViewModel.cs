@@ -72,12 +72,12 @@ namespace TMS.Client.ViewModels
                 };
                 if (string.IsNullOrWhiteSpace(t.expressModelCode))
                 {
-                    MessageBox.Show(Language.Get("Lang.ExpressModel", "Lang.Alert.Required"));
+                    MessageBox.Show(Language.Get("Lang.Alert.Required", "Lang.ExpressModel"));
                     return;
                 }
                 if (string.IsNullOrWhiteSpace(t.waybillNum))
                 {
-                    MessageBox.Show(Language.Get("Lang.WaybillNumber", "Lang.Alert.Required"));
+                    MessageBox.Show(Language.Get("Lang.Alert.Required", "Lang.WaybillNumber"));
                     return;
                 }
                 string parameterJson = Newtonsoft.Json.JsonConvert.SerializeObject(t);
