@@ -34,7 +34,8 @@ namespace TMS.Client.Utils
             DataTable table = new DataTable();
             foreach (var column in columns)
             {
-                table.Columns.Add(column.Value);
+                // 勾选列 IsSelected 与查询结果的一样默认不勾选
+                table.Columns.Add(column.Value == "IsSelected" ? DataColumnUtils.IsSelectedDefaultFalse : new DataColumn(column.Value));
             }
 
             //表头位置
