@@ -327,7 +327,7 @@ namespace TMS.Client.ViewModels.FM
                                             T.REFER_NUM AS REFER_NUM
                                             FROM T_ORDER T
                                             WHERE {0} = ?", str);
-                                 data = DataRequest.QueryDictionary(sql: sqlw, args: new object[] { row["SERVICEPROVIDER_NUMBER"].ToString().Trim() });
+                                 data = DataRequest.QueryDictionary(sql: sqlw, args: new object[] { row["SERVICEPROVIDER_NUMBER"].ToString().Trim() }, forceKey: true);
                                 if (data["WAYBILL_NUM"] == null)
                                 {
                                     strShow += row["SERVICEPROVIDER_NUMBER"].ToString() + Language.Get("Lang.Alert.NotExist", "Lang.ServiceProviderNumber") + "\r\n";

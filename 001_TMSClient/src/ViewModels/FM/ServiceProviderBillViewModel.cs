@@ -10,7 +10,6 @@ using System.Text;
 using System.Windows;
 using TMS.Client.Utils;
 using TMS.Client.Views.FM;
-using TMS.Client.Views.RPT;
 
 namespace TMS.Client.ViewModels.FM
 {

@@ -10,7 +10,6 @@ using System.Text;
 using System.Windows;
 using TMS.Client.Utils;
 using TMS.Client.Views.FM;
-using TMS.Client.Views.RPT;
 
 namespace TMS.Client.ViewModels.FM
 {
@@ -335,6 +334,38 @@ namespace TMS.Client.ViewModels.FM
                 if (w.ShowDialog() == true)
                 {
                     Query();
+                }
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show(e.Message);
+            }
+        }
+        /// <summary>
+        /// 删除勾选的付款记录, 成功后刷新
+        /// </summary>
+        public void Delete()
+        {
+            try
+            {
+                List<object> par = DataTable.AsEnumerable().Where(i => bool.Parse(i["IsSelected"].ToString())).Select(i => (object)new Dictionary<string, long> { { "id", long.Parse(i["ID"].ToString()) } }).ToList();
+                if (par.Count == 0)
+                {
+                    MessageBox.Show(Language.Get("Lang.PleaseCheckTheSata"));
+                    return;
+                }
+                if (MessageBox.Show(Language.Get("Lang.Alert.ConfirmDeleteSelected", "Lang.Data"), Language.Get("Lang.Title.Alert"), MessageBoxButton.OKCancel, MessageBoxImage.Question) == MessageBoxResult.OK)
+                {
+                    var response = DataRequest.Post<int?>("/serviceProviderBill/payment/delete", JsonConvert.SerializeObject(par), 60000, true);
+                    if (response.Status == "success")
+                    {
+                        MessageBox.Show(Language.Get("Lang.DeleteSuccess"));
+                        Query();
+                    }
+                    else
+                    {
+                        MessageBox.Show(Language.Get("Lang.DeleteFailed") + " " + response.Message);
+                    }
                 }
             }
             catch (Exception e)

@@ -9,7 +9,6 @@ using System.Linq;
 using System.Windows;
 using TMS.Client.Utils;
 using TMS.Client.Views.FM;
-using TMS.Client.Views.RPT;
 
 namespace TMS.Client.ViewModels.FM
 {
@@ -302,6 +301,63 @@ namespace TMS.Client.ViewModels.FM
                 if (w.ShowDialog() == true)
                 {
                     Query();
+                }
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show(e.Message);
+            }
+        }
+        /// <summary>
+        /// 修改: 以选中退款的服务商打开退款窗口, 保存后刷新
+        /// </summary>
+        public void Modify()
+        {
+            if (Row == null)
+            {
+                MessageBox.Show(Language.Get("Lang.PleaseSelectOneData"));
+                return;
+            }
+            try
+            {
+                ServiceProviderBillAddRefundWindow w = new ServiceProviderBillAddRefundWindow();
+                ((ServiceProviderBillAddRefundWindowViewModel)w.DataContext).ServiceProviderId = Row["SERVICE_PROVIDER_ID"].Convert<int?>();
+                ((ServiceProviderBillAddRefundWindowViewModel)w.DataContext).Memo = Row["MEMO"].Convert<string>();
+                if (w.ShowDialog() == true)
+                {
+                    Query();
+                }
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show(e.Message);
+            }
+        }
+        /// <summary>
+        /// 删除勾选的退款记录, 成功后刷新
+        /// </summary>
+        public void Delete()
+        {
+            try
+            {
+                List<object> par = DataTable.AsEnumerable().Where(i => bool.Parse(i["IsSelected"].ToString())).Select(i => (object)new Dictionary<string, long> { { "id", long.Parse(i["ID"].ToString()) } }).ToList();
+                if (par.Count == 0)
+                {
+                    MessageBox.Show(Language.Get("Lang.PleaseCheckTheSata"));
+                    return;
+                }
+                if (MessageBox.Show(Language.Get("Lang.Alert.ConfirmDeleteSelected", "Lang.Data"), Language.Get("Lang.Title.Alert"), MessageBoxButton.OKCancel, MessageBoxImage.Question) == MessageBoxResult.OK)
+                {
+                    var response = DataRequest.Post<int?>("/serviceProviderBill/refund/delete", JsonConvert.SerializeObject(par), 60000, true);
+                    if (response.Status == "success")
+                    {
+                        MessageBox.Show(Language.Get("Lang.DeleteSuccess"));
+                        Query();
+                    }
+                    else
+                    {
+                        MessageBox.Show(Language.Get("Lang.DeleteFailed") + " " + response.Message);
+                    }
                 }
             }
             catch (Exception e)
