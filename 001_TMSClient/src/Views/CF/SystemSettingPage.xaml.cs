@@ -21,7 +21,7 @@ namespace TMS.Client.Views.CF
         /// <summary>
         /// 语音设置可见性
         /// </summary>
-        static Visibility SpeechSetVisible
+        public static Visibility SpeechSetVisible
         {
             get
             {
@@ -32,7 +32,7 @@ namespace TMS.Client.Views.CF
         /// <summary>
         /// 电子秤可见性
         /// </summary>
-        static Visibility BalanceSetVisible
+        public static Visibility BalanceSetVisible
         {
             get
             {
@@ -43,7 +43,7 @@ namespace TMS.Client.Views.CF
         /// <summary>
         /// 自动添加跟踪路由可见性
         /// </summary>
-        static Visibility AutoAddTrackVisible
+        public static Visibility AutoAddTrackVisible
         {
             get
             {
@@ -61,7 +61,7 @@ namespace TMS.Client.Views.CF
         /// <summary>
         /// 跟踪设置可见性
         /// </summary>
-        static Visibility TrackSetVisible
+        public static Visibility TrackSetVisible
         {
             get
             {
@@ -77,7 +77,7 @@ namespace TMS.Client.Views.CF
             }
         }
 
-        static Visibility ExchangeRateVisible
+        public static Visibility ExchangeRateVisible
         {
             get
             {

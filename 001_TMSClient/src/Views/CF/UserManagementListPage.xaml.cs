@@ -16,5 +16,11 @@ namespace TMS.Client.Views.CF
         {
             InitializeComponent();
         }
+
+        private void Search_Click(object sender, RoutedEventArgs e)
+        {
+            // 按姓名或账号搜索
+            (DataContext as TMS.Client.ViewModels.UserManagementListViewModel).SearchAction(txtSearch.Text);
+        }
     }
 }
