@@ -67,6 +67,8 @@ namespace TMS.Client
 
             // The size counter starts with the window and is stopped in MainWindow_OnClosed.
             SizeCountingHelper.Start();
+            // 电子秤串口按保存的设置打开
+            ElectronicBalanceSerialPort.Init();
         }
 
         public bool IsMaximized

@@ -110,7 +110,10 @@ namespace TMS.Client.Data
         /// <param name="where">附加条件, 如 "where t.status = 1", null 为全部</param>
         public static DataTable LoadRole(string where)
         {
-            return Role = Query("select t.id, t.name from t_role t {0} order by t.id", where);
+            Role = Query("select t.id, t.name from t_role t {0} order by t.id", where);
+            // 选择角色窗口按 IsSelected 勾选
+            Role.Columns.Add(DataColumnUtils.IsSelectedDefaultFalse);
+            return Role;
         }
 
         public static DataTable LoadOrganization(string where)

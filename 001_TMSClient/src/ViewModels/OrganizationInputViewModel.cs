@@ -80,8 +80,9 @@ namespace TMS.Client.ViewModels
                             from
 	                            t_organization o where o.id = ?");
                 // The id goes in as a positional "?" parameter and is not formatted into the SQL
-                // text. The returned keys are the upper-case column names that Save reads.
-                Data = DataRequest.QueryDictionary(sql, new object[] { Id });
+                // text. The returned keys are the upper-case column names that Save reads; for a new
+                // record (no row) they come with null values.
+                Data = DataRequest.QueryDictionary(sql, new object[] { Id }, true);
             }
             catch (Exception ex)
             {

@@ -58,7 +58,7 @@ namespace TMS.Client.ViewModels
                                 from
 	                                t_role t where t.id=?";
 
-                this.Data = DataRequest.QueryDictionary(sql, new object[] { Id });
+                this.Data = DataRequest.QueryDictionary(sql, new object[] { Id }, true);
             }
             catch (Exception ex)
             {

@@ -127,7 +127,7 @@ namespace TMS.Client.ViewModels
                                 from
 	                                 t_user s where s.id=?";
 
-                Data = DataRequest.QueryDictionary(sql, new object[] { Id });
+                Data = DataRequest.QueryDictionary(sql, new object[] { Id }, true);
             }
             catch (Exception ex)
             {

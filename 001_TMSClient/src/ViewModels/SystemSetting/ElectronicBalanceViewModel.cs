@@ -119,6 +119,13 @@ namespace TMS.Client.ViewModels.SystemSetting
             timer.AutoReset = true;
             timer.Enabled = true;
             ElectronicBalanceSerialPort.DataReceived += new System.Action<decimal>(Receive);
+            // 显示已保存的设置
+            if (ElectronicBalanceSerialPort.Setting != null)
+            {
+                PortName = ElectronicBalanceSerialPort.Setting.PortName;
+                BaudRate = ElectronicBalanceSerialPort.Setting.BaudRate;
+                Config = PortName + "|" + BaudRate;
+            }
         }
 
         /// <summary>
