@@ -654,9 +654,9 @@ namespace TMS.Client.ViewModels
                 clientId = Converter.Convert<int?>(Row["CLIENT_ID"]);
                 waybillNum = Row["WAYBILL_NUM"] == null ? "" : Row["WAYBILL_NUM"].ToString();
                 OrderEditingWindow OrderEditingWindow = new OrderEditingWindow();
-                (OrderEditingWindow.DataContext as ViewModels.CS.OrderEditingViewModel).Id = id;
-                (OrderEditingWindow.DataContext as ViewModels.CS.OrderEditingViewModel).Num = waybillNum;
-                (OrderEditingWindow.DataContext as ViewModels.CS.OrderEditingViewModel).ClientId = clientId;
+                (OrderEditingWindow.DataContext as OrderEditingViewModel).Id = id;
+                (OrderEditingWindow.DataContext as OrderEditingViewModel).Num = waybillNum;
+                (OrderEditingWindow.DataContext as OrderEditingViewModel).ClientId = clientId;
                 bool? result = OrderEditingWindow.ShowDialog();
                 if (result == true)
                 {
@@ -1061,7 +1061,7 @@ namespace TMS.Client.ViewModels
                 // and the list is not re-queried afterwards.
                 id = Converter.Convert<int?>(Row["ID"]);
                 OrderTrackingWindow OrderTrackingWindow = new OrderTrackingWindow();
-                (OrderTrackingWindow.DataContext as ViewModels.CS.OrderTrackingViewModel).Id = id;
+                (OrderTrackingWindow.DataContext as OrderTrackingViewModel).Id = id;
                 OrderTrackingWindow.ShowDialog();
             }
             else

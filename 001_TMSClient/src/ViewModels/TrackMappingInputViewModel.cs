@@ -326,7 +326,9 @@ namespace TMS.Client.ViewModels
         /// </summary>
         public void Query()
         {
-
+            // 添加时 (Id 为空) 没有可读的映射
+            if (Id == null)
+                return;
             try
             {
                 string sql = @"

@@ -420,7 +420,7 @@ namespace TMS.Client.ViewModels
         #region 构造函数
         public TrackSettingViewModel()
         {
-            IsDisplayM = UserPermition.HasPermition("W_TrackingConfigAuth");
+            IsDisplayM = UserPermition.HasPermition("W_TrackingConfig");
             if (IsDisplayM)
             {
                 TrackingConfigAuth = "Visible";
