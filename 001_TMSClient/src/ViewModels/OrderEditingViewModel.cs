@@ -1458,7 +1458,7 @@ namespace TMS.Client.ViewModels
         {
             OrderUpdateParam param = new OrderUpdateParam();
             Dictionary<string, object> tmpDic = new Dictionary<string, object>();
-            if (Dic["EXPRESS_MODEL_CODE"] != null)
+            if (!String.IsNullOrEmpty(ExpressModeCode))
             {
                 List<object> objs = new List<object>();
                 // The volumetric ratio, type and method sent to the server come from the current
@@ -1470,7 +1470,7 @@ namespace TMS.Client.ViewModels
                                                     t.volumetric_ratio,
                                                     t.volumetric_type
                                                     from t_express_model t where t.code = ? ");
-                objs.Add(Dic["EXPRESS_MODEL_CODE"]);
+                objs.Add(ExpressModeCode);
                 tmpDic = DataRequest.QueryDictionary(sql, objs.ToArray(), true);
             }
             else
@@ -1480,7 +1480,7 @@ namespace TMS.Client.ViewModels
             }
             param.id = Converter.Convert<int?>(Id);
             param.clientId = ClientId;
-            param.expressModelCode = Dic["EXPRESS_MODEL_CODE"] == null ? "" : Dic["EXPRESS_MODEL_CODE"].ToString();
+            param.expressModelCode = ExpressModeCode;
             param.cargoType = Converter.Convert<int?>(CargType);
             param.serviceProviderId = ServiceProviderId;
             param.length = Converter.Convert<decimal?>(Length);

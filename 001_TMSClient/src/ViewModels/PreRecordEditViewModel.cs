@@ -571,6 +571,7 @@ namespace TMS.Client.ViewModels
         {
             VolumeWindow win = new VolumeWindow();
             win.DataContext = this;
+            win.ShowDialog();
         }
 
         public void FeeDetail()

@@ -137,7 +137,7 @@ namespace TMS.Client.ViewModels.CS
                 }
                 if (Status.HasValue)
                 {
-                    condition += string.Format("AND P.STATUS IN {0} ", Status);
+                    condition += string.Format("AND P.STATUS IN ({0}) ", Status);
                 }
                 else
                 {
