@@ -202,7 +202,7 @@ namespace TMS.Client.ViewModels
                 }
                 if (!string.IsNullOrEmpty(SettlerName))
                 {
-                    where += $" and t.settlement_mode=?";
+                    where += $" and t.settler_name=?";
                     parameters.Add(SettlerName);
                 }
                 // Exactly one of the two balance conditions is always applied, so each query shows
