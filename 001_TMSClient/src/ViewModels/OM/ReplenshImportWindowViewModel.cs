@@ -103,8 +103,8 @@ namespace TMS.Client.ViewModels.OM
                 return;
             }
 
-            MessageBoxResult result = MessageBox.Show(Language.Get("Lang.Alert.AreYouSure", "Lang.Save"), Language.Get("Lang.Title.Alert"), MessageBoxButton.OKCancel, MessageBoxImage.Question);
-            if (result == MessageBoxResult.OK)
+            MessageBoxResult confirm = MessageBox.Show(Language.Get("Lang.Alert.AreYouSure", "Lang.Save"), Language.Get("Lang.Title.Alert"), MessageBoxButton.OKCancel, MessageBoxImage.Question);
+            if (confirm == MessageBoxResult.OK)
             {
                 // bool.Parse throws on a DBNull cell, so every row needs IsSelected set; Import
                 // and AddLine both set it.
