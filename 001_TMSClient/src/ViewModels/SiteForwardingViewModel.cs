@@ -307,7 +307,7 @@ namespace TMS.Client.ViewModels
             }
 
             //派件站或中转站
-            string permition1 = "W_SiteSend";
+            string permition1 = "W_SiteReceive";
             IsDisplayR = UserPermition.HasPermition(permition1); //是否显示列表权限，默認不顯示
             if (IsDisplayR == true)//默認不顯示
             {
