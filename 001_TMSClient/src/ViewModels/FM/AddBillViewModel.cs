@@ -41,8 +41,14 @@ namespace TMS.Client.ViewModels.FM
             get { return _id; }
             set
             {
+                // 调用方在窗口创建后才设置 Id: 设为新的正数 Id 时载入该记录
+                bool load = value > 0 && value != _id;
                 _id = value;
                 this.RaisePropertyChanged("Id");
+                if (load)
+                {
+                    query();
+                }
             }
         }
 
@@ -238,8 +244,8 @@ namespace TMS.Client.ViewModels.FM
         }
 
         /// <summary>
-        /// Id has not been set by the time this runs, so the branch below always takes the clearing
-        /// path during construction.
+        /// Id is not yet set while this runs, so the form starts cleared; setting Id later loads the
+        /// bill.
         /// </summary>
         public AddBillViewModel()
         {
@@ -318,8 +324,8 @@ namespace TMS.Client.ViewModels.FM
                     clientId = this.ClientId.Convert<int?>(),
                     billNum = this.BillNum.Convert<string>(),
                     amount = this.Amount.Convert<decimal?>(),
-                    billBeginDate = this.BillBeginDate.Convert<decimal?>(),
-                    billDate = this.BillDate.Convert<decimal?>(),                   
+                    billBeginDate = this.BillBeginDate.Convert<DateTime?>(),
+                    billDate = this.BillDate.Convert<DateTime?>(),                   
                     type = this.BillType.Convert<int?>(),                    
                     memo = this.Memo.Convert<string>()
                 };

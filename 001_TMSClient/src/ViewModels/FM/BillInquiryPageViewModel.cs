@@ -633,7 +633,7 @@ namespace TMS.Client.ViewModels.FM
                 }
                 else
                 {
-                    MessageBox.Show(Language.Get("Lang.ReleasedSuccess") + " " + result.Message);
+                    MessageBox.Show(Language.Get("Lang.DoFailed") + " " + result.Message);
                 }
             }
             catch (Exception ex)

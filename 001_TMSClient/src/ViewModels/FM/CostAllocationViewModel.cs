@@ -73,6 +73,17 @@ namespace TMS.Client.ViewModels.FM
             set { _waybillNum = value; RaisePropertyChanged("WaybillNum"); }
         }
 
+        private string _costNo;
+
+        /// <summary>
+        /// 费用编号
+        /// </summary>
+        public string CostNo
+        {
+            get { return _costNo; }
+            set { _costNo = value; RaisePropertyChanged("CostNo"); }
+        }
+
 
         public CostAllocationViewModel()
         {

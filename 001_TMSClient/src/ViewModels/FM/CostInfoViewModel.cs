@@ -199,7 +199,7 @@ namespace TMS.Client.ViewModels.FM
         {
             // Without an order id there is nothing to load, and the dialog keeps its empty tables.
             if (string.IsNullOrEmpty(OrderId.Convert<string>())) return;
-            string selectStr = string.Format(@"select o.waybill_num,o.transfer_num,o.total_amount from t_order o where o.id='{0}'", OrderId);
+            string selectStr = string.Format(@"select o.id,o.waybill_num,o.transfer_num,o.total_amount from t_order o where o.id='{0}'", OrderId);
             // Dic holds the order's header fields. Save reads Dic["ID"] from it, so Save depends
             // on Query having run first.
             Dic = DataRequest.QueryDictionary(selectStr);

@@ -470,7 +470,7 @@ namespace TMS.Client.ViewModels.FM
                                                                   right join (select sum(cc.amount) other_cost, cc.order_id
                                                                                 from t_cost cc
                                                                                group by cc.order_id) co
-                                                                     on o.id = co.order_id) c) t group by t.waybill_num）ct
+                                                                     on o.id = co.order_id) c) t group by t.waybill_num)ct
                                                                      on ot.waybill_num=ct.waybill_num where 1=1 and rownum<=5000 {0}", where);
                 if (!string.IsNullOrEmpty(sql))
                 {

@@ -500,7 +500,7 @@ namespace TMS.Client.ViewModels.FM
                             {
                                 dr["CHECK_RESULT"] = 2;
                             }
-                            if (totalAmount == Converter.Convert<decimal?>(dr["TOTAL_AMOUNT"]))
+                            else if (totalAmount == Converter.Convert<decimal?>(dr["TOTAL_AMOUNT"]))
                             {
                                 dr["CHECK_RESULT"] = 1;
                             }
@@ -550,10 +550,10 @@ namespace TMS.Client.ViewModels.FM
                                                                     e.code,
                                                                     st.service_provider_id
                                                                from t_express_model e
-                                                               left join （select s.id service_provider_id, s.name service_provider_name, t.id service_type_id, t.name service_type_name
+                                                               left join (select s.id service_provider_id, s.name service_provider_name, t.id service_type_id, t.name service_type_name
                                                                from t_service_provider s
                                                                left join t_service_type t
-                                                                 on s.id = t.service_provider_id）st on
+                                                                 on s.id = t.service_provider_id)st on
                                                               e.service_type_id = st.service_type_id) ot
                                                     on o.express_model_code = ot.code
                                                  where o.waybill_num = ? ";

@@ -48,8 +48,14 @@ namespace TMS.Client.ViewModels.FM
             get { return _id; }
             set
             {
+                // 调用方在窗口创建后才设置 Id: 设为新的正数 Id 时载入该记录
+                bool load = value > 0 && value != _id;
                 _id = value;
                 this.RaisePropertyChanged("Id");
+                if (load)
+                {
+                    query();
+                }
             }
         }
         public int? ClientId
