@@ -24,8 +24,8 @@ namespace TMS.Client.Driver
         public SuperCargoSelListFrm(List<Drv_SuperCargoInfo> vList)
         {
             InitializeComponent();
-            // The grid binds to the caller's list directly, so columns follow Drv_SuperCargoInfo's
-            // members.
+            // The grid binds to the caller's list directly; the designer's columns fix the order
+            // in which the handlers read the chosen row.
             radGridView1.DataSource = vList;
         }
 

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using TMS.Client.Utils;
+using TMS.Client.Views.CF;
 
 namespace TMS.Client.ViewModels
 {

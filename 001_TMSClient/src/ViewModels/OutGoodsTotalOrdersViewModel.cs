@@ -9,6 +9,7 @@ using M = TMS.Client.Model.P2P;
 using Newtonsoft.Json;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
+using TMS.Client.Model;
 
 namespace TMS.Client.ViewModels
 {

@@ -14,6 +14,7 @@ using System.IO;
 using Export;
 using Spire.Pdf;
 using System.Windows;
+using TMS.Client.Model;
 
 namespace TMS.Client.ViewModels
 {

@@ -431,8 +431,7 @@ namespace TMS.Client.ViewModels.FM
                                 AND T.ID = ?
                                 ";
 
-                // Shows a loading indicator while the query runs. The result is assigned to Data
-                // before any field is read from it.
+                // The result is assigned to Data before any field is read from it.
                 this.Data = DataRequest.QueryDictionary(sql, new object[] { this.Id });
 
                 if (Data != null)

@@ -10,6 +10,7 @@ using System.Windows;
 using TMS.Client.Views.CM;
 using System.Text.RegularExpressions;
 using TMS.Client.Views.WIN;
+using TMS.Client.Model;
 
 namespace TMS.Client.ViewModels.FM
 {

@@ -10,6 +10,7 @@ using System.Text;
 using System.Windows;
 using TMS.Client.Utils;
 using TMS.Client.Views.FM;
+using TMS.Client.Views.RPT;
 
 namespace TMS.Client.ViewModels.FM
 {

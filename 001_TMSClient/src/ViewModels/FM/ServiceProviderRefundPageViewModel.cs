@@ -9,6 +9,7 @@ using System.Linq;
 using System.Windows;
 using TMS.Client.Utils;
 using TMS.Client.Views.FM;
+using TMS.Client.Views.RPT;
 
 namespace TMS.Client.ViewModels.FM
 {

@@ -3,6 +3,7 @@ using Microsoft.Practices.Prism.ViewModel;
 using Newtonsoft.Json;
 using System.Windows;
 using TMS.Client.Utils;
+using TMS.Client.Model;
 
 namespace TMS.Client.ViewModels.LC
 {

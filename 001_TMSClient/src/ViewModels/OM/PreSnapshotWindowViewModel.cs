@@ -8,6 +8,7 @@ using System.Linq;
 using System.Text;
 using System.Windows;
 using TMS.Client.Utils;
+using TMS.Client.Model;
 
 namespace TMS.Client.ViewModels.OM
 {

@@ -9,6 +9,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows;
 using TMS.Client.Utils;
+using TMS.Client.Model;
 
 namespace TMS.Client.ViewModels.OM
 {

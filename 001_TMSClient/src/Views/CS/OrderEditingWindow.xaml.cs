@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Input;
 using TMS.Client.Views.WIN;
 using System.Windows.Controls;
+using TMS.Client.Model;
 
 namespace TMS.Client.Views.CS
 {

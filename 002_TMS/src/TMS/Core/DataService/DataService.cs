@@ -495,17 +495,5 @@ namespace TMS.Core.DataService
             get { return (serviceFee); }
             set { (serviceFee) = value; }
         }
-
-
-        /// <summary>
-        /// 车辆类别: copied into Veh_PropertyLicense.VehicleType when a property licence is read.
-        /// </summary>
-        private string vehicleCategory;
-
-        public string VehicleCategory
-        {
-            get { return (vehicleCategory); }
-            set { (vehicleCategory) = value; }
-        }
     }
 }

@@ -1635,8 +1635,7 @@ CREATE TABLE IF NOT EXISTS "VehicleInfo" (
   "DateNumber" nvarchar,
   "TailNumber" nvarchar,
   "ServiceDate" datetime,
-  "ServiceFee" decimal(18,2),
-  "VehicleCategory" nvarchar
+  "ServiceFee" decimal(18,2)
 );
 
 CREATE TABLE IF NOT EXISTS "IData_XCI_CarInfo_Temp" (

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Telerik.WinControls;
 using System.Data.Sql;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using TMS.Core.DataService;
+using Telerik.WinControls.UI;
 using TMS.Core.Utility;
 using TMS.Core.Common;
 

@@ -476,7 +476,7 @@ namespace TMS.Core.Server.Manage
                 VehicleInfo parentData = db.VehicleInfo.FirstOrDefault(is1 => is1.VehicleNumber== num && is1.Owner==owner);
                 if (veh_PropertyLicenses != null && parentData != null)
                 {
-                    veh_PropertyLicenses.VehicleType = parentData.VehicleCategory;
+                    veh_PropertyLicenses.VehicleType = parentData.VehicleType;
                 }
                 return veh_PropertyLicenses;
             }
