@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -26,6 +27,14 @@ namespace TMS.Tests
             Assert.Equal("李师傅", (string)vehicles["datas"].Single()["CheZhuName"]);
             var company = JObject.Parse(api.Get("TMSPhoneService/GetCompanyInfo?companyId=" + companyId));
             Assert.Equal("示例运输公司", (string)company["data"]["CompanyName"]);
+        }
+
+        [Fact]
+        public void PhoneApp_FindsAVehicleByItsOwnersName()
+        {
+            api.Post("VehicleInfo/CreateVehicleInfo0", new object[] { new { VehicleNumber = "陕T5N01", Name = "周师傅", Status = 1, Owner = "10000" }, new { Status = 1, Owner = "10000" } });
+            var vehicles = JObject.Parse(api.Get("TMSPhoneService/GetVehicleInfo?companyId=10000&vehicleNum=&phone=&fullName=&others=" + Uri.EscapeDataString("周师傅")));
+            Assert.Equal("陕T5N01", (string)vehicles["datas"].Single()["VehicleNumber"]);
         }
 
         [Fact]

@@ -43,6 +43,14 @@ namespace TMS.Tests
         }
 
         [Fact]
+        public void GetRoleList_ByAChineseName_ListsOnlyTheRolesHoldingIt()
+        {
+            api.Post("Role/AddRole", new { RoleId = Unique(), Name = "财务主管", Status = 1, Owner = "10000" });
+            var list = (JArray)ApiFixture.Result(api.Post("Role/GetRoleList", new { Owner = "10000", Name = "财" }))["Data"];
+            Assert.Equal("财务主管", (string)list.Single()["Name"]);
+        }
+
+        [Fact]
         public void GetAllMenus_GivesTheSeededMenus()
         {
             var menus = (JArray)ApiFixture.Result(api.Get("Menu/GetAllMenus"))["Data"];

@@ -38,6 +38,13 @@ namespace TMS.Tests
             return vehicleId;
         }
 
+        /// <summary>驾驶证、运营证、保险、GPS 均到期于 end</summary>
+        private void AddOperationInfo(string plate, string end)
+        {
+            var licence = new { VehicleNumber = plate, ValidityDate = end, VaildDateEnd = end, TFIEndDate = end, EndDate = end, Status = 1, Owner = "10000" };
+            Assert.Equal("010", (string)JToken.Parse(api.Post("VehicleInfo/CreatOperationInfo", new object[] { licence, licence, licence, licence, licence })));
+        }
+
         private JArray ArrearsList(string receiptNumber)
         {
             return JArray.Parse(api.Post("VehicleArrears/GetVehicleArrearsList", new { VehicleId = 1, Owner = "10000", ItemCode = "0", BUUser = "0", ReceiptNumber = receiptNumber, StartDate = "2020-01-01", EndDate = "2030-01-01", PaymentDate = "2020-01-01", UpdatedDate = "2030-01-01", Status = 0 }));
@@ -52,6 +59,39 @@ namespace TMS.Tests
             var found = JArray.Parse(api.Get("VehicleInfo/GetVehicleInfoByNum?num=" + Uri.EscapeDataString(plate) + "&owner=10000"));
             Assert.Equal(long.Parse(id), (long)found.Single()["Id"]);
             Assert.Equal("012", CreateVehicle(plate));
+        }
+
+        [Fact]
+        public void GetHistory_ListsTheLicencesAndInsuranceEndingInTheYear()
+        {
+            string plate = "鲁H" + Unique();
+            CreateVehicle(plate);
+            AddOperationInfo(plate, "2028-06-01");
+
+            Assert.All(JArray.Parse(api.Get("VehicleInfo/GetHistory?num=" + Uri.EscapeDataString(plate) + "&year=2028")), list => Assert.Single(list));
+            Assert.All(JArray.Parse(api.Get("VehicleInfo/GetHistory?num=" + Uri.EscapeDataString(plate) + "&year=2027")).Skip(1), list => Assert.Empty(list));
+        }
+
+        [Fact]
+        public void GetVehicleInfoSelColumns_FindsASavedVehicleByPlateAndInsuranceEnd()
+        {
+            string plate = "鲁S" + Unique();
+            string id = CreateVehicle(plate);
+            AddOperationInfo(plate, "2031-06-01");
+
+            var found = JArray.Parse(api.Post("VehicleInfo/GetVehicleInfoSelColumns", new[] { "VehicleNumber_str1|" + plate, "TFIEndDate1Start_date|2031-01-01" }));
+            Assert.Equal(long.Parse(id), (long)found.Single()["Id"]);
+        }
+
+        [Fact]
+        public void SaveVehicleSpending_ThenListedForAListOfUsers()
+        {
+            string plate = "鲁P" + Unique();
+            var fee = new { VehicleId = 1, VehicleNumber = plate, ItemCode = "01", SpendingNumber = "00000001", StartDate = "2026-01-01", EndDate = "2026-06-01", PaymentDate = "2026-12-01", BUUser = "2", Status = 1, Owner = "10000" };
+            Assert.Equal("成功", (string)JToken.Parse(api.Post("VehicleSpending/SaveVehicleSpending", new[] { fee })));
+
+            var list = JArray.Parse(api.Post("VehicleSpending/GetVehicleSpendingList", new { Owner = "10000", VehicleNumber = plate, ItemCode = "0", BUUser = "1,2", StartDate = "2020-01-01", EndDate = "2030-01-01", PaymentDate = "2020-01-01", UpdatedDate = "2030-01-01", Status = 0 }));
+            Assert.Single(list);
         }
 
         [Fact]

@@ -65,10 +65,11 @@ namespace TMS.Tests
             Assert.Empty(List("DriverInfo/GetDriverInfo", new { Owner = "T-drv", DriverName = "Qian" }));
             Assert.Empty(List("DriverInfo/GetDriverInfo", new { Owner = "T-other" }));
 
-            Assert.Equal("1", api.Post("DriverInfo/UpdateDriverInfo", new { Id = (long)row["Id"], DriverName = "Zhao", DriverPhone1 = "139", Status = 1, Owner = "T-drv" }));
+            Assert.Equal("1", api.Post("DriverInfo/UpdateDriverInfo", new { Id = (long)row["Id"], DriverName = "Zhao", DriverPhone1 = "139", Owner = "T-drv" }));
             JObject read = JObject.Parse(api.Get("DriverInfo/GetDriverInfoById?Id=" + row["Id"]));
             Assert.Equal("139", (string)read["DriverPhone1"]);
             Assert.NotNull((string)read["CreatedDate"]);
+            Assert.Single(List("DriverInfo/GetDriverInfo", new { Owner = "T-drv" }));
 
             api.Post("DriverInfo/UpdateDriverInfo", new { Id = (long)row["Id"], DriverName = "Zhao", Status = 0, Owner = "T-drv" });
             Assert.Empty(List("DriverInfo/GetDriverInfo", new { Owner = "T-drv" }));

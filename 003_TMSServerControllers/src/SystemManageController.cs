@@ -420,7 +420,7 @@ namespace TMS.Server.Controllers
         public string GetMenueId(string PMenueId, string Owner)
         {
             _sys.createSysLog("获取系统菜单", "系统菜单信息表", writeLog()[1].ToString(), writeLog()[0].ToString(), "获取系统菜单成功");
-            return "000";
+            return smodel.GetMunueId(PMenueId, Owner);
         }
 
         /// <summary>

@@ -28,7 +28,7 @@ namespace TMS.Core.Common
         /// <summary>
         /// 交强险公司
         /// </summary>
-        public string TFIConpany { get; set; }
+        public string TFICompany { get; set; }
         /// <summary>
         /// 交强险结束时间
         /// </summary>

@@ -56,7 +56,8 @@ namespace TMS.Core.Server.Manage
             {
                 return 0;
             }
-            //创建人、创建日期保持不变
+            //状态未传时保持原值, 创建人、创建日期保持不变
+            model.Status = model.Status ?? old.Status;
             model.CreatedBy = old.CreatedBy;
             model.CreatedDate = old.CreatedDate;
             model.UpdatedDate = DateTime.Now;

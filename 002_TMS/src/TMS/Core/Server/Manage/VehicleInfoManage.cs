@@ -647,7 +647,7 @@ namespace TMS.Core.Server.Manage
             try
             {
                 IList<VehServerModel> modelist = new List<VehServerModel>();
-                IEnumerable<VehicleInfo> vehList = db.VehicleInfo.Where(m => m.Owner == companyId && m.Status == (int)StatusEnum.IsValid);
+                IQueryable<VehicleInfo> vehList = db.VehicleInfo.Where(m => m.Owner == companyId && m.Status == (int)StatusEnum.IsValid);
 
                 if (!string.IsNullOrEmpty(vehicleNum)){
                     vehList = vehList.Where(o => o.VehicleNumber.Contains(vehicleNum));

@@ -103,14 +103,14 @@ namespace TMS.Core.Server.Manage
 
                 // The query is deferred and is not run inside this try, so a query failure
                 // surfaces when the caller enumerates the result, not here. An ItemCode or BUUser
-                // of "0" means "any". BUUser is matched as a whole entry in a comma-separated list
-                // by wrapping both sides in commas, so "12" does not match "112". UpdatedDate
+                // of "0" means "any". BUUser may be a comma-separated list: a row matches when its user
+                // is a whole entry of it (both sides wrapped in commas, so "12" does not match "112"). UpdatedDate
                 // serves as the exclusive upper bound on PaymentDate. A Status of 0 means "any";
                 // otherwise the stored status is the given value minus 899, so 900 selects status
                 // 1.
                 var list = db.Veh_SpendingFee.Where(m => m.Owner == model.Owner && (string.IsNullOrEmpty(model.VehicleNumber) || m.VehicleNumber.Contains(model.VehicleNumber)) &&
                     (string.IsNullOrEmpty(model.VehicleOwnerName) || m.VehicleOwnerName.Contains(model.VehicleOwnerName)) && (model.ItemCode == "0" || m.ItemCode == model.ItemCode)
-                    && (model.BUUser == "0" || ("," + m.BUUser + ",").Contains("," + model.BUUser + ","))
+                    && (model.BUUser == "0" || ("," + model.BUUser + ",").Contains("," + m.BUUser + ","))
                     && (string.IsNullOrEmpty(model.SpendingNumber) || m.SpendingNumber == model.SpendingNumber) &&
                     m.StartDate >= model.StartDate && m.EndDate < model.EndDate && m.PaymentDate >= model.PaymentDate && m.PaymentDate < model.UpdatedDate &&
                     (model.Status == 0 || m.Status == (int)(model.Status - 899)) ).Select(m => m);
