@@ -25,6 +25,7 @@ namespace TMS.Client.YGTmanage
         {
             radGridViewData.Columns.Clear();
             radGridViewData.Rows.Clear();
+            radGridViewData.MasterTemplate.AutoGenerateColumns = false;
             radGridViewData.Columns.Add("bianhao", "序号");
             radGridViewData.Columns.Add("SuoShuZhan", "所属站");
             radGridViewData.Columns.Add("XuKeZhengHao", "许可证号");
