@@ -92,9 +92,9 @@ namespace TMS.Client.Data
         /// <summary>
         /// 查询; 查询失败 (DataRequest 已提示) 时抛出, 缓存保持原样
         /// </summary>
-        private static DataTable Query(string sql, string where)
+        private static DataTable Query(string sql)
         {
-            DataTable data = DataRequest.Query(string.Format(sql, where ?? ""));
+            DataTable data = DataRequest.Query(sql);
             if (data == null)
             {
                 throw new Exception(Language.Get("Lang.ConnectTimeout"));
@@ -104,13 +104,13 @@ namespace TMS.Client.Data
 
         public static DataTable LoadExpressModel()
         {
-            return ExpressModel = Query("select t.id, t.code, t.name from t_express_model t order by t.code", null);
+            return ExpressModel = Query("select t.id, t.code, t.name from t_express_model t order by t.code");
         }
 
-        /// <param name="where">附加条件, 如 "where t.status = 1", null 为全部</param>
+        /// <param name="where">调用方都传 null; 查询全部</param>
         public static DataTable LoadRole(string where)
         {
-            Role = Query("select t.id, t.name from t_role t {0} order by t.id", where);
+            Role = Query("select t.id, t.name from t_role t order by t.id");
             // 选择角色窗口按 IsSelected 勾选
             Role.Columns.Add(DataColumnUtils.IsSelectedDefaultFalse);
             return Role;
@@ -120,36 +120,36 @@ namespace TMS.Client.Data
         {
             return Organization = Query(@"select t.id, t.name, t.alias, t.type, t.address, t.contact, t.phone, t.create_user, t.create_date,
                                                  t.modify_user, t.modify_date, t.status, t.memo
-                                            from t_organization t {0} order by t.id", where);
+                                            from t_organization t order by t.id");
         }
 
         public static DataTable LoadServiceProvider(string where)
         {
-            return ServiceProvider = Query("select t.id, t.name, t.address, t.contact, t.phone, t.account, t.status, t.memo from t_service_provider t {0} order by t.name", where);
+            return ServiceProvider = Query("select t.id, t.name, t.address, t.contact, t.phone, t.account, t.status, t.memo from t_service_provider t order by t.name");
         }
 
         public static DataTable LoadServiceType(string where)
         {
             return ServiceType = Query(@"select t.id, t.name, t.create_user, t.create_date, t.modify_user, t.modify_date, t.status, t.memo, t.api_code
-                                           from t_service_type t {0} order by t.name", where);
+                                           from t_service_type t order by t.name");
         }
 
         public static DataTable LoadSortingRule(string where)
         {
             return SortingRule = Query(@"select t.id, t.name, t.description, t.rule, t.create_user, t.create_date, t.modify_user, t.modify_date
-                                           from t_sorting_rule t {0} order by t.name", where);
+                                           from t_sorting_rule t order by t.name");
         }
 
         public static DataTable LoadPrice(string where)
         {
             return Price = Query(@"select t.id, t.name, t.customs_fee, t.fuel_fee, t.discount, t.create_user, t.create_date, t.modify_user,
                                           t.modify_date, t.status, t.memo
-                                     from t_price t {0} order by t.name", where);
+                                     from t_price t order by t.name");
         }
 
         public static DataTable LoadCurrency(string where)
         {
-            return Currency = Query("select t.name, t.exchange_rate from t_currency t {0} order by t.name", where);
+            return Currency = Query("select t.name, t.exchange_rate from t_currency t order by t.name");
         }
 
         /// <summary>
@@ -157,17 +157,17 @@ namespace TMS.Client.Data
         /// </summary>
         public static DataTable LoadSchedule(string where)
         {
-            return Schedule = Query("select t.key, t.value from t_config t {0} order by t.key", where);
+            return Schedule = Query("select t.key, t.value from t_config t order by t.key");
         }
 
         public static DataTable LoadUser(string where)
         {
-            return User = Query("select t.id, t.account, t.name from t_user t {0} order by t.account", where);
+            return User = Query("select t.id, t.account, t.name from t_user t order by t.account");
         }
 
         public static DataTable LoadClient(string where)
         {
-            return Client = Query("select t.id, t.name, t.email, t.mobile_phone, t.manager_name, t.create_date from t_client t {0} order by t.name", where);
+            return Client = Query("select t.id, t.name, t.email, t.mobile_phone, t.manager_name, t.create_date from t_client t order by t.name");
         }
 
         /// <summary>
@@ -188,19 +188,19 @@ namespace TMS.Client.Data
         /// </summary>
         public static DataTable LoadConnectedTrackNetwrok()
         {
-            DataTable data = Query("select t.name from t_tracking_network t where t.status = 1 order by t.name", null);
+            DataTable data = Query("select t.name from t_tracking_network t where t.status = 1 order by t.name");
             data.Columns.Add(DataColumnUtils.IsSelectedDefaultFalse);
             return ConnectedTrackNetwrok = data;
         }
 
         public static DataTable LoadDestination()
         {
-            return Destination = Query("select t.id, t.name, t.postcode_expression, t.phone_expression, t.code, t.alias from t_des t order by t.name", null);
+            return Destination = Query("select t.id, t.name, t.postcode_expression, t.phone_expression, t.code, t.alias from t_des t order by t.name");
         }
 
         public static DataTable LoadOrderTrack()
         {
-            return OrderTrack = Query("select t.id, t.code, t.name, t.alias, t.tracking_status from t_tracking_config t order by t.create_date desc", null);
+            return OrderTrack = Query("select t.id, t.code, t.name, t.alias, t.tracking_status from t_tracking_config t order by t.create_date desc");
         }
     }
 }

@@ -7,9 +7,9 @@ using TMS.Client.Utils;
 using TMS.Client.Views;
 using M = TMS.Client.Model.P2P;
 using Newtonsoft.Json;
+using TMS.Client.Model;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
-using TMS.Client.Model;
 
 namespace TMS.Client.ViewModels
 {

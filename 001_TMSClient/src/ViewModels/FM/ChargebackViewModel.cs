@@ -6,9 +6,9 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows;
+using TMS.Client.Model;
 using TMS.Client.Utils;
 using TMS.Client.Views.WIN;
-using TMS.Client.Model;
 
 namespace TMS.Client.ViewModels.FM
 {

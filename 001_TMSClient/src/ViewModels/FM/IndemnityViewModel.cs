@@ -1,5 +1,6 @@
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
+using TMS.Client.Model;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -10,7 +11,6 @@ using System.Windows;
 using TMS.Client.Views.CM;
 using System.Text.RegularExpressions;
 using TMS.Client.Views.WIN;
-using TMS.Client.Model;
 
 namespace TMS.Client.ViewModels.FM
 {

@@ -2,8 +2,8 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using Newtonsoft.Json;
 using System.Windows;
-using TMS.Client.Utils;
 using TMS.Client.Model;
+using TMS.Client.Utils;
 
 namespace TMS.Client.ViewModels.LC
 {

@@ -7,8 +7,8 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Windows;
-using TMS.Client.Utils;
 using TMS.Client.Model;
+using TMS.Client.Utils;
 
 namespace TMS.Client.ViewModels.OM
 {

@@ -17,9 +17,6 @@ namespace TMS.Client.ViewModels.SystemSetting
         public WeighingSettingViewModel()
         {
             SaveCommand = new DelegateCommand(Save);
-            // 显示当前使用的地址和端口
-            IpAddress = SizeCountingHelper.IP;
-            Port = SizeCountingHelper.Port;
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace TMS.Client.Views.CF.SystemSetting
     public partial class WeighingSettingPage : Page
     {
         /// <summary>
-        /// Code-behind only loads the XAML; its controls bind WeighingSettingViewModel.
+        /// Code-behind only loads the XAML; the page has no controls and no logic of its own.
         /// </summary>
         public WeighingSettingPage()
         {
