@@ -3,7 +3,7 @@ using Xunit;
 
 namespace TMS.Tests
 {
-    /// <summary>The record controllers of vehicles and escorts (issue 4) and the GPS push interface.</summary>
+    /// <summary>The record controllers of vehicles and escorts, and the GPS push interface.</summary>
     [Collection("server")]
     public class VehRecordApiTests
     {

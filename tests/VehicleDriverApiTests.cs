@@ -4,7 +4,7 @@ using Xunit;
 
 namespace TMS.Tests
 {
-    /// <summary>The vehicle and driver managers through their controllers (issue 4, first half).</summary>
+    /// <summary>The vehicle and driver managers through their controllers.</summary>
     [Collection("server")]
     public class VehicleDriverApiTests
     {

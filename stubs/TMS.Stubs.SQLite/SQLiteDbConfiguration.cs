@@ -1,4 +1,4 @@
-// Stand-in: SQL Server cannot be had on this machine, so SQLite stands in for it.
+// Stand-in: the project was written for SQL Server; SQLite stands in for it.
 // This DbConfiguration exists only for that SQLite setup (named by
 // <entityFramework codeConfigurationType="..."> in Web.config / App.config);
 // with SQL Server it is not needed.

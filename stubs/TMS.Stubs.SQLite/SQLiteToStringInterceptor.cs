@@ -1,4 +1,4 @@
-// Stand-in: SQL Server cannot be had on this machine, so SQLite stands in for it.
+// Stand-in: the project was written for SQL Server; SQLite stands in for it.
 // EF turns x.ToString() of a nullable number into CASE WHEN (x IS NULL) THEN '' ELSE CAST(x AS nvarchar) END;
 // the SQLite provider drops the CAST, and SQLite then compares the number with the text parameter as unequal
 // (m.VehicleId.ToString() == id finds nothing). This puts the CAST back; with SQL Server it is not needed.

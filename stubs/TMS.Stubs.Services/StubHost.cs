@@ -1,4 +1,4 @@
-// Stands in for the outside services of the TMS server on this machine: one HttpListener on 127.0.0.1
+// Stands in for the outside services of the TMS server: one HttpListener on 127.0.0.1
 // that answers at the addresses the server's appSettings name: ygtApiUrl (YgtService), illegalApiUrl
 // (IllegalService) and smsApiUrl (SmsGateway).
 using System;
