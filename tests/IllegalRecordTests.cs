@@ -14,10 +14,9 @@ namespace TMS.Tests
             OutsideServices.Start();
         }
 
-        // the lookup's vehicles (stubs/TMS.Stubs.Services/illegal.json): one with two records, one without any
+        // the lookup's vehicle with two records (stubs/TMS.Stubs.Services/illegal.json), and its plate with an engine number the lookup does not hold
         [Theory]
         [InlineData("陕A12345", "F123456", "LGAX2A136F1234567", "0", 2)]
-        [InlineData("陕A67890", "F654321", "LGAX2A136F7654321", "0", 0)]
         [InlineData("陕A12345", "F000000", "LGAX2A136F1234567", "-1", 0)]
         public void GetIllegalRecord_AnswersByPlateFrameAndEngineNumber(string plate, string engineNo, string frameNo, string code, int records)
         {

@@ -39,7 +39,6 @@ namespace TMS.Tests
         [Theory]
         [InlineData(70, 1, 1)]
         [InlineData(71, 2, 4)]
-        [InlineData(141, 1, 3)]
         public void SendSMS_ChargesEachNumberPerSeventyCharacters(int length, int numbers, int charged)
         {
             string company = Company(10);

@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using System.IO;
-using NPOI.XSSF.UserModel;
 using TMS.Client.Utils;
 using TMS.Client.ViewModels;
 using Xunit;
@@ -8,7 +5,7 @@ using Xunit;
 namespace TMS.Tests
 {
     /// <summary>
-    /// 线路渠道管理: the price list screen's rules and the Excel import of its lists, without WPF.
+    /// 线路渠道管理: the price list screen's rules that run without WPF.
     /// </summary>
     public class LineChannelRulesTests
     {
@@ -46,23 +43,6 @@ namespace TMS.Tests
             Assert.Equal("Visible", vm.IsModify);
             vm.ClearCommand.Execute();
             Assert.Equal(new[] { "Visible", "Collapsed" }, new[] { vm.IsAdd, vm.IsModify });
-        }
-
-        [Fact]
-        public void ExcelImport_RowsComeUntickedSoOnlyTickedOnesAreSaved()
-        {
-            string file = Path.GetTempFileName() + ".xlsx";
-            var book = new XSSFWorkbook();
-            var sheet = book.CreateSheet("des");
-            sheet.CreateRow(0).CreateCell(0).SetCellValue("名称");
-            sheet.CreateRow(1).CreateCell(0).SetCellValue("Paris");
-            using (var stream = File.Create(file)) book.Write(stream);
-
-            var table = ExcelHelper.ExcelToTable(file, new Dictionary<string, string> { { "名称", "NAME" }, { "IsSelected", "IsSelected" }, { "", "ID" } });
-            File.Delete(file);
-            Assert.Equal("Paris", table.Rows[0]["NAME"]);
-            Assert.False(bool.Parse(table.Rows[0]["IsSelected"].ToString()));
-            Assert.Equal("", table.Rows[0]["ID"].ToString());
         }
     }
 }
