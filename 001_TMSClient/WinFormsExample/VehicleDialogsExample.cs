@@ -47,7 +47,7 @@ namespace TMS.Client.Example
             }
 
             // 选择押运员
-            List<Drv_SuperCargoInfo> superCargos = GetList<Drv_SuperCargoInfo>("SuperCargo/GetSuperCargoInfo", JsonUtils.SerializeObject(new Drv_SuperCargoInfo { Owner = owner }), "POST");
+            List<Drv_SuperCargoInfo> superCargos = GetList<Drv_SuperCargoInfo>("SuperCargo/GetSuperCargoInfo", Newtonsoft.Json.JsonConvert.SerializeObject(new Drv_SuperCargoInfo { Owner = owner }), "POST");
             using (var form = new SuperCargoSelListFrm(superCargos))
             {
                 DialogResult result = form.ShowDialog();

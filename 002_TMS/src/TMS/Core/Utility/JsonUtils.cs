@@ -4,18 +4,10 @@ using Newtonsoft.Json;
 namespace TMS.Core.Utility
 {
     /// <summary>
-    /// Json 序列化/反序列化帮助类
+    /// Json 反序列化帮助类
     /// </summary>
     public static class JsonUtils
     {
-        /// <summary>
-        /// 将对象序列化为 Json 字符串
-        /// </summary>
-        public static string SerializeObject(object obj)
-        {
-            return JsonConvert.SerializeObject(obj);
-        }
-
         /// <summary>
         /// 将 Json 字符串反序列化为对象
         /// </summary>
