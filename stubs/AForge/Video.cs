@@ -18,7 +18,6 @@ namespace AForge.Video
     public interface IVideoSource
     {
         event NewFrameEventHandler NewFrame;
-        bool IsRunning { get; }
         void Start();
         void SignalToStop();
     }
@@ -34,13 +33,6 @@ namespace AForge.Video.DirectShow
 
     public class FilterInfo
     {
-        public FilterInfo(string name, string monikerString)
-        {
-            Name = name;
-            MonikerString = monikerString;
-        }
-
-        public string Name { get; private set; }
         public string MonikerString { get; private set; }
     }
 
@@ -58,24 +50,15 @@ namespace AForge.Video.DirectShow
         {
         }
 
-        public event NewFrameEventHandler NewFrame;
-
-        public bool IsRunning { get; private set; }
+        /// <summary>没有帧, 处理者无需保存</summary>
+        public event NewFrameEventHandler NewFrame { add { } remove { } }
 
         public void Start()
         {
-            IsRunning = true;
         }
 
         public void SignalToStop()
         {
-            IsRunning = false;
-        }
-
-        /// <summary>把一帧交给 NewFrame 的处理者</summary>
-        protected void OnNewFrame(Bitmap frame)
-        {
-            NewFrame?.Invoke(this, new NewFrameEventArgs(frame));
         }
     }
 }

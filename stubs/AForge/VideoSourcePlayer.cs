@@ -29,11 +29,6 @@ namespace AForge.Controls
             }
         }
 
-        public bool IsRunning
-        {
-            get { return videoSource != null && videoSource.IsRunning; }
-        }
-
         public void Start()
         {
             if (videoSource != null) videoSource.Start();

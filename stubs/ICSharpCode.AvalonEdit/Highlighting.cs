@@ -1,6 +1,6 @@
 // Stand-in for AvalonEdit's ICSharpCode.AvalonEdit.Highlighting (not served by any registry): the
 // highlighting definitions looked up by name. The stand-in editor shows plain text, so a
-// definition carries its name and file extensions only.
+// definition carries its name only.
 using System;
 using System.Collections.Generic;
 
@@ -17,7 +17,6 @@ namespace ICSharpCode.AvalonEdit.Highlighting
         {
             public Definition(string name) { Name = name; }
             public string Name { get; private set; }
-            public override string ToString() { return Name; }
         }
 
         static readonly HighlightingManager instance = new HighlightingManager();

@@ -1,20 +1,12 @@
 // Stand-in for AvalonEdit's ICSharpCode.AvalonEdit.Document.TextDocument (not served by any
 // registry): the text a TextEditor shows and edits, with a change notice.
 using System;
-using System.ComponentModel;
 
 namespace ICSharpCode.AvalonEdit.Document
 {
-    public sealed class TextDocument : INotifyPropertyChanged
+    public sealed class TextDocument
     {
-        string text;
-
-        public TextDocument() : this(string.Empty) { }
-
-        public TextDocument(string initialText)
-        {
-            text = initialText ?? string.Empty;
-        }
+        string text = string.Empty;
 
         public string Text
         {
@@ -25,12 +17,9 @@ namespace ICSharpCode.AvalonEdit.Document
                 if (text == value) return;
                 text = value;
                 TextChanged?.Invoke(this, EventArgs.Empty);
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Text"));
             }
         }
 
         public event EventHandler TextChanged;
-
-        public event PropertyChangedEventHandler PropertyChanged;
     }
 }

@@ -263,12 +263,7 @@ namespace Microsoft.LightSwitch.Details.Framework.Client
             Application.Open(createScreen());
         }
 
-        internal IScreenObject CreateScreenByName(string screenName, object[] args)
-        {
-            return CreateScreen(screenName, args);
-        }
-
-        protected virtual IScreenObject CreateScreen(string screenName, params object[] args)
+        protected internal virtual IScreenObject CreateScreen(string screenName, params object[] args)
         {
             throw new ArgumentException("The application has no screen named " + screenName + ".", "screenName");
         }
@@ -836,11 +831,8 @@ namespace Microsoft.LightSwitch.Framework.Client
 
         protected ScreenObject(string screenName)
         {
-            Name = screenName;
             Details = new TDetails { Screen = (TScreen)this };
         }
-
-        public string Name { get; private set; }
 
         public void Save()
         {
@@ -924,7 +916,7 @@ namespace Microsoft.LightSwitch.Framework.Client
 
         public override void ShowScreen(string screenName, params object[] args)
         {
-            Open(Details.CreateScreenByName(screenName, args));
+            Open(Details.CreateScreen(screenName, args));
         }
     }
 

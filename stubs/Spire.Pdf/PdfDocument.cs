@@ -11,7 +11,6 @@ namespace Spire.Pdf
     {
         public void LoadFromFile(string filename)
         {
-            if (filename == null) throw new ArgumentNullException("filename");
             byte[] bytes = File.ReadAllBytes(filename);
             string head = Encoding.ASCII.GetString(bytes, 0, Math.Min(bytes.Length, 1024));
             int tailLength = Math.Min(bytes.Length, 1024);

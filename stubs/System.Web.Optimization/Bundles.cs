@@ -5,16 +5,13 @@ using System.Collections.Generic;
 
 namespace System.Web.Optimization
 {
-    /// <summary>A virtual path and the files it joins, in the order included.</summary>
+    /// <summary>The files a virtual path joins, in the order included.</summary>
     public class Bundle
     {
         public Bundle(string virtualPath)
         {
-            Path = virtualPath;
             Files = new List<string>();
         }
-
-        public string Path { get; private set; }
 
         public IList<string> Files { get; private set; }
 

@@ -102,8 +102,6 @@ namespace Telerik.WinControls.UI
         internal GridViewTemplate(DataGridView grid)
         {
             this.grid = grid;
-            AllowCellContextMenu = true;
-            AllowDragToGroup = true;
         }
 
         public bool AllowAddNewRow
