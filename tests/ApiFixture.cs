@@ -26,9 +26,22 @@ namespace TMS.Tests
         {
             dir = Path.Combine(Path.GetTempPath(), "tms-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            string sql = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Schema.sql"))
-                + File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Seed.sql"));
-            using (var conn = new SQLiteConnection("Data Source=" + Path.Combine(dir, "tms.db")))
+            MakeDatabase(Path.Combine(dir, "tms.db"), "");
+            AppDomain.CurrentDomain.SetData("DataDirectory", dir);
+            OutsideServices.KeepAppSettings();
+            var config = new HttpConfiguration();
+            WebApiConfig.Register(config);
+            config.IncludeErrorDetailPolicy = IncludeErrorDetailPolicy.Always;
+            server = new HttpServer(config);
+            client = new HttpMessageInvoker(server);
+        }
+
+        /// <summary>A database file made from the schema, the seed data and the given SQL.</summary>
+        public static void MakeDatabase(string file, string sql)
+        {
+            sql = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Schema.sql"))
+                + File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Seed.sql")) + sql;
+            using (var conn = new SQLiteConnection("Data Source=" + file))
             {
                 conn.Open();
                 using (var cmd = conn.CreateCommand())
@@ -37,13 +50,6 @@ namespace TMS.Tests
                     cmd.ExecuteNonQuery();
                 }
             }
-            AppDomain.CurrentDomain.SetData("DataDirectory", dir);
-            OutsideServices.KeepAppSettings();
-            var config = new HttpConfiguration();
-            WebApiConfig.Register(config);
-            config.IncludeErrorDetailPolicy = IncludeErrorDetailPolicy.Always;
-            server = new HttpServer(config);
-            client = new HttpMessageInvoker(server);
         }
 
         /// <summary>GET api/{pathAndQuery}; the body as text.</summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SQLite;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -45,17 +44,7 @@ INSERT INTO Veh_IPrefessional (VehicleId, Veh_VehicleNumber, TFICompany, BICompa
             port = new Uri(Program.WebApiUrl).Port.ToString();
             runDir = Path.Combine(Path.GetTempPath(), "tms-client-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(runDir, "data"));
-            string sql = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Schema.sql"))
-                + File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Seed.sql")) + TestData;
-            using (var conn = new SQLiteConnection("Data Source=" + Path.Combine(runDir, "data", "tms.db")))
-            {
-                conn.Open();
-                using (var cmd = conn.CreateCommand())
-                {
-                    cmd.CommandText = sql;
-                    cmd.ExecuteNonQuery();
-                }
-            }
+            ApiFixture.MakeDatabase(Path.Combine(runDir, "data", "tms.db"), TestData);
             if (Script("server-start.sh") != 0)
             {
                 Script("server-stop.sh");

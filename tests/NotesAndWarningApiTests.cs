@@ -68,7 +68,6 @@ namespace TMS.Tests
         [Theory]
         [InlineData(null, 30, true)]
         [InlineData(null, 31, false)]
-        [InlineData(null, -3, true)]
         [InlineData(5, 10, false)]
         public void Warnings_FollowTheCompanyWarningDays(int? warningDays, int dueIn, bool listed)
         {

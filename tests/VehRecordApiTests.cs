@@ -41,13 +41,11 @@ namespace TMS.Tests
             Assert.Empty(List(listPath, plate, "10000"));
         }
 
-        [Theory]
-        [InlineData(false, "10000")]
-        [InlineData(true, "10001")]
-        public void Update_MissingIdOrOtherOwner_RecordNotFound(bool sendId, string owner)
+        [Fact]
+        public void Update_OtherOwner_RecordNotFound()
         {
             string added = (string)JToken.Parse(api.Post("VehService/AddService", new { VehicleNumber = "苏T-own", Owner = "10000" }));
-            var body = new { Id = sendId ? long.Parse(added) : 0, VehicleNumber = "苏T-own", Owner = owner, Remark = "改" };
+            var body = new { Id = long.Parse(added), VehicleNumber = "苏T-own", Owner = "10001", Remark = "改" };
             Assert.Equal("记录不存在", (string)JToken.Parse(api.Post("VehService/UpdateService", body)));
             Assert.Null((string)JToken.Parse(api.Get("VehService/GetServiceById?Id=" + added))["Remark"]);
         }

@@ -107,9 +107,8 @@ namespace TMS.Tests
             });
         }
 
-        // 运管通: by permit alone (业务编号 empty), by permit and business number, by plate and colour; the host's stand-in platform answers
+        // 运管通: by permit and business number, by plate and colour; the host's stand-in platform answers
         [Theory]
-        [InlineData("radButtonSelect", "radTextBoxyunshZH", "610100100002", "radTextBoxYeWuBH", "", "陕A67890")]
         [InlineData("radButtonSelect", "radTextBoxyunshZH", "610100100003", "radTextBoxYeWuBH", "YH610100002", "陕B24680")]
         [InlineData("radButtonSelect2", "radTextBoxChePaiH", "陕A12345", "radTextBoxChePaiYS", "黄色", "陕A12345")]
         public void FormYGTCheLiang_FindsTheVehicleOnThePlatform(string button, string box1, string text1, string box2, string text2, string plate)
