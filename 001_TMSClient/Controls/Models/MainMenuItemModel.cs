@@ -17,10 +17,5 @@ namespace Controls.Models
         /// 页面地址, 如 /Views/IndexPage.xaml
         /// </summary>
         public string Page { get; set; }
-
-        public override string ToString()
-        {
-            return Title;
-        }
     }
 }

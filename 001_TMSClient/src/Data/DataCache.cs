@@ -78,7 +78,7 @@ namespace TMS.Client.Data
 
         private static KeyValuePair<string, Action> Item(string key, Action load)
         {
-            return new KeyValuePair<string, Action>(Language.Get(key) ?? key, load);
+            return new KeyValuePair<string, Action>(Language.TryGet(key), load);
         }
 
         private static void Report(Action<LoadingEvent> handler, LoadingEvent.LoadingEventType type, string id, string message)

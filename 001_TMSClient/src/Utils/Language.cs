@@ -29,7 +29,7 @@ namespace TMS.Client.Utils
             {
                 return null;
             }
-            return string.Format(format, Get(argKey) ?? argKey);
+            return string.Format(format, TryGet(argKey));
         }
 
         /// <summary>
