@@ -9,6 +9,7 @@ namespace TMS.Tests
     /// <summary>
     /// 客户管理: the ticks the registration review's delete and review rest on, without WPF.
     /// </summary>
+    [Collection("Environmental.Permission")]
     public class CustomerRulesTests
     {
         [Fact]

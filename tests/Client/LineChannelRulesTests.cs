@@ -7,6 +7,7 @@ namespace TMS.Tests
     /// <summary>
     /// 线路渠道管理: the price list screen's rules that run without WPF.
     /// </summary>
+    [Collection("Environmental.Permission")]
     public class LineChannelRulesTests
     {
         static PriceListManagementViewModel NewPriceList()
