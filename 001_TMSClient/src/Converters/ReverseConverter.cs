@@ -68,8 +68,8 @@ namespace TMS.Client.Converters
         }
 
         /// <summary>
-        /// Same mapping and inversion as Convert, so a value converted forward and back returns as
-        /// the bool it started as, not as its original type.
+        /// Same mapping and inversion as Convert, and also inverts a bool, so a value converted
+        /// forward and back returns as the bool it started as, not as its original type.
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
@@ -78,6 +78,10 @@ namespace TMS.Client.Converters
             if (value == null)
             {
                 return null;
+            }
+            if (value is bool)
+            {
+                return !(bool)value;
             }
             if (value is string)
             {
