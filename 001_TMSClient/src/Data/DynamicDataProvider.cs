@@ -78,11 +78,12 @@ namespace TMS.Client.Data
                 if (data == null)
                     data = DataCache.LoadRole(null);
 
-                // The empty row is inserted into the table that was returned by the cache or the
-                // loader, not into a copy made here. Only NAME is set, so the other columns of
-                // that row stay unset.
+                // The empty row is inserted into a copy of the table that was returned by the
+                // cache or the loader. Only NAME is set, so the other columns of that row stay
+                // unset.
                 if (Optional)
                 {
+                    data = data.Copy();
                     DataRow newRow = data.NewRow();
                     newRow["NAME"] = Language.Get("Lang.None");
                     data.Rows.InsertAt(newRow, 0);
@@ -460,10 +461,11 @@ namespace TMS.Client.Data
                 if (datas == null)
                     datas = DataCache.LoadConnectedServiceProvider();
 
-                // The empty entry is inserted into the very list that was returned by the cache or
-                // the loader.
+                // The empty entry is inserted into a copy of the list that was returned by the
+                // cache or the loader.
                 if (Optional)
                 {
+                    datas = new List<ServiceProviderConnectionMessage>(datas);
                     datas.Insert(0, new ServiceProviderConnectionMessage() { Name = Language.Get("Lang.None") });
                 }
 
@@ -590,6 +592,7 @@ namespace TMS.Client.Data
 
 
                 // 插入 <空>配置
+                data = data.Copy();
                 DataRow newRow = data.NewRow();
                 newRow["NAME"] = Language.Get("Lang.None");
                 data.Rows.InsertAt(newRow, 0);
