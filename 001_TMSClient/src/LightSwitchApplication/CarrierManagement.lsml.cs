@@ -159,6 +159,7 @@ namespace LightSwitchApplication
 
         private void OrderHeadersEditSelected_CanExecute(ref bool result)
         {
+            result = OrderHeaders.SelectedItem != null;
         }
 
         private void OrderHeadersEditSelected_Execute()
@@ -676,8 +677,8 @@ namespace LightSwitchApplication
                 }
                 private static global::System.Exception _OrderHeadersEditSelected_CanInvoke(global::LightSwitchApplication.CarrierManagement.DetailsClass d, global::System.Collections.ObjectModel.ReadOnlyCollection<object> args, global::System.Exception ex)
                 {
-                    // Same contract: the EditSelected hook does not change result, so this command
-                    // is always enabled as well.
+                    // Same contract: the EditSelected hook clears result when no order row is
+                    // selected, so this command is enabled only while a row is selected.
                     bool result = true;
                     d.Screen.OrderHeadersEditSelected_CanExecute(ref result);
                     return result ? null : ex;
