@@ -9,18 +9,24 @@ namespace LightSwitchApplication
     public sealed partial class SearchOrder : Microsoft.LightSwitch.Framework.Client.ScreenObject<SearchOrder, SearchOrder.DetailsClass>
     {
         /// <summary>
-        /// Validation runs this, so any FromDate entered is replaced here; with ToDate the window
-        /// is always the ten days before today through today.
+        /// Validation runs this, so an unset FromDate is filled in here; with ToDate the window
+        /// defaults to the ten days before today through today.
         /// </summary>
         partial void FromDate_Validate(Microsoft.LightSwitch.Framework.Client.ScreenValidationResultsBuilder results)
         {
-            this.FromDate = DateTime.Today.AddDays(-10);
+            if (this.FromDate == null)
+            {
+                this.FromDate = DateTime.Today.AddDays(-10);
+            }
         }
         
         partial void ToDate_Validate(Microsoft.LightSwitch.Framework.Client.ScreenValidationResultsBuilder results)
         {
-            // ToDate is likewise reset to today's date at midnight on every validation.
-            this.ToDate = DateTime.Today;
+            // ToDate likewise defaults to today's date at midnight when unset.
+            if (this.ToDate == null)
+            {
+                this.ToDate = DateTime.Today;
+            }
         }
     }
 }
