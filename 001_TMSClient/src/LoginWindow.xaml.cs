@@ -161,7 +161,7 @@ namespace TMS.Client
 
                         var settings = Utils.SerializeUtils.Get<Models.Settings.LoginSettingModel>();
                         settings.Account = account;
-                        settings.Password = password;
+                        settings.Password = IsRememberPassword1 ? password : "";
                         settings.IsRememberPassword = IsRememberPassword1;
                         settings.IsAutoLogin = IsAutoLogin1;
                         Utils.SerializeUtils.Save<Models.Settings.LoginSettingModel>();
@@ -190,6 +190,11 @@ namespace TMS.Client
                         if (!UpdateCheck())
                         {
                             MessageBox.Show(Utils.Language.TryGet("FailToUpdate"));
+                            this.Dispatcher.Invoke(new Action(() =>
+                            {
+                                this.Visibility = Visibility.Visible;
+                                login.IsEnabled = true;
+                            }));
                             return;
                         }
 
