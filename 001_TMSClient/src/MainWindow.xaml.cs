@@ -136,7 +136,7 @@ namespace TMS.Client
                         total += item.ActualWidth;
                     }
                     //实际渲染长度大于标签栏长度 关闭第一个
-                    if (total >= TabPanel.ActualWidth - 200)
+                    if (total >= TabPanel.ActualWidth - 200 && this.collection.Count > 1)
                     {
                         //标签栏已经满了关闭第一个
                         this.collection.RemoveAt(0);
