@@ -270,13 +270,13 @@ namespace TMS.Client.Utils
         public static T QueryOne<T>(string sql, object[] args = null)
         {
             var dataTable = Query(sql, args);
-            if (dataTable.Rows.Count > 0)
+            if (dataTable != null && dataTable.Rows.Count > 0)
             {
                 var row = dataTable.Rows[0];
                 System.Data.DataColumnCollection columns = dataTable.Columns;
                 Type entity = typeof(T);
 
-                if (entity.Equals(typeof(string)) || entity.Equals(typeof(int)) || entity.Equals(typeof(int?)) || entity.Equals(typeof(short)) || entity.Equals(typeof(short?)) || entity.Equals(typeof(long)) || entity.Equals(typeof(long?)) || entity.Equals(typeof(decimal)) || entity.Equals(typeof(decimal?)) || entity.Equals(typeof(bool?)) || entity.Equals(typeof(bool?)))
+                if (entity.Equals(typeof(string)) || entity.Equals(typeof(int)) || entity.Equals(typeof(int?)) || entity.Equals(typeof(short)) || entity.Equals(typeof(short?)) || entity.Equals(typeof(long)) || entity.Equals(typeof(long?)) || entity.Equals(typeof(decimal)) || entity.Equals(typeof(decimal?)) || entity.Equals(typeof(bool)) || entity.Equals(typeof(bool?)))
                 {
                     return Converter.Convert<T>(row[0]);
                 }
@@ -290,7 +290,9 @@ namespace TMS.Client.Utils
                         PropertyInfo propertyInfo = entity.GetProperty(propertyName);
                         if (propertyInfo != null)
                         {
-                            object obj = Convert.ChangeType(row[name], propertyInfo.PropertyType);
+                            object value = row[name];
+                            Type targetType = Nullable.GetUnderlyingType(propertyInfo.PropertyType) ?? propertyInfo.PropertyType;
+                            object obj = (value == null || value == DBNull.Value) ? null : Convert.ChangeType(value, targetType);
                             propertyInfo.SetValue(t, obj);
                         }
                     }
@@ -357,7 +359,7 @@ namespace TMS.Client.Utils
                 {
                     Object[] dataRow = dataRows[index];
                     Type entity = typeof(T);
-                    if (entity.Equals(typeof(string)) || entity.Equals(typeof(int)) || entity.Equals(typeof(int?)) || entity.Equals(typeof(short)) || entity.Equals(typeof(short?)) || entity.Equals(typeof(long)) || entity.Equals(typeof(long?)) || entity.Equals(typeof(decimal)) || entity.Equals(typeof(decimal?)) || entity.Equals(typeof(bool?)) || entity.Equals(typeof(bool?)))
+                    if (entity.Equals(typeof(string)) || entity.Equals(typeof(int)) || entity.Equals(typeof(int?)) || entity.Equals(typeof(short)) || entity.Equals(typeof(short?)) || entity.Equals(typeof(long)) || entity.Equals(typeof(long?)) || entity.Equals(typeof(decimal)) || entity.Equals(typeof(decimal?)) || entity.Equals(typeof(bool)) || entity.Equals(typeof(bool?)))
                     {
                         list.Add(Converter.Convert<T>(dataRow[0]));
                     }
@@ -373,7 +375,9 @@ namespace TMS.Client.Utils
                                 PropertyInfo propertyInfo = entity.GetProperty(propertyName);
                                 if (propertyInfo != null)
                                 {
-                                    object obj = System.Convert.ChangeType(dataRow[columnMeta.Idx - 1], propertyInfo.PropertyType);
+                                    object value = dataRow[columnMeta.Idx - 1];
+                                    Type targetType = Nullable.GetUnderlyingType(propertyInfo.PropertyType) ?? propertyInfo.PropertyType;
+                                    object obj = (value == null || value == DBNull.Value) ? null : System.Convert.ChangeType(value, targetType);
                                     propertyInfo.SetValue(t, obj);
                                 }
                             }
@@ -472,7 +476,7 @@ namespace TMS.Client.Utils
                 {
                     if (i > 0)
                         builder.Append("&");
-                    builder.AppendFormat("{0}={1}", item.Key, item.Value);
+                    builder.AppendFormat("{0}={1}", HttpUtility.UrlEncode(item.Key, Encoding.UTF8), HttpUtility.UrlEncode(item.Value, Encoding.UTF8));
                     i++;
                 }
 
