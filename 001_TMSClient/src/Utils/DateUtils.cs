@@ -15,7 +15,7 @@ namespace TMS.Client.Utils
             switch (TimeType)
             {
                 case "Week":
-                    return now.AddDays(-(int)now.DayOfWeek + 1);
+                    return now.AddDays(-(((int)now.DayOfWeek + 6) % 7));
                 case "Month":
                     return now.AddDays(-(now.Day) + 1);
                 case "Season":
@@ -40,7 +40,7 @@ namespace TMS.Client.Utils
             switch (timeType)
             {
                 case "Week":
-                    return now.AddDays(7 - (int)now.DayOfWeek);
+                    return now.AddDays((7 - (int)now.DayOfWeek) % 7);
                 case "Month":
                     firstMonthDayInMonth = now.AddMonths(1);
                     firstMonthDayInMonth = firstMonthDayInMonth.AddDays(-(now.AddMonths(1).Day) + 1);
