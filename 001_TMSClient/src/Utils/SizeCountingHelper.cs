@@ -104,6 +104,8 @@ namespace TMS.Client.Utils
                                              //开线程去建立通信
                 _listenThread = new Thread(() =>
                 {
+                    try
+                    {
                     while (true)
                     {
                         // When Stop closes the server socket, Accept throws and ends this thread.
@@ -131,6 +133,11 @@ namespace TMS.Client.Utils
                         // Kept so Stop can close every connection; the lists grow and are only
                         // cleared by Stop.
                         _socketList.Add(socket);
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        _logger.Debug("监听线程结束:" + ex.Message);
                     }
                 });
                 _listenThread.Start();
