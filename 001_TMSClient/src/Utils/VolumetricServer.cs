@@ -116,8 +116,8 @@ namespace TMS.Client.Utils
                 var serverSocket = o as Socket;
                 while (true)//持续不断监听客户端发来的请求  
                 {
-                    // Each accept overwrites the shared socketSend, so replies go to the latest
-                    // client.
+                    // Each accept overwrites the shared socketSend, which only ShutDownServer
+                    // uses; each receive thread replies on its own client's socket.
                     socketSend = serverSocket.Accept();
                     Console.WriteLine(socketSend.RemoteEndPoint + ":connect success!");
 
@@ -132,9 +132,9 @@ namespace TMS.Client.Utils
         //接受数据
         private void Received(object o)
         {
+            Socket socketSend = o as Socket;
             try
             {
-                Socket socketSend = o as Socket;
                 while (true)
                 {
                     //定义一个10K的缓存区  
@@ -155,20 +155,27 @@ namespace TMS.Client.Utils
                     if (isSuccess)
                     {
                         var data = new { code = 200, msg = "接收成功" };
-                        Send(JsonConvert.SerializeObject(data));
+                        Send(socketSend, JsonConvert.SerializeObject(data));
                     }
                     else
                     {
                         var data = new { code = 401, msg = "输入数据有误" };
-                        Send(JsonConvert.SerializeObject(data));
+                        Send(socketSend, JsonConvert.SerializeObject(data));
                     }
                 }
             }
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
-                socketSend.Shutdown(SocketShutdown.Both);
-                socketSend.Close();
+                try
+                {
+                    socketSend.Shutdown(SocketShutdown.Both);
+                    socketSend.Close();
+                }
+                catch (Exception)
+                {
+
+                }
             }
         }
 
@@ -176,12 +183,10 @@ namespace TMS.Client.Utils
         /// 回复信息
         /// </summary>
         /// <param name="str"></param>
-        private static void Send(string str)
+        private static void Send(Socket client, string str)
         {
             byte[] arrServerSendMsg = Encoding.UTF8.GetBytes(str);
-            // Sends to the shared socketSend, which may be a different client from the one that
-            // sent the message.
-            socketSend.Send(arrServerSendMsg);
+            client.Send(arrServerSendMsg);
         }
 
         public delegate bool Handle(string str);
