@@ -38,6 +38,11 @@ namespace TMS.Client.ViewModels.CM
                         AccountBalance = result.Data.ToString();
                         PaymentAccount = PaymentAccount;
                     }
+                    else
+                    {
+                        AccountBalance = null;
+                        MessageBox.Show("查询失败");
+                    }
                 }
             }
             catch (Exception ex)
