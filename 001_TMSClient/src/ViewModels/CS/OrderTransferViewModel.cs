@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -341,7 +342,7 @@ namespace TMS.Client.ViewModels.CS
                 string wayBillString = "";
                 string statusString = "";
                 string time = "";
-                if (ExpressModel != "无")
+                if (!string.IsNullOrEmpty(ExpressModel) && ExpressModel != "无")
                 {
                     expressModel += string.Format(@"and t.expressName='{0}'", this.ExpressModel?.Replace("'", "''"));
                 }
@@ -377,14 +378,14 @@ namespace TMS.Client.ViewModels.CS
 
                 if (StartTime != null)
                 {
-                    var start = StartTime.ToString().Substring(0, StartTime.ToString().Length - 8).Replace("/", "-").Trim();
+                    var start = StartTime.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     var starttime = string.Format("{0}{1}{2}", "TO_DATE('", start, "','yyyy-MM-dd')");
                     time += string.Format(" AND trunc(t .create_date)>={0}", starttime);
 
                 }
                 if (EndTime != null)
                 {
-                    var end = EndTime.ToString().Substring(0, EndTime.ToString().Length - 8).Replace("/", "-").Trim();
+                    var end = EndTime.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     var endtime = string.Format("{0}{1}{2}", "TO_DATE('", end, "','yyyy-MM-dd')");
 
                     time += string.Format(" AND trunc(t .create_date)<={0}", endtime);
@@ -454,12 +455,12 @@ namespace TMS.Client.ViewModels.CS
 
                 if (!string.IsNullOrEmpty(sql))
                 {
+                    DataTable?.Clear();
                     BackgroundWorker bw = new BackgroundWorker();
                     bw.DoWork += (sender, e) =>
                     {
                         try
                         {
-                            DataTable?.Clear();
                             IsLoading = true;
                             var result = DataRequest.Query(sql, new DataColumn[] { DataColumnUtils.IsSelectedDefaultFalse, DataColumnUtils.RowStatus, DataColumnUtils.RowResult }, true);
                             e.Result = result;
@@ -690,6 +691,8 @@ namespace TMS.Client.ViewModels.CS
                                             (
                                                 select 
                                                        t.id providerCode,
+                                                       t.id,
+                                                       t.client_id,
                                                        t.clientName,
                                                        t.expressName,
                                                        t.serviceProvideName,
@@ -714,6 +717,7 @@ namespace TMS.Client.ViewModels.CS
                                                   from （select            c.name clientName,
                                                        e.name              expressName,
                                                        s.name              serviceProvideName,
+                                                       o.client_id,
                                                        o.des,
                                                        o.weight,
                                                        o.waybill_num,
@@ -741,7 +745,7 @@ namespace TMS.Client.ViewModels.CS
                                                     on t.waybill_num = a.waybill_num 
                                               where 1 = 1 {0} order by a.transfer_date desc
                                             ) where rownum <= 5000 ", searchString);
-                DataTable = DataRequest.Query(sql, DataColumnUtils.IsSelectedDefaultFalse);
+                DataTable = DataRequest.Query(sql, new DataColumn[] { DataColumnUtils.IsSelectedDefaultFalse, DataColumnUtils.RowStatus, DataColumnUtils.RowResult }, true);
             }
             catch (Exception ex)
             {
