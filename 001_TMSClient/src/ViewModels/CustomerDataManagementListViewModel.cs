@@ -6,6 +6,7 @@ using System.Windows;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using System.Data;
+using System.Globalization;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Export;
@@ -245,7 +246,7 @@ namespace TMS.Client.ViewModels
                 //创建时间
                 if (StartTime != null)
                 {
-                    string a = StartTime.ToString().Substring(0, StartTime.ToString().Length - 8).Replace("/", "-").Trim();
+                    string a = StartTime.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     string AtTime2 = "TO_DATE(?,'yyyy-mm-dd')";
                     parameters.Add(a);
                     where += string.Format("AND trunc(T .CREATE_DATE)>={0}", AtTime2);
@@ -253,7 +254,7 @@ namespace TMS.Client.ViewModels
 
                 if (EndTime != null)
                 {
-                    string b = EndTime.ToString().Substring(0, EndTime.ToString().Length - 8).Replace("/", "-").Trim();
+                    string b = EndTime.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     string AtTime1 = "TO_DATE(?,'yyyy-mm-dd')";
                     parameters.Add(b);
                     where += string.Format("AND trunc(T .CREATE_DATE)<={0}", AtTime1);
@@ -310,7 +311,6 @@ namespace TMS.Client.ViewModels
                         try
                         {
 
-                            DataTable?.Clear();
                             IsLoading = true;
                             var data = DataRequest.Query(sql, parameters.ToArray(), DataColumnUtils.IsSelectedDefaultFalse);
 
@@ -331,6 +331,7 @@ namespace TMS.Client.ViewModels
                     };
 
                     //开始执行异步
+                    DataTable?.Clear();
                     mbw.RunWorkerAsync();
                 }
                 #endregion
