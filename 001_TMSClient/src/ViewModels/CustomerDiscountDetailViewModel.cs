@@ -229,6 +229,10 @@ namespace TMS.Client.ViewModels
         /// </summary>
         public void AddLine()
         {
+            if (DataTable == null)
+            {
+                return;
+            }
             DataRow nr = DataTable.NewRow();
             DataTable.Rows.Add(nr);
             // Copies the table through its default view, so the grid gets a new DataTable instance
@@ -240,6 +244,10 @@ namespace TMS.Client.ViewModels
         /// </summary>
         public void DeleteLine()
         {
+            if (DataTable == null)
+            {
+                return;
+            }
             List<DataRow> deleteList = new List<DataRow>();
             foreach (DataRow dr in DataTable.Rows)
             {
