@@ -289,19 +289,18 @@ namespace TMS.Client.ViewModels
                                       where rownum <= 5000", sqlWhere);
                 if (!string.IsNullOrEmpty(sql))
                 {
+                    // The bound table is cleared on the calling thread before the worker starts.
+                    this.DataTable?.Clear();
                     BackgroundWorker bw = new BackgroundWorker();
                     bw.DoWork += (sender, e) =>
                     {
 
                         try
                         {
-                            // This runs on the worker thread and clears the table that is still
-                            // bound to the grid.
-                            this.DataTable?.Clear();
                             this.IsLoading = true;
                             DataTable dataTable = DataRequest.Query(sql, parameters.ToArray(), DataColumnUtils.IsSelectedDefaultFalse, true);
                             // If the query throws, e.Result stays null and the completed handler
-                            // sets DataTable to null, which later makes Delete throw.
+                            // sets DataTable to null.
                             e.Result = dataTable;
                         }
                         catch (Exception ex)
@@ -363,8 +362,8 @@ namespace TMS.Client.ViewModels
         public void Delete()
         {
             // bool.Parse throws on DBNull, so every row must carry a true or false IsSelected;
-            // DataTable must not be null.
-            List<string> ids = DataTable.AsEnumerable().Where(i => bool.Parse(i["IsSelected"].ToString())).Select(i => i["ID"].ToString()).ToList();
+            // a null DataTable yields no ids.
+            List<string> ids = DataTable == null ? new List<string>() : DataTable.AsEnumerable().Where(i => bool.Parse(i["IsSelected"].ToString())).Select(i => i["ID"].ToString()).ToList();
             if (ids.Count > 0)
             {
                 MessageBoxResult mr = MessageBox.Show(Language.Get("Lang.Alert.ConfirmDeleteSelected", "Lang.Discount"), Language.Get("Lang.Title.Alert"), MessageBoxButton.OKCancel, MessageBoxImage.Question);
