@@ -198,23 +198,21 @@ namespace TMS.Client.ViewModels
                 return;
             }
 
-            // IsNullOrEmpty only sees ToString's result, so a null value throws before this check
-            // instead of showing the message.
-            if (string.IsNullOrEmpty(this.Data["MOBILE_PHONE"].ToString()))
+            // A null value is treated the same as an empty one and shows the required message.
+            if (this.Data["MOBILE_PHONE"] == null || string.IsNullOrEmpty(this.Data["MOBILE_PHONE"].ToString()))
             {
 
                 MessageBox.Show(Language.Get("Lang.Alert.Required", "Lang.MobliePhone"));
                 return;
             }
-            if (string.IsNullOrEmpty(this.Data["EMAIL"].ToString()))
+            if (this.Data["EMAIL"] == null || string.IsNullOrEmpty(this.Data["EMAIL"].ToString()))
             {
                 MessageBox.Show(Language.Get("Lang.Alert.Required", "Lang.Email"));
                 return;
             }
             try
             {
-                // Unlike update, this payload leaves out wechat, so whatever the server does with
-                // a missing field applies to it here.
+                // Same fields as update, sent with status 2.
                 var client = new
                 {
                     id = Converter.Convert<int?>(this.Data["ID"]),
@@ -228,6 +226,7 @@ namespace TMS.Client.ViewModels
                     city = this.Data["CITY"] == null ? "" : this.Data["CITY"].ToString(),
                     address = this.Data["ADDRESS"] == null ? "" : this.Data["ADDRESS"].ToString(),
                     qq = this.Data["QQ"] == null ? "" : this.Data["QQ"].ToString(),
+                    wechat = this.Data["WECHAT"] == null ? "" : this.Data["WECHAT"].ToString(),
                     msn = this.Data["MSN"] == null ? "" : this.Data["MSN"].ToString(),
                     skype = this.Data["SKYPE"] == null ? "" : this.Data["SKYPE"].ToString(),
                     fax = this.Data["FAX"] == null ? "" : this.Data["FAX"].ToString(),
