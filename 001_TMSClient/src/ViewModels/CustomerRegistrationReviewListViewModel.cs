@@ -277,9 +277,6 @@ namespace TMS.Client.ViewModels
                     {
                         try
                         {
-                            // This runs on the worker thread and clears the table that is bound to
-                            // the grid. The old rows disappear before the new result is assigned.
-                            DataTable?.Clear();
                             IsLoading = true;
                             var result = DataRequest.Query(sql, parameters.ToArray(), DataColumnUtils.IsSelectedDefaultFalse, true);
                             e.Result = result;
@@ -299,6 +296,9 @@ namespace TMS.Client.ViewModels
                         DataTable = (DataTable)e.Result;
                         IsLoading = false;
                     };
+                    // The table bound to the grid is cleared here, on the calling thread, so the
+                    // old rows disappear before the new result is assigned.
+                    DataTable?.Clear();
                     b.RunWorkerAsync();
 
                 }
@@ -388,24 +388,25 @@ namespace TMS.Client.ViewModels
                 return;
             }
 
+            bool approved = false;
             foreach (var item in id)
             {
                 if (string.IsNullOrEmpty(item["NAME"].ToString()))
                 {
                     MessageBox.Show(Language.Get("Lang.Alert.Required", "Lang.Name"));
-                    return;
+                    break;
                 }
 
                 if (string.IsNullOrEmpty(item["mobile_phone"].ToString()))
                 {
                     MessageBox.Show(Language.Get("Lang.Alert.Required", "Lang.MobliePhone"));
-                    return;
+                    break;
                 }
 
                 if (string.IsNullOrEmpty(item["email"].ToString()))
                 {
                     MessageBox.Show(Language.Get("Lang.Alert.Required", "Lang.Email"));
-                    return;
+                    break;
                 }
 
                 // Status 2 is what this screen sends on approval. The query lists only rows with
@@ -416,10 +417,9 @@ namespace TMS.Client.ViewModels
                 if (result.Status == "success")
                 {
                     MessageBox.Show(Language.Get("Lang.UpdateSuccess"));
-                    // Query runs once for each approved row and each run is asynchronous, so
-                    // several reloads can overlap when more than one row is selected. A success or
-                    // failure message box also appears for every row.
-                    Query();
+                    // Query runs once after the loop if any row was approved. A success or
+                    // failure message box appears for every row.
+                    approved = true;
                 }
                 else
                 {
@@ -427,6 +427,10 @@ namespace TMS.Client.ViewModels
                 }
 
 
+            }
+            if (approved)
+            {
+                Query();
             }
 
 
