@@ -153,12 +153,12 @@ namespace TMS.Client.ViewModels
                        t.modify_user,
                        t.modify_date,
                        t.status,
-                       (select count(t3.postcode) from t_des_postcode t3 where t3.des_id = 0) as postcode_count,
+                       (select count(t3.postcode) from t_des_postcode t3 where t3.des_id = t.id) as postcode_count,
                        (
                          case 
                            when t.alias is not null and tmp.alias is not null then t.alias||' | '||tmp.alias 
                            when t.alias is null then tmp.alias 
-                           else null
+                           else t.alias
                           end
                        ) alias
                   from t_des t
@@ -167,18 +167,18 @@ namespace TMS.Client.ViewModels
                        select t1.des_id,listagg(t1.alias,' | ') within group (order by des_id) as alias 
                          from t_des_alias t1 
                    inner join t_des t2 on t1.des_id = t2.id
-                        where upper(t1.alias) != upper(t2.alias) group by des_id
+                        where t2.alias is null or upper(t1.alias) != upper(t2.alias) group by des_id
                       ) tmp
                     on t.id = tmp.des_id order by t.modify_date desc
                             ";
                 if (!string.IsNullOrEmpty(sql))
                 {
+                    DataTable?.Clear();
                     BackgroundWorker backgroundWorker = new BackgroundWorker();
                     backgroundWorker.DoWork += (object sender, DoWorkEventArgs e) =>
                     {
                         try
                         {
-                            DataTable?.Clear();
                             IsLoading = true;
                             DataTable dt = DataRequest.Query(sql, DataColumnUtils.IsSelectedDefaultFalse);
                             e.Result = dt;
@@ -378,7 +378,7 @@ namespace TMS.Client.ViewModels
             else
             {
                 string keyword = str.ToUpper().Replace("'", "''");
-                where = string.Format("where t.name like '%{0}%' or t.code like '%{1}%'", keyword, keyword);
+                where = string.Format("where upper(t.name) like '%{0}%' or upper(t.code) like '%{1}%'", keyword, keyword);
             }
 
             try
@@ -395,12 +395,12 @@ namespace TMS.Client.ViewModels
                        t.modify_user,
                        t.modify_date,
                        t.status,
-                       (select count(t3.postcode) from t_des_postcode t3 where t3.des_id = 0) as postcode_count,
+                       (select count(t3.postcode) from t_des_postcode t3 where t3.des_id = t.id) as postcode_count,
                        (
                          case 
                            when t.alias is not null and tmp.alias is not null then t.alias||' | '||tmp.alias 
                            when t.alias is null then tmp.alias 
-                           else null
+                           else t.alias
                           end
                        ) alias
                   from t_des t
@@ -409,7 +409,7 @@ namespace TMS.Client.ViewModels
                        select t1.des_id,listagg(t1.alias,' | ') within group (order by des_id) as alias 
                          from t_des_alias t1 
                    inner join t_des t2 on t1.des_id = t2.id
-                        where upper(t1.alias) != upper(t2.alias) group by des_id
+                        where t2.alias is null or upper(t1.alias) != upper(t2.alias) group by des_id
                       ) tmp
                     on t.id = tmp.des_id {0}  order by t.modify_date desc", where);
 
