@@ -409,9 +409,9 @@ namespace TMS.Client.ViewModels
                     VolumetricValidated =true;
                 }
 
-                // A DBNull cell is not C# null, so this relies on Converter turning it into a null
-                // int?. When that happens, neither branch fires and the previous value stays.
-                if (Converter.Convert<int?>(Row["VALIDATED"]) == 0 || Row["VALIDATED"] == null)
+                // A DBNull cell is not C# null, so it is checked for separately and clears the
+                // flag like a 0 does.
+                if (Converter.Convert<int?>(Row["VALIDATED"]) == 0 || Row["VALIDATED"] == null || Row["VALIDATED"] == DBNull.Value)
                 {
                     Validated = false;
                 }
@@ -419,7 +419,7 @@ namespace TMS.Client.ViewModels
                 {
                     Validated = true;
                 }
-                if (Converter.Convert<int?>(Row["MULTIPLE_PIECES"]) == 0 || Row["MULTIPLE_PIECES"] == null)
+                if (Converter.Convert<int?>(Row["MULTIPLE_PIECES"]) == 0 || Row["MULTIPLE_PIECES"] == null || Row["MULTIPLE_PIECES"] == DBNull.Value)
                 {
                     MultiplePieces = false;
                 }
@@ -428,7 +428,7 @@ namespace TMS.Client.ViewModels
                     MultiplePieces = true;
                 }
 
-                if (Converter.Convert<int?>(Row["STATUS"]) == 0 || Row["STATUS"] == null)
+                if (Converter.Convert<int?>(Row["STATUS"]) == 0 || Row["STATUS"] == null || Row["STATUS"] == DBNull.Value)
                 {
                     Status = false;
                 }
@@ -436,7 +436,7 @@ namespace TMS.Client.ViewModels
                 {
                     Status = true;
                 }
-                if (Converter.Convert<int?>(Row["PUBLISHED"]) == 0 || Row["PUBLISHED"] == null)
+                if (Converter.Convert<int?>(Row["PUBLISHED"]) == 0 || Row["PUBLISHED"] == null || Row["PUBLISHED"] == DBNull.Value)
                 {
                     Published = false;
                 }
