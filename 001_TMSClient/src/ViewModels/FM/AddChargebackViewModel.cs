@@ -311,6 +311,10 @@ namespace TMS.Client.ViewModels.FM
                                              where t.bill_num = '{0}'
                                            and t.status = 2 ", BillNum.Replace("'", "''"));
                 var result = DataRequest.QueryDictionary(sql);
+                if (result == null)
+                {
+                    return;
+                }
                 foreach (var item in result)
                 {
                     ClientId = Converter.Convert<int?>(result["CLIENT_ID"]);
