@@ -58,7 +58,7 @@ namespace TMS.Client.ViewModels.FM
         #region 批量入仓
         private void Delete()
         {
-            if (DataTable == null)
+            if (DataTable == null || IsLoading)
             {
                 return;
             }
@@ -121,11 +121,12 @@ namespace TMS.Client.ViewModels.FM
 
         private void Save(Window win)
         {
-            if (DataTable == null || DataTable.Rows.Count.Equals(0))
+            if (IsLoading || DataTable == null || DataTable.Rows.Count.Equals(0))
             {
                 return;
             }
 
+            IsLoading = true;
             BackgroundWorker worker = new BackgroundWorker();
             worker.DoWork += (sender, e) =>
             {
