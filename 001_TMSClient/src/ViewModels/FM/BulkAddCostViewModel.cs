@@ -244,7 +244,7 @@ namespace TMS.Client.ViewModels.FM
             {
                 if (string.IsNullOrWhiteSpace(Converter.Convert<string>(row["Number"])))
                 {
-                    break;
+                    continue;
                 }
                 Dictionary<string, object> costItem = new Dictionary<string, object>();
                 costItem.Add("costType", CostType);
