@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using TMS.Client.Model;
@@ -160,16 +161,15 @@ namespace TMS.Client.ViewModels.FM
 
                 if (BeginDate != null)
                 {
-                    // Strips the 8-character time part of the culture-formatted DateTime and
-                    // converts '/' to '-' for to_date's 'yyyy-MM-dd' mask. This depends on the
+                    // Formats the date for to_date's 'yyyy-MM-dd' mask, independent of the
                     // current culture's date format.
-                    string beginTime = BeginDate.ToString().Substring(0, BeginDate.ToString().Length - 8).Replace('/', '-').Trim();
+                    string beginTime = BeginDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     sqlParameters.Add(beginTime);
                     queryStr += " and trunc(t.create_date)>=to_date(?,'yyyy-MM-dd')";
                 }
                 if (EndDate != null)
                 {
-                    string endTime = EndDate.ToString().Substring(0, EndDate.ToString().Length - 8).Replace('/', '-').Trim();
+                    string endTime = EndDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     sqlParameters.Add(endTime);
                     // Both date bounds are inclusive whole days, because create_date is truncated
                     // before the comparison.
@@ -201,7 +201,6 @@ namespace TMS.Client.ViewModels.FM
                     {
                         try
                         {
-                            DataList?.Clear();
                             IsLoading = true;
                             DataTable dataTable = DataRequest.Query(sqlQuery, sqlParameters.ToArray(), DataColumnUtils.IsSelectedDefaultFalse);
                             e.Result = dataTable;
@@ -218,6 +217,7 @@ namespace TMS.Client.ViewModels.FM
                         DataList = (DataTable)e.Result; 
                         IsLoading = false;
                     };
+                    DataList?.Clear();
                     worker.RunWorkerAsync();
                 }
             }
