@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -359,11 +360,9 @@ namespace TMS.Client.ViewModels.FM
                 //起始时间
                 if (BeginDate != null)
                 {
-                    // Takes the culture's date-time text, drops its last 8 characters (taken to be
-                    // the time part) and turns "/" into "-", so the SQL can parse it with
-                    // to_date(?,'yyyy-MM-dd'). The filter therefore depends on the current
-                    // culture's short date format being year-month-day.
-                    var withoutHour = BeginDate.ToString().Substring(0, BeginDate.ToString().Length - 8).Replace("/", "-").Trim();
+                    // Formats the date as year-month-day regardless of the current culture, so
+                    // the SQL can parse it with to_date(?,'yyyy-MM-dd').
+                    var withoutHour = BeginDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     // The placeholders are positional "?" marks, so each value must be added in
                     // the same order as its clause is appended to where. Reordering these blocks
                     // without moving the Add calls binds values to the wrong columns.
@@ -373,7 +372,7 @@ namespace TMS.Client.ViewModels.FM
                 //结束时间
                 if (EndDate != null)
                 {
-                    var withoutHour = EndDate.ToString().Substring(0, EndDate.ToString().Length - 8).Replace("/", "-").Trim();
+                    var withoutHour = EndDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(withoutHour);
                     where += @" and trunc(ot.create_date)<=to_date(?,'yyyy-MM-dd')";
                 }
@@ -481,7 +480,7 @@ namespace TMS.Client.ViewModels.FM
                     {
                         try
                         {
-                            DataList?.Clear();
+                            Application.Current.Dispatcher.Invoke(new Action(() => DataList?.Clear()));
                             IsLoading = true;
 
                             // Runs the query with the bound values in the order they were
