@@ -161,6 +161,7 @@ namespace TMS.Client.ViewModels.FM {
                                                 on t.num = c.batch_num
                                                 where c.batch_num = '{CostNo.Replace("'", "''")}'";
                 var dt = Utils.DataRequest.Query(query);
+                DataTable.Rows.Clear();
                 foreach (DataRow dr in dt.Rows) {
                     DataRow newRow = DataTable.NewRow();
                     newRow["AMOUNT"] = Converter.Convert<decimal>(dr["AMOUNT"]);
@@ -242,8 +243,14 @@ namespace TMS.Client.ViewModels.FM {
                 return;
             }
             foreach (DataRow dr in DataTable.Rows) {
+                if (Converter.Convert<decimal>(dr["AMOUNT"].ToString()) <= 0) {
+                    MessageBox.Show(Language.Get("Lang.TheAmountCannotBeLessThan0"));
+                    return;
+                }
+            }
+            foreach (DataRow dr in DataTable.Rows) {
                 var para = new { costType = dr["COST_TYPE"].ToString(), type = dr["TYPE"].ToString(), amount = Converter.Convert<decimal>(dr["AMOUNT"].ToString()), waybillNum = dr["WAYBILLNUM"].ToString(), num = dr["NUM"].ToString() };
-                if (Converter.Convert<int>(para.amount) == 0) {
+                if (para.amount <= 0) {
                     MessageBox.Show(Language.Get("Lang.TheAmountCannotBeLessThan0"));
                     return;
                 }
