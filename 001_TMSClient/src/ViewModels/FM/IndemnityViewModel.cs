@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using TMS.Client.Utils;
 using System.Windows;
@@ -205,10 +206,9 @@ namespace TMS.Client.ViewModels.FM
                 }
                 if (BeginDate != null)
                 {
-                    // Removes the last 8 characters of the culture-formatted date and time, then
-                    // swaps '/' for '-'. The result has to match to_date's 'yyyy-MM-dd' mask, so
-                    // this relies on the current culture's date format.
-                    string beginTime = BeginDate.ToString().Substring(0, BeginDate.ToString().Length - 8).Replace('/', '-').Trim();
+                    // Formats the date with the invariant culture so the result matches
+                    // to_date's 'yyyy-MM-dd' mask.
+                    string beginTime = BeginDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(beginTime);
                     // trunc compares whole days, so a record created any time on the begin date is
                     // included.
@@ -216,7 +216,7 @@ namespace TMS.Client.ViewModels.FM
                 }
                 if (EndDate != null)
                 {
-                    string endTime = EndDate.ToString().Substring(0, EndDate.ToString().Length - 8).Replace('/', '-').Trim();
+                    string endTime = EndDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(endTime);
                     // The end date is inclusive for the whole day, because create_date is
                     // truncated before the comparison.
@@ -243,14 +243,14 @@ namespace TMS.Client.ViewModels.FM
 
                 if (!string.IsNullOrEmpty(sqlQuery))
                 {
+                    DataList?.Clear();
                     BackgroundWorker worker = new BackgroundWorker();
-                    // This delegate runs on a worker thread. DataList and IsLoading are changed
-                    // from here, not on the UI thread.
+                    // This delegate runs on a worker thread. IsLoading is changed from here, not
+                    // on the UI thread; DataList is cleared above, on the UI thread.
                     worker.DoWork += delegate (object sender, DoWorkEventArgs e)
                     {
                         try
                         {
-                            DataList?.Clear();
                             IsLoading = true;
                             // If the query throws, e.Result stays null, so the completed handler
                             // sets DataList to null rather than keeping the old table.
