@@ -106,21 +106,23 @@ namespace TMS.Client.ViewModels.FM
                                         var submit = new { waybillNumber = Converter.Convert<string>(row["WaybillNumber"]), indemnityAmount = Converter.Convert<decimal?>(row["IndemnityAmount"]), indemnityType = Converter.Convert<string>(row["IndemnityType"]), memo = Converter.Convert<string>(row["Memo"]) };
                                         String data = JsonConvert.SerializeObject(submit);
                                         Result<string> result = DataRequest.Post<string>("/fm/compensation", data, 60000, true);
-                                        if (result.Status == "success")
+                                        lock (this.DataTable)
                                         {
-                                            row["RunStatus"] = 3;
-                                            row["RunResult"] = Language.Get("Lang.RunSuccess");
-                                        }
-                                        else
-                                        {
-                                            row["RunStatus"] = 2;
-                                            row["RunResult"] = result.Message;
+                                            if (result.Status == "success")
+                                            {
+                                                row["RunStatus"] = 3;
+                                                row["RunResult"] = Language.Get("Lang.RunSuccess");
+                                            }
+                                            else
+                                            {
+                                                row["RunStatus"] = 2;
+                                                row["RunResult"] = result.Message;
+                                            }
                                         }
                                     }
                                     catch (Exception ex)
                                     {
-                                        // Only the failure path locks the table; the success path
-                                        // writes the row without a lock.
+                                        // Every path that writes the row locks the table.
                                         lock (this.DataTable)
                                         {
                                             row["RunStatus"] = 2;
