@@ -523,10 +523,10 @@ namespace TMS.Client.ViewModels.FM
                     this.Account = Converter.Convert<string>(!this.Data.TryGetValue("ACCOUNT", out str) ? "" : Data["ACCOUNT"]);
                     this.Description = Converter.Convert<string>(!this.Data.TryGetValue("DESCRIPTION", out str) ? "" : Data["DESCRIPTION"]);
                     this.CreateUser = Converter.Convert<string>(!this.Data.TryGetValue("CREATE_USER", out str) ? "" : Data["CREATE_USER"]);
-                    this.CreateDate = Converter.Convert<DateTime>(!this.Data.TryGetValue("CREATE_DATE", out str) ? null : Data["CREATE_DATE"]);
+                    this.CreateDate = Converter.Convert<DateTime?>(!this.Data.TryGetValue("CREATE_DATE", out str) ? null : Data["CREATE_DATE"]);
                     this.ModifyUser = Converter.Convert<string>(!this.Data.TryGetValue("MODIFY_USER", out str) ? "" : Data["MODIFY_USER"]);
-                    this.ModifyDate = Converter.Convert<DateTime>(!this.Data.TryGetValue("MODIFY_DATE", out str) ? null : Data["MODIFY_DATE"]);
-                    this.Status = Converter.Convert<int>(!this.Data.TryGetValue("STATUS", out str) ? null : Data["STATUS"]);
+                    this.ModifyDate = Converter.Convert<DateTime?>(!this.Data.TryGetValue("MODIFY_DATE", out str) ? null : Data["MODIFY_DATE"]);
+                    this.Status = Converter.Convert<int?>(!this.Data.TryGetValue("STATUS", out str) ? null : Data["STATUS"]);
                     this.Memo = Converter.Convert<string>(!this.Data.TryGetValue("MEMO", out str) ? "" : Data["MEMO"]);
                     this.ManagerName = Converter.Convert<string>(!this.Data.TryGetValue("MANAGER_NAME", out str) ? "" : Data["MANAGER_NAME"]);
                     this.PayWay = Converter.Convert<int>(!this.Data.TryGetValue("PAY_WAY", out str) ? "" : Data["PAY_WAY"]);
