@@ -176,9 +176,9 @@ namespace TMS.Client.ViewModels.FM
                 {
                     var endDate = EndDate.ToString();
                     var inputDate = DateTime.Parse(endDate);
-                    inputDate = inputDate.AddDays(1);
+                    inputDate = inputDate.Date.AddDays(1);
                     string formattedDate = inputDate.ToString("yyyy-MM-dd HH:mm:ss");
-                    sql += $"AND trunc(T.CREATE_DATE) <= to_date('{formattedDate}','YYYY-MM-DD HH24:MI:SS') ";
+                    sql += $"AND trunc(T.CREATE_DATE) < to_date('{formattedDate}','YYYY-MM-DD HH24:MI:SS') ";
                 }
                 if (!string.IsNullOrEmpty(DocNum))
                 {
@@ -199,6 +199,7 @@ namespace TMS.Client.ViewModels.FM
                 sql += " ORDER BY T.ID DESC";
 
                 string query = $@"
+                                SELECT * FROM (
                                 SELECT
 	                                T.ID,
 	                                C.NAME AS CLIENT_NAME,
@@ -221,7 +222,8 @@ namespace TMS.Client.ViewModels.FM
 	                                T_RECEIPT T
                                     LEFT JOIN T_CLIENT C
                                     ON  C.ID =  T .CLIENT_ID
-                                    WHERE 1=1 AND ROWNUM<=100 {sql}
+                                    WHERE 1=1 {sql}
+                                ) WHERE ROWNUM<=100
                                     ";
                 if (!string.IsNullOrEmpty(query))
                 {
@@ -230,7 +232,7 @@ namespace TMS.Client.ViewModels.FM
                     {
                         try
                         {
-                            DataTable?.Clear();
+                            Application.Current.Dispatcher.Invoke(() => DataTable?.Clear());
 
                             IsLoading = true;
                             DataTable dataTable = DataRequest.Query(query, DataColumnUtils.IsSelectedDefaultFalse);
