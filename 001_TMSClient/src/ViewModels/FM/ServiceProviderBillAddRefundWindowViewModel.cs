@@ -92,14 +92,14 @@ namespace TMS.Client.ViewModels.FM {
     private SpBill _billItem;
     public SpBill BillItem {
       get {
-        if (_billItem != null) {
-          DeductionAmount = _billItem.BillAmount;
-          BillNum = _billItem.BillNum;
-        }
         return this._billItem;
       }
       set {
         _billItem = value;
+        if (_billItem != null) {
+          DeductionAmount = _billItem.BillAmount;
+          BillNum = _billItem.BillNum;
+        }
         RaisePropertyChanged("BillItem");
       }
     }
@@ -164,7 +164,7 @@ namespace TMS.Client.ViewModels.FM {
       try {
         MessageBoxResult messageBoxResult = MessageBox.Show(Language.Get("Lang.Alert.AreYouSure", "Lang.Enum.PaymentType.Deduction"), Language.Get("Lang.Title.Alert"), MessageBoxButton.OKCancel, MessageBoxImage.Question);
         if (messageBoxResult == MessageBoxResult.OK) {
-          if (this.ServiceProviderId == 0) {
+          if (this.ServiceProviderId.GetValueOrDefault() == 0) {
             MessageBox.Show(Language.Get("Lang.ServiceProvider") + Language.Get("Lang.IsRequired"));
             return;
           }
