@@ -300,11 +300,11 @@ namespace TMS.Client.ViewModels.FM
             if (Id.HasValue)
             {
                 // 修改
-                _isReadonly = true;
+                IsReadonly = true;
                 condition += string.Format("AND SPB.ID ={0}", Id);
             } else
             {
-                _isReadonly = false;
+                IsReadonly = false;
                 condition += string.Format("AND SPB.id=0");
                 CreateDate = DateTime.Now;
             }
@@ -350,7 +350,8 @@ namespace TMS.Client.ViewModels.FM
                 this.Currency = Converter.Convert<string>(item["CURRENCY"] == null ? "" : item["CURRENCY"] );
                 this.OrderCount = Converter.Convert<int?>(item["ORDER_COUNT"] == null ? "0" : item["ORDER_COUNT"]);
                 this.BillNum = Converter.Convert<string>(item["BILL_NUM"] == null ? "" : item["BILL_NUM"] );
-                this.Id = Converter.Convert<long?>(item["ID"] == null ? "" : item["ID"] );
+                this.Id = Converter.Convert<long?>(item["BILL_ID"] == null ? "" : item["BILL_ID"] );
+                this.Memo = Converter.Convert<string>(item["BILL_MEMO"] == null ? "" : item["BILL_MEMO"] );
                 this.Amount = Converter.Convert<decimal?>(item["TOTAL_AMOUNT"] == null ? "" : item["TOTAL_AMOUNT"] );
                 this.OriginalAmount = Converter.Convert<decimal?>(item["ORIGINAL_AMOUNT"] == null ? "" : item["ORIGINAL_AMOUNT"] );
                 this.ExchangeRate = Converter.Convert<decimal?>(item["EXCHANGE_RATE"] == null ? "" : item["EXCHANGE_RATE"] );
