@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
@@ -112,10 +113,9 @@ namespace TMS.Client.ViewModels.FM
                 String sqlString = "";
                 if (BeginDate.HasValue)
                 {
-                    // Cuts the trailing time (8 characters, for example "0:00:00") off the date
-                    // text and turns slashes into dashes, e.g. "2020/1/5 0:00:00" becomes
-                    // "2020-1-5"; this relies on the current culture's date format.
-                    String value = BeginDate.ToString().Substring(0, BeginDate.ToString().Length - 8).Replace("/", "-").Trim();
+                    // Formats the date as year-month-day whatever the current culture, e.g.
+                    // 5 January 2020 becomes "2020-01-05".
+                    String value = BeginDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(value);
                     // Both date bounds compare whole days through trunc, so EndDate includes the
                     // whole of that day.
@@ -123,7 +123,7 @@ namespace TMS.Client.ViewModels.FM
                 }
                 if (EndDate.HasValue)
                 {
-                    String value = EndDate.ToString().Substring(0, EndDate.ToString().Length - 8).Replace("/", "-").Trim();
+                    String value = EndDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(value);
                     sqlString += " and trunc(spb.payment_date)<=to_date(?,'yyyy-MM-dd')";
                 }
@@ -145,7 +145,7 @@ namespace TMS.Client.ViewModels.FM
                 // placeholders line up.
                 sqlString += " order by spb.id desc";
                 String sql = $@"
-                                select spb.id,
+                                select * from (select spb.id,
                                        spb.service_provider_id,
                                        sp.name as service_provider_name,
                                        spb.bill_num,
@@ -160,7 +160,7 @@ namespace TMS.Client.ViewModels.FM
                                        left join t_service_provider sp
                                             on sp.id = spb.service_provider_id
                                        where 1=1
-                                    and rownum<=100 {sqlString}
+                                    {sqlString}) where rownum<=100
                                     ";
                 if (!string.IsNullOrEmpty(sql))
                 {
@@ -171,7 +171,6 @@ namespace TMS.Client.ViewModels.FM
                         {
                             // This runs on the worker thread, and IsLoading is raised from there
                             // too.
-                            this.DataTable?.Clear();
                             this.IsLoading = true;
                             DataTable dt = DataRequest.Query(sql, parameters.ToArray(), DataColumnUtils.IsSelectedDefaultFalse, true);
                             e.Result = dt;
@@ -187,6 +186,7 @@ namespace TMS.Client.ViewModels.FM
                         this.DataTable = (DataTable)e.Result;
                         this.IsLoading = false;
                     };
+                    this.DataTable?.Clear();
                     backgroundWorker.RunWorkerAsync();
                 }
 
