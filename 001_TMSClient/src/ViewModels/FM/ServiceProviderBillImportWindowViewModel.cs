@@ -513,7 +513,7 @@ namespace TMS.Client.ViewModels.FM
                         FEE,
                         SERVICEPROVIDER_WEIGHT,
                         SERVICEPROVIDER_COST,
-                        DIFF_WEIGHT = WEIGHT - SERVICEPROVIDER_WEIGHT,
+                        DIFF_WEIGHT = SERVICEPROVIDER_WEIGHT - WEIGHT,
                         DIFF_AMOUNT = FEE - SERVICEPROVIDER_COST,
                         SERVICEPROVIDER_MEMO = Converter.Convert<string>(row["SERVICEPROVIDER_MEMO"] == null ? null : row["SERVICEPROVIDER_MEMO"]),
                         MEMO = Converter.Convert<string>(row["MEMO"] == null ? null : row["MEMO"])
@@ -696,10 +696,11 @@ namespace TMS.Client.ViewModels.FM
                                                 item["FORECAST_COST"] = Converter.Convert<decimal?>(ret.Data["forecastCost"]);
                                                 item["SERVICEPROVIDER_FORECAST_COST"]= Converter.Convert<decimal?>(ret.Data["serviceProviderCost"]);
                                                 item["DIFF_AMOUNT"] = Converter.Convert<decimal?>(item["SERVICEPROVIDER_COST"]) - Converter.Convert<decimal?>(item["FORECAST_COST"]);
-                                                // Rows are flagged 2 when either difference is not
-                                                // equal to the configured WeightError or CostError,
-                                                // and 1 only when both match exactly.
-                                                if (SettingValue.WeightError != Converter.Convert<decimal?>(item["DIFF_WEIGHT"]) || SettingValue.CostError != Converter.Convert<decimal?>(item["DIFF_AMOUNT"]))
+                                                // Rows are flagged 2 when either difference exceeds
+                                                // the configured WeightError or CostError in size
+                                                // (an unset one counts as zero), and 1 when both
+                                                // lie within them.
+                                                if (Math.Abs(Converter.Convert<decimal>(item["DIFF_WEIGHT"])) > (SettingValue.WeightError ?? 0) || Math.Abs(Converter.Convert<decimal>(item["DIFF_AMOUNT"])) > (SettingValue.CostError ?? 0))
                                                 {
                                                     item["COMPARISON_RESULT"] = 2;
                                                 }
@@ -719,13 +720,14 @@ namespace TMS.Client.ViewModels.FM
                                         {
                                             lock (DataTable)
                                             {
-                                                item["DIFF_AMOUNT"] = Converter.Convert<decimal?>(item["SERVICEPROVIDER_COST"]) - Converter.Convert<decimal?>(item["FORECAST_COST"]) == null ? 0 : Converter.Convert<decimal?>(item["FORECAST_COST"]);
+                                                item["DIFF_AMOUNT"] = (Converter.Convert<decimal?>(item["SERVICEPROVIDER_COST"]) - Converter.Convert<decimal?>(item["FORECAST_COST"])) ?? 0;
 
-                                                // In this branch a row is flagged 2 when the
-                                                // configured WeightError or CostError is greater
-                                                // than the row's difference, and 1 otherwise.
-                                                if (SettingValue.WeightError > Converter.Convert<decimal?>(item["DIFF_WEIGHT"]) ||
-                                                    SettingValue.CostError > Converter.Convert<decimal?>(item["DIFF_AMOUNT"]))
+                                                // In this branch a row is flagged 2 when the row's
+                                                // difference exceeds the configured WeightError or
+                                                // CostError in size (an unset one counts as zero),
+                                                // and 1 otherwise.
+                                                if (Math.Abs(Converter.Convert<decimal>(item["DIFF_WEIGHT"])) > (SettingValue.WeightError ?? 0) ||
+                                                    Math.Abs(Converter.Convert<decimal>(item["DIFF_AMOUNT"])) > (SettingValue.CostError ?? 0))
                                                 {
                                                     item["COMPARISON_RESULT"] = 2;
                                                 }
