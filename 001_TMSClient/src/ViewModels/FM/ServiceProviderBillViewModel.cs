@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Windows;
@@ -214,18 +215,16 @@ namespace TMS.Client.ViewModels.FM
                 string conditions = "";
                 if (BeginDate.HasValue)
                 {
-                    // Cuts the last 8 characters (the time part) from the culture-formatted value
-                    // and swaps "/" for "-". For example "2024/3/5 0:00:00" becomes "2024-3-5",
-                    // which to_date reads with 'yyyy-MM-dd'. This depends on the current culture's
-                    // date format.
-                    string begin = BeginDate.ToString().Substring(0, BeginDate.ToString().Length - 8).Replace("/", "-").Trim();
+                    // Formats the date as 'yyyy-MM-dd' with the invariant culture, so to_date
+                    // reads it the same way whatever the current culture is.
+                    string begin = BeginDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(begin);
                     // trunc drops the time of day so the whole begin day is included.
                     conditions += " and trunc(spb.create_date)>=to_date(?,'yyyy-MM-dd')";
                 }
                 if (EndDate.HasValue)
                 {
-                    string end = EndDate.ToString().Substring(0, EndDate.ToString().Length - 8).Replace("/", "-").Trim();
+                    string end = EndDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(end);
                     // Inclusive upper bound: bills created at any time on the end day still match.
                     conditions += " and trunc(spb.create_date)<=to_date(?,'yyyy-MM-dd')";
@@ -258,12 +257,12 @@ namespace TMS.Client.ViewModels.FM
                 }
                 // The sort is appended last because every filter must come before "order by".
                 conditions = conditions + " order by spb.id desc";
-                // rownum is applied before "order by" in Oracle, so this returns up to 100
-                // matching rows and then sorts them, not necessarily the 100 newest bills.
+                // The sorted query is wrapped so that rownum keeps the 100 newest matching
+                // bills.
                 // diff_count counts items whose diff_weight is not zero, and nvl turns an empty
                 // sum into 0.
                 string str = string.Format(@"
-                                select spb.id,
+                                select * from (select spb.id,
                                        spb.service_provider_id,
                                        sp.name as service_provider_name,
                                        spb.bill_num,
@@ -283,7 +282,7 @@ namespace TMS.Client.ViewModels.FM
                                        left join t_service_provider sp
                                             on sp.id = spb.service_provider_id
                                        where 1=1
-                                    and rownum<=100 {0}
+                                    {0}) where rownum<=100
                                     ", conditions);
 
                 if (!string.IsNullOrEmpty(str))
@@ -293,9 +292,6 @@ namespace TMS.Client.ViewModels.FM
                     {
                         try
                         {
-                            // Clears the old rows at once so the grid does not keep showing stale
-                            // data while the new result loads.
-                            DataTable?.Clear();
                             IsLoading = true;
                             // The last two arguments are passed through to DataRequest.Query;
                             // IsSelectedDefaultFalse is the column setup that Delete relies on.
@@ -316,6 +312,9 @@ namespace TMS.Client.ViewModels.FM
                         DataTable = (DataTable)e.Result;
                         IsLoading = false;
                     };
+                    // Clears the old rows at once so the grid does not keep showing stale
+                    // data while the new result loads.
+                    DataTable?.Clear();
                     bw.RunWorkerAsync();
                 }
             }
