@@ -165,8 +165,8 @@ namespace TMS.Client.ViewModels.FM
                         // An empty or unreadable weight or cost becomes null, not zero.
                         var weight = Converter.Convert<decimal?>(dr["serviceProviderWeight"]);
                         var cost = Converter.Convert<decimal?>(dr["costOfServiceProviders"]);
-                        dataRow["SERVICEPROVIDER_WEIGHT"] = weight;
-                        dataRow["SERVICEPROVIDER_COST"] = cost;
+                        dataRow["SERVICEPROVIDER_WEIGHT"] = (object)weight ?? DBNull.Value;
+                        dataRow["SERVICEPROVIDER_COST"] = (object)cost ?? DBNull.Value;
                         dataRow["SERVICEPROVIDER_MEMO"] = Converter.Convert<string>(dr["serviceProviderMemo"]);
 
                         this.DataTable.Rows.Add(dataRow);
