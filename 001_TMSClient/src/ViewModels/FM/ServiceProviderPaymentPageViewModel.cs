@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Windows;
@@ -200,16 +201,16 @@ namespace TMS.Client.ViewModels.FM
                 string conditions = "";
                 if (BeginDate.HasValue)
                 {
-                    // Drops the last 8 characters (the time) of the culture-formatted value and
-                    // turns "/" into "-"; for example "2024/3/5 0:00:00" becomes "2024-3-5".
-                    string begin = BeginDate.ToString().Substring(0, BeginDate.ToString().Length - 8).Replace("/", "-").Trim();
+                    // Formats the date as year-month-day whatever the current culture; for
+                    // example 5 March 2024 becomes "2024-03-05".
+                    string begin = BeginDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(begin);
                     // trunc makes the date bounds compare whole days, both ends inclusive.
                     conditions += " and trunc(payment_date)>=to_date(?,'yyyy-MM-dd')";
                 }
                 if (EndDate.HasValue)
                 {
-                    string end = EndDate.ToString().Substring(0, EndDate.ToString().Length - 8).Replace("/", "-").Trim();
+                    string end = EndDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(end);
                     conditions += " and trunc(payment_date)<=to_date(?,'yyyy-MM-dd')";
                 }
@@ -247,6 +248,7 @@ namespace TMS.Client.ViewModels.FM
                 conditions = conditions + "   and rownum<=100  order by t.service_provider_id desc";
                 string str = string.Format(@"
                                 select t.id,
+                                t.service_provider_id,
                                 sp.name provider_name,
                                 t.payment_num,
                                 to_char(t.payment_date,'yyyy-mm-dd hh24:mi') as payment_date,
@@ -269,14 +271,14 @@ namespace TMS.Client.ViewModels.FM
 
                 if (!string.IsNullOrEmpty(str))
                 {
+                    // Clears the current rows before the request so the grid does not show
+                    // old results during loading.
+                    DataTable?.Clear();
                     BackgroundWorker bw = new BackgroundWorker();
                     bw.DoWork += delegate (object sender, DoWorkEventArgs e)
                     {
                         try
                         {
-                            // Clears the current rows before the request so the grid does not show
-                            // old results during loading.
-                            DataTable?.Clear();
                             IsLoading = true;
                             // If this throws, e.Result stays null and the completed handler sets
                             // DataTable to null.
@@ -331,7 +333,7 @@ namespace TMS.Client.ViewModels.FM
             {
                 ServiceProviderBillAddPaymentWindow w = new ServiceProviderBillAddPaymentWindow();
                 ((ServiceProviderBillAddPaymentWindowViewModel)w.DataContext).Id = Row["ID"].Convert<int?>();
-                ((ServiceProviderBillAddPaymentWindowViewModel)w.DataContext).ServiceProviderId = Row["ID"].Convert<int?>();
+                ((ServiceProviderBillAddPaymentWindowViewModel)w.DataContext).ServiceProviderId = Row["SERVICE_PROVIDER_ID"].Convert<int?>();
                 if (w.ShowDialog() == true)
                 {
                     Query();
