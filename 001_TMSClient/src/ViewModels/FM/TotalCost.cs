@@ -104,13 +104,13 @@ namespace TMS.Client.ViewModels.FM
                 var sql = string.Format(BaseSql, "");
                 if (!string.IsNullOrEmpty(sql))
                 {
+                    DataTable?.Clear();
+                    IsLoading = true;
                     BackgroundWorker bw = new BackgroundWorker();
                     bw.DoWork += (object sender, DoWorkEventArgs e) =>
                     {
                         try
                         {
-                            DataTable?.Clear();
-                            IsLoading = true;
                             var dt = DataRequest.Query(sql, DataColumnUtils.IsSelectedDefaultFalse, true);
                             e.Result =dt;
                         }
@@ -121,7 +121,8 @@ namespace TMS.Client.ViewModels.FM
                     };
                     bw.RunWorkerCompleted += (object sender, RunWorkerCompletedEventArgs e) =>
                     {
-                        DataTable = (DataTable)e.Result;
+                        if (e.Result != null)
+                            DataTable = (DataTable)e.Result;
                         IsLoading = false;
                     };
                     bw.RunWorkerAsync();
@@ -145,13 +146,13 @@ namespace TMS.Client.ViewModels.FM
                 var sql = string.Format(BaseSql, whereSql);
                 if (!string.IsNullOrEmpty(sql))
                 {
+                    DataTable?.Clear();
+                    IsLoading = true;
                     BackgroundWorker bw = new BackgroundWorker();
                     bw.DoWork += (object sender, DoWorkEventArgs e) =>
                     {
                         try
                         {
-                            DataTable?.Clear();
-                            IsLoading = true;
                             var dt = DataRequest.Query(sql, DataColumnUtils.IsSelectedDefaultFalse, true);
                             e.Result = dt;
                         }
@@ -162,7 +163,8 @@ namespace TMS.Client.ViewModels.FM
                     };
                     bw.RunWorkerCompleted += (object sender, RunWorkerCompletedEventArgs e) =>
                     {
-                        DataTable = (DataTable)e.Result;
+                        if (e.Result != null)
+                            DataTable = (DataTable)e.Result;
                         IsLoading = false;
                     };
                     bw.RunWorkerAsync();
@@ -331,7 +333,7 @@ namespace TMS.Client.ViewModels.FM
             if (id == null)
                 return;
 
-            string whereSql = $"where t.id={id}";
+            string whereSql = $"and t.id={id}";
             var sql = string.Format(BaseSql, whereSql);
             DataTable dt = DataTable.Clone();
             dt = DataRequest.Query(sql, DataColumnUtils.IsSelectedDefaultTrue, true);
@@ -414,7 +416,7 @@ namespace TMS.Client.ViewModels.FM
                             message += Language.Get("Lang.Alert.Required", "Lang.CostNo");
                             continue;
                         }
-                        if (Converter.Convert<int>(param.amount) == 0)
+                        if (param.amount <= 0)
                         {
                             message += Language.Get("Lang.TheAmountCannotBeLessThan0");
                             message += "\r\n";
