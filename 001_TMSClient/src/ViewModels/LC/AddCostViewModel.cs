@@ -230,6 +230,7 @@ namespace TMS.Client.ViewModels.LC
 
         public void QueryPrice(string text)
         {
+            SyncSelection();
 
 
             // An empty or null filter shows the full table itself rather than a copy, so ticks
@@ -255,6 +256,14 @@ namespace TMS.Client.ViewModels.LC
 
         }
 
+
+        private void SyncSelection()
+        {
+            if (PriceData == null || SavePriceData == null || ReferenceEquals(PriceData, SavePriceData)) return;
+            foreach (DataRow r in PriceData.Rows)
+                foreach (DataRow s in SavePriceData.Rows)
+                    if (s["Id"].Equals(r["Id"])) s["IsSelected"] = r["IsSelected"];
+        }
 
         public void Load()
         {
@@ -347,10 +356,12 @@ namespace TMS.Client.ViewModels.LC
                 {
                     string ss = null;
 
-                    // Only rows ticked in the table currently shown are sent. The check compares
-                    // against the string "True", which is how a Boolean cell formats.
-                    var qq = PriceData?.AsEnumerable().Where(i => i["IsSelected"].ToString() == "True").Select(i => i["Id"].ToString());
-                    if (qq?.Count() >= 0)
+                    // Rows ticked in the full table, including those hidden by a filter, are sent.
+                    // The check compares against the string "True", which is how a Boolean cell
+                    // formats.
+                    SyncSelection();
+                    var qq = SavePriceData?.AsEnumerable().Where(i => i["IsSelected"].ToString() == "True").Select(i => i["Id"].ToString());
+                    if (qq?.Count() > 0)
 
                     {
 
@@ -387,9 +398,8 @@ namespace TMS.Client.ViewModels.LC
                             }
                         }
 
-                        // A null ss means every call succeeded, including the case where nothing
-                        // was ticked. Only then does the dialog close; otherwise it stays open
-                        // with the joined errors.
+                        // A null ss means every call succeeded. Only then does the dialog close;
+                        // otherwise it stays open with the joined errors.
                         if (ss == null)
                         {
                             MessageBox.Show(Language.Get("Lang.SaveSuccess"));
@@ -430,14 +440,11 @@ namespace TMS.Client.ViewModels.LC
                         // the edit path close it.
                         if (result.Status == "success")
                         {
-                            if (result.Status == "success")
-                            {
-                                MessageBox.Show(Language.Get("Lang.SaveSuccess"));
-                            }
-                            else
-                            {
-                                MessageBox.Show(result.Message.ToString());
-                            }
+                            MessageBox.Show(Language.Get("Lang.SaveSuccess"));
+                        }
+                        else
+                        {
+                            MessageBox.Show(result.Message.ToString());
                         }
 
                     }
