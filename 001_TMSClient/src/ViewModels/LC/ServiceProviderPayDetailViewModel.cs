@@ -272,7 +272,6 @@ namespace TMS.Client.ViewModels.LC
                     BackgroundWorker bw = new BackgroundWorker();
                     bw.DoWork += (object sender, DoWorkEventArgs e) => {
                         try {
-                            DataList?.Clear();
                             IsLoading = true;
                             DataTable dt = DataRequest.Query(sql, DataColumnUtils.IsSelectedDefaultFalse, true);
                             e.Result = dt;
@@ -284,6 +283,7 @@ namespace TMS.Client.ViewModels.LC
                         DataList = (DataTable)e.Result;
                         IsLoading = false;
                     };
+                    DataList?.Clear();
                     bw.RunWorkerAsync();
                 }
             } catch (Exception ex) {
@@ -338,7 +338,7 @@ namespace TMS.Client.ViewModels.LC
             try {
                 ServiceAddWindow win = new ServiceAddWindow();
                 var ids = DataList?.AsEnumerable().Where(i => bool.Parse(i["IsSelected"].ToString())).Select(i => i["ID"]);
-                if (ids == null) {
+                if (ids == null || !ids.Any()) {
                     MessageBox.Show(Language.Get("Lang.Alert.Select","Lang.Data"));
                     return;
                 }
@@ -347,7 +347,7 @@ namespace TMS.Client.ViewModels.LC
                     return;
                 }
                 (win.DataContext as ServiceAddWindowViewModel).ServiceProviderId = ServiceId;
-                (win.DataContext as ServiceAddWindowViewModel).ServiceProviderTransactionId =Converter.Convert<int>(Row.Row["ID"]);
+                (win.DataContext as ServiceAddWindowViewModel).ServiceProviderTransactionId =Converter.Convert<int>(ids.First());
                 (win.DataContext as ServiceAddWindowViewModel).Type = "Update";
                 (win.DataContext as ServiceAddWindowViewModel).BeforeAmount = Balance;
                 (win.DataContext as ServiceAddWindowViewModel).IsEnabled1 = false;
