@@ -871,6 +871,7 @@ namespace TMS.Client.ViewModels.LC
                     if (result.Status == "success")
                     {
                         MessageBox.Show(Language.Get("Lang.DeleteSuccess"));
+                        LoadPriceItem();
                         Query();
                     }
                     else
