@@ -192,7 +192,7 @@ namespace TMS.Client.ViewModels.LC
                 //【2-1】判断文本框中的数据条数是否大于1000 因为1000 以上的单次导入，会导致接口奔溃
                 //【2-2】统计文本框中的数据条数，拼接成数组（字符串）
                 //【2-3】统计当前任务共计多少条，累计成功多少条，累计失败多少条
-                string[] orderNumbers = OrederNumbers.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                string[] orderNumbers = (OrederNumbers ?? string.Empty).Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
                 TotalNumber = orderNumbers.Length;
                 count = (int)Math.Ceiling((Double)TotalNumber / (Double)max); //执行次数
                 //【2-4】传值导入后端新单号处理接口
