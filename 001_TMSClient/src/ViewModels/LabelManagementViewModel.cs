@@ -314,6 +314,7 @@ namespace TMS.Client.ViewModels
         }
         public void SelectionChange()
         {
+            this.LocalTemplateFile = null;
             if (Row != null)
             {
                 this.Id = Converter.Convert<int?>(Row["ID"]);
