@@ -226,6 +226,10 @@ namespace TMS.Client.ViewModels
 
         public void SelectionChanged(Window win)
         {
+            if (Row == null)
+            {
+                return;
+            }
             Id = Converter.Convert<int?>(Row["ID"]);
             Num = Converter.Convert<string>(Row["MWB_NUM"]);
             win.DialogResult = true;
@@ -250,7 +254,7 @@ namespace TMS.Client.ViewModels
             }
             if (!string.IsNullOrEmpty(str))
             {
-                where = string.Format("t.mwb_num like '%{0}%'", str.Trim().Replace("'", "''"));
+                where += (where.Length > 0 ? " and " : "") + string.Format("t.mwb_num like '%{0}%'", str.Trim().Replace("'", "''"));
             }
             try
             {
