@@ -13,13 +13,13 @@ namespace TMS.Client.ViewModels.OM
             Array.ForEach(typeof(T).GetProperties(), p =>
             {
                 propertiyInfos.Add(p);
-                dtResult.Columns.Add(p.Name.ToUpper(), p.PropertyType);
+                dtResult.Columns.Add(p.Name.ToUpper(), Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType);
             });
             foreach (T item in list)
             {
                 if (item == null) continue;
                 var dataRow = dtResult.NewRow();
-                propertiyInfos.ForEach(p => dataRow[p.Name] = p.GetValue(item, null));
+                propertiyInfos.ForEach(p => dataRow[p.Name] = p.GetValue(item, null) ?? DBNull.Value);
                 dtResult.Rows.Add(dataRow);
             }
             return dtResult;
