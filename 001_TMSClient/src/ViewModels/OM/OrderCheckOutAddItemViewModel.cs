@@ -386,7 +386,7 @@ namespace TMS.Client.ViewModels.OM
             Dictionary<string, object> SearchData = new Dictionary<string, object>();
             string Strsql = $" select t.waybill_num from t_main_waybill_item t where t.waybill_num='{EscapeSqlLiteral(WaybillNum)}'";
             SearchData = DataRequest.QueryDictionary(Strsql, null);
-            if (SearchData["WAYBILL_NUM"] != null)
+            if (SearchData != null && SearchData["WAYBILL_NUM"] != null)
             {
                 str = WaybillNum + Language.Get("Lang.OrderCheckOut");
             }
@@ -426,7 +426,7 @@ namespace TMS.Client.ViewModels.OM
                         WaybillNum = "";
                         return;
                     }
-                    foreach (DataRow item in SettingValue.BagRuleData.Rows)
+                    foreach (DataRow item in (SettingValue.BagRuleData ?? new DataTable()).Rows)
                     {
                         string txtBagRule = item["BagRule"].Convert<string>();
                         if (!string.IsNullOrWhiteSpace(txtBagRule))
@@ -459,7 +459,7 @@ namespace TMS.Client.ViewModels.OM
                         }
                     }
                     //大件包(保存到大小件袋子中)
-                    List<DataRow> select = SettingValue.BagNumData.AsEnumerable().Where(i => i["BagNum"].ToString() == WaybillNum.ToString().Trim() && i["BagType"].ToString() == "Out").ToList();
+                    List<DataRow> select = (SettingValue.BagNumData ?? new DataTable()).AsEnumerable().Where(i => i["BagNum"].ToString() == WaybillNum.ToString().Trim() && i["BagType"].ToString() == "Out").ToList();
                     if (select.Count > 0)
                     {
                         //判断是否有重复的
@@ -509,7 +509,7 @@ namespace TMS.Client.ViewModels.OM
                 smwd = Data.AsEnumerable().Where(i => i["WaybillNum"].ToString() == WaybillNum).ToList();
                 strSQL = $"\r\n                                            select t.scale_weight, t.transfer_num,t.pieces\r\n                                                from t_order t\r\n                                                where t.waybill_num = '{EscapeSqlLiteral(WaybillNum.Trim())}' or t.transfer_num='{EscapeSqlLiteral(WaybillNum.Trim())}'";
                 dt = DataRequest.QueryDictionary(strSQL, null);
-                if (dt["PIECES"] == null)
+                if (dt == null || dt["PIECES"] == null)
                 {
                     IsSuccess = false;
                     this.Message = Language.Get("Lang.Alert.NoShip", "Lang.Number");
@@ -984,7 +984,7 @@ namespace TMS.Client.ViewModels.OM
                                              where t.waybill_num =
                                                    '{EscapeSqlLiteral(Num)}' or t.transfer_num ='{EscapeSqlLiteral(Num)}'";
                             SearchData = DataRequest.QueryDictionary(strSQL, null);
-                            if (SearchData["PIECES"] != null)
+                            if (SearchData != null && SearchData["PIECES"] != null)
                             {
                                 var val = new { id = Id, packageNum = PackageNum, waybillNum = dataTable.Rows[i]["waybillNum"] == null ? "" : dataTable.Rows[i]["waybillNum"].ToString() };
                                 string strValue = JsonConvert.SerializeObject(val);
@@ -1010,7 +1010,7 @@ namespace TMS.Client.ViewModels.OM
                                             dr["MultiplePieces"] = 2;
                                         }
                                         dr["Weight"] = SearchData["SCALE_WEIGHT"].Convert<decimal>();
-                                        Data.Rows.Add(dr);
+                                        System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => Data.Rows.Add(dr)));
                                     }
                                     if (result.Data == 1) //主运单没有找到
                                     {
@@ -1043,14 +1043,17 @@ namespace TMS.Client.ViewModels.OM
                                             dr["MultiplePieces"] = 2;
                                         }
                                         dr["Weight"] = SearchData["SCALE_WEIGHT"].Convert<decimal>();
-                                        Data.Rows.Add(dr);
-                                        foreach (DataRow item in Data.Rows)
+                                        System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
                                         {
-                                            if (item["WaybillNum"].Convert<string>() == Num)
+                                            Data.Rows.Add(dr);
+                                            foreach (DataRow item in Data.Rows)
                                             {
-                                                item["MultiplePieces"] = 3;
+                                                if (item["WaybillNum"].Convert<string>() == Num)
+                                                {
+                                                    item["MultiplePieces"] = 3;
+                                                }
                                             }
-                                        }
+                                        }));
                                     }
                                     if (result.Data == 6)
                                     {
@@ -1062,7 +1065,8 @@ namespace TMS.Client.ViewModels.OM
                                         }
                                         WaybillNum = "";
                                         IsWaybillnumberFocus = true;
-                                        return;
+                                        ImportMessage += $"{Num}{Speech.Setting.CheckOut.ServiceReject}\r\n";
+                                        continue;
                                     }
                                     if (result.Data == 7)
                                     {
@@ -1074,7 +1078,8 @@ namespace TMS.Client.ViewModels.OM
                                         }
                                         WaybillNum = "";
                                         IsWaybillnumberFocus = true;
-                                        return;
+                                        ImportMessage += $"{Num}{Language.Get("Lang.CannotBeAdded")}\r\n";
+                                        continue;
                                     }
                                 }
                                 else //保存异常
