@@ -81,7 +81,7 @@ namespace TMS.Client.ViewModels.OM
                             rent += s + "\r\n";
                         }
                     }
-                    BagRule = rent;
+                    BagRule = rent.Length >= 2 ? rent.Substring(0, rent.Length - 2) : rent;
                     var numList = hawbset.BagNumData.AsEnumerable().Where(i => i["BagType"].ToString() == site).Select(i => i["BagNum"].ToString()).ToList();
                     if (numList != null)
                     {
@@ -90,7 +90,7 @@ namespace TMS.Client.ViewModels.OM
                             asset += s + "\r\n";
                         }
                     }
-                    BagNumber = asset;
+                    BagNumber = asset.Length >= 2 ? asset.Substring(0, asset.Length - 2) : asset;
                 }
             }
             catch (Exception ex)
