@@ -46,7 +46,7 @@ namespace TMS.Client.ViewModels.OM
                     dr["MANAGER_NAME"] = Converter.Convert<string>(m["MANAGER_NAME"]);
                     dr["SERVICE_USER_NAME"] = Converter.Convert<string>(m["SERVICE_USER_NAME"]);
                     m = DataRequest.QueryDictionary(string.Format("SELECT name FROM t_service_provider where id = {0}", Converter.Convert<int>(dr["SERVICETYPEID"])));
-                    dr["SERVICETYPENAME"] = Converter.Convert<string>(m?["SERVICETYPENAME"]);
+                    dr["SERVICETYPENAME"] = Converter.Convert<string>(m?["NAME"]);
                     DataList = dt;
                 }
                 catch (Exception e)
