@@ -130,15 +130,18 @@ namespace TMS.Client.ViewModels.OM
                                             };
                                             var body = JsonConvert.SerializeObject(model);
                                             var response = DataRequest.Post<string>("/orderAbnormal/add", body, 300000, true);
-                                            if (response.Status == "success")
+                                            lock (DataList)
                                             {
-                                                item["RunStatus"] = 1;
-                                                item["RunResult"] = "Success.";
-                                            }
-                                            else
-                                            {
-                                                item["RunStatus"] = 0;
-                                                item["RunResult"] = "Failed." + response.Message;
+                                                if (response.Status == "success")
+                                                {
+                                                    item["RunStatus"] = 1;
+                                                    item["RunResult"] = "Success.";
+                                                }
+                                                else
+                                                {
+                                                    item["RunStatus"] = 0;
+                                                    item["RunResult"] = "Failed." + response.Message;
+                                                }
                                             }
                                         }
                                         catch (Exception e)
