@@ -132,17 +132,26 @@ namespace TMS.Client.ViewModels.OM
                         {
                             // Single quotes are doubled so a client name containing an apostrophe
                             // still forms a valid SQL string literal.
-                            var client = DataRequest.QueryDictionary(string.Format("select * from t_client where name = '{0}'", item["ClientName"].ToString().Replace("'", "''")));
-                            if (client == null)
+                            object[] args;
+                            try
                             {
-                                item["RunStatus"] = 0;
-                                item["RunResult"] = "Failed. Client name is not exsist";
+                                var client = DataRequest.QueryDictionary(string.Format("select * from t_client where name = '{0}'", item["ClientName"].ToString().Replace("'", "''")));
+                                if (client == null)
+                                {
+                                    SetResult(item, 0, "Failed. Client name is not exsist");
+                                    handler.Signal();
+                                    continue;
+                                }
+                                // The client ID and manager name are captured on the loop thread and
+                                // handed to the work item as its state object.
+                                args = new object[] { Converter.Convert<int>(client["ID"]), Converter.Convert<string>(client["MANAGER_NAME"]) };
+                            }
+                            catch (Exception ex)
+                            {
+                                SetResult(item, 0, "Exception." + ex.Message);
                                 handler.Signal();
                                 continue;
                             }
-                            // The client ID and manager name are captured on the loop thread and
-                            // handed to the work item as its state object.
-                            var args = new object[] { Converter.Convert<int>(client["ID"]), Converter.Convert<string>(client["MANAGER_NAME"]) };
                             ThreadPool.QueueUserWorkItem(new WaitCallback(r =>
                             {                               
                                 var obj = r as object[];
@@ -164,15 +173,13 @@ namespace TMS.Client.ViewModels.OM
                                     // without a server call.
                                     if (command.type == null)
                                     {
-                                        item["RunStatus"] = 0;
-                                        item["RunResult"] = "Failed." + Language.Get("Lang.ReplenishmentType") + Language.Get("Lang.IsRequired");
+                                        SetResult(item, 0, "Failed." + Language.Get("Lang.ReplenishmentType") + Language.Get("Lang.IsRequired"));
 
                                         return;
                                     }
                                     if (!command.amount.HasValue)
                                     {
-                                        item["RunStatus"] = 0;
-                                        item["RunResult"] = "Failed." + Language.Get("Lang.ReplenishmentAmount") + Language.Get("Lang.IsRequired");
+                                        SetResult(item, 0, "Failed." + Language.Get("Lang.ReplenishmentAmount") + Language.Get("Lang.IsRequired"));
 
                                         return;
                                     }
@@ -182,22 +189,19 @@ namespace TMS.Client.ViewModels.OM
                                     var result = DataRequest.Post<string>("/charge/add", data, 5 * 60 * 1000, true);/*补款超时时间设为5分钟*/
                                     if (result.Status == "success")
                                     {
-                                        item["RunStatus"] = 1;
-                                        item["RunResult"] = "Success.";
+                                        SetResult(item, 1, "Success.");
                                         
                                     }
                                     else
                                     {
-                                        item["RunStatus"] = 0;
-                                        item["RunResult"] = "Failed." + result.Message; 
+                                        SetResult(item, 0, "Failed." + result.Message);
                                     }
                                 }
                                 catch (Exception ex)
                                 {
                                     lock (DataList)
                                     {
-                                        item["RunStatus"] = 0;
-                                        item["RunResult"] = "Exception." + ex.Message;
+                                        SetResult(item, 0, "Exception." + ex.Message);
                                     }
                                 }
                                 finally
@@ -220,6 +224,15 @@ namespace TMS.Client.ViewModels.OM
             }
         }
         
+        private void SetResult(DataRow item, int status, string message)
+        {
+            Application.Current.Dispatcher.Invoke(new Action(() =>
+            {
+                item["RunStatus"] = status;
+                item["RunResult"] = message;
+            }));
+        }
+
         public void Import()
         {
             OpenFileDialog op = new OpenFileDialog();
@@ -235,9 +248,9 @@ namespace TMS.Client.ViewModels.OM
                 dic.Add(Language.Get("Lang.ReplenishmentType"), "Type");
                 dic.Add(Language.Get("Lang.Instructions"), "Instructions");
 
-                var dataTable = ExcelHelper.ExcelToTable(op.FileName, dic, "");
                 try
                 {
+                    var dataTable = ExcelHelper.ExcelToTable(op.FileName, dic, "");
                     // Importing replaces all existing rows rather than appending to them.
                     DataList?.Clear();
                     for (int i = 0; i < dataTable.Rows.Count; i++)
