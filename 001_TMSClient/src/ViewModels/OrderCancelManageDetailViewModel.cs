@@ -80,6 +80,7 @@ namespace TMS.Client.ViewModels
 
 
         #endregion
+        private readonly HashSet<string> _postedNumbers = new HashSet<string>();
         public OrderCancelManageDetailViewModel()
         {
             SaveCommand = new DelegateCommand<Window>(Save);
@@ -138,6 +139,10 @@ namespace TMS.Client.ViewModels
                         {
                             continue;
                         }
+                        if (_postedNumbers.Contains(line))
+                        {
+                            continue;
+                        }
                         // Every number is checked and posted on its own, so earlier lines stay
                         // saved even when later ones fail.
                         if (!ExistWayBillNum(line))
@@ -162,11 +167,15 @@ namespace TMS.Client.ViewModels
                         {
                             results = results + "[" + line + "]" + Language.Get("Lang.SaveFailed") + " " + result.Message + "\n";
                         }
+                        else
+                        {
+                            _postedNumbers.Add(line);
+                        }
 
                     }
                     // The dialog closes with true only when every line succeeded. Otherwise it
-                    // stays open, and pressing Save again re-posts the lines that already went
-                    // through.
+                    // stays open, and pressing Save again posts only the lines that have not
+                    // yet gone through.
                     if (!results.Equals(""))
                     {
                         MessageBox.Show(results);
