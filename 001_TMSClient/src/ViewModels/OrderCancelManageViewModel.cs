@@ -249,13 +249,13 @@ namespace TMS.Client.ViewModels
 
                 if (EndDate.HasValue)
                 {
-                    // One day is added, yet the comparison is <= with a truncated date. For
-                    // example, an end date of 2020-01-10 also matches rows from 2020-01-11.
+                    // One day is added and the comparison is < with a truncated date, so the
+                    // whole of the end day is included.
                     string content = EndDate.ToString();
                     var date = DateTime.Parse(content);
                     date = date.AddDays(1);
                     var ss = date.ToString("yyyy-MM-dd HH:mm:ss");
-                    sql3 = sql3 + string.Format(@"and trunc(t.create_date) <= to_date(?,'YYYY-MM-DD HH24:MI:SS') ");
+                    sql3 = sql3 + string.Format(@"and trunc(t.create_date) < to_date(?,'YYYY-MM-DD HH24:MI:SS') ");
                     parameters.Add(ss);
 
                 }
@@ -295,14 +295,13 @@ namespace TMS.Client.ViewModels
                 if (!string.IsNullOrEmpty(sql))
                 {
                     BackgroundWorker bg = new BackgroundWorker();
+                    DataTable?.Clear();
+                    IsLoading = true;
                     bg.DoWork += new DoWorkEventHandler((object sender, DoWorkEventArgs e) =>
                     {
                         try
                         {
-                            // This runs on the worker thread. It clears the bound table and sets
-                            // IsLoading off the UI thread.
-                            DataTable?.Clear();
-                            IsLoading = true;
+                            // This runs on the worker thread.
                             DataTable dt = DataRequest.Query(sql, parameters.ToArray(), DataColumnUtils.IsSelectedDefaultFalse, true);
                             e.Result = dt;
                         }
