@@ -463,11 +463,9 @@ namespace TMS.Client.ViewModels
                 if (StartTime.HasValue)
                 {
 
-                    // Strips the last eight characters of the culture-formatted date and time,
-                    // then swaps "/" for "-". It relies on a time part like " 0:00:00" being that
-                    // long. Under another culture or time format the string fed to
-                    // to_date(?,'yyyy-MM-dd') will not match the mask.
-                    string startTime = StartTime.ToString().Substring(0, StartTime.ToString().Length - 8).Replace("/", "-").Trim();
+                    // Formats the date as yyyy-MM-dd with the invariant culture, so the string fed
+                    // to to_date(?,'yyyy-MM-dd') matches the mask under any culture.
+                    string startTime = StartTime.Value.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
                     
                     parameters.Add(startTime);
 
@@ -477,7 +475,7 @@ namespace TMS.Client.ViewModels
                 }
                 if (EndTime.HasValue)
                 {
-                    string endTime = EndTime.ToString().Substring(0, EndTime.ToString().Length - 8).Replace("/", "-").Trim();
+                    string endTime = EndTime.Value.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
                     
                     parameters.Add(endTime);
 
@@ -552,7 +550,6 @@ namespace TMS.Client.ViewModels
                         try
                         {
                             //数据请求
-                            DataTable?.Clear();
                             IsLoading = true;
                             var result = DataRequest.Query(sql, parameters.ToArray(), DataColumnUtils.IsSelectedDefaultFalse, true);
                             // If the request throws, e.Result stays null, and the completed
@@ -572,6 +569,7 @@ namespace TMS.Client.ViewModels
                         IsLoading = false;
                     };
 
+                    DataTable?.Clear();
                     backgroundWorker.RunWorkerAsync();
                 }
             }
