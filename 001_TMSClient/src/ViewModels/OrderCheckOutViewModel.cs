@@ -456,7 +456,7 @@ namespace TMS.Client.ViewModels
             string sql = string.Format(" select t.waybill_num from t_main_waybill_item t where t.waybill_num='{0}'", WaybillNum?.Replace("'", "''"));
 
             dt = DataRequest.QueryDictionary(sql, null);
-            if (dt["WAYBILL_NUM"] != null)
+            if (dt != null && dt["WAYBILL_NUM"] != null)
             {
                 result = WaybillNum + Language.Get("Lang.OrderCheckOut");
             }           
@@ -494,6 +494,7 @@ namespace TMS.Client.ViewModels
                             WaybillNum = "";                        
                             return;
                     }
+                    if (SettingValue.BagRuleData != null)
                     foreach (DataRow dr in SettingValue.BagRuleData.Rows)
                     {
                         string BagRule = Converter.Convert<string>(dr["BagRule"]);
@@ -527,7 +528,7 @@ namespace TMS.Client.ViewModels
                         }
                     }
                   
-                    var dataList = SettingValue.BagNumData.AsEnumerable().Where(i => i["BagNum"].ToString() == WaybillNum.ToString().Trim() && i["BagType"].ToString() == "Out").ToList();
+                    var dataList = SettingValue.BagNumData == null ? new List<DataRow>() : SettingValue.BagNumData.AsEnumerable().Where(i => i["BagNum"].ToString() == WaybillNum.ToString().Trim() && i["BagType"].ToString() == "Out").ToList();
                     if (dataList.Count > 0)
                     {
                         var DeduplicationlList = Data.AsEnumerable().Where(i => int.Parse(i["MultiplePieces"].ToString())==2).Select(i => i["WaybillNum"].ToString()).ToList();
@@ -586,7 +587,7 @@ namespace TMS.Client.ViewModels
                                                 where t.waybill_num = '{0}' or t.transfer_num='{1}'", WaybillNum.Trim().Replace("'", "''"), WaybillNum.Trim().Replace("'", "''"));
                 
                 row = DataRequest.QueryDictionary(sql, null);
-                if (row["PIECES"] == null)
+                if (row == null || row["PIECES"] == null)
                 {
                     IsSuccess = false;
                     Message = Language.Get("Lang.Alert.NoShip", "Lang.Number");
@@ -1119,7 +1120,7 @@ namespace TMS.Client.ViewModels
                                                    '{0}' or t.transfer_num ='{1}'", waybillNum.Replace("'", "''"), waybillNum.Replace("'", "''"));
                             
                             row = DataRequest.QueryDictionary(sql, null);
-                            if (row["PIECES"] != null)
+                            if (row != null && row["PIECES"] != null)
                             {
                                 var dto = new
                                 {
@@ -1135,7 +1136,7 @@ namespace TMS.Client.ViewModels
                                     switch (result.Data)
                                     {
                                         case 100:
-                                            var row1 = Data.NewRow();
+                                            var row1 = (DataRow)Application.Current.Dispatcher.Invoke(new Func<DataRow>(() => Data.NewRow()));
                                             row1["IsSelected"] = false;
                                             row1["Idx"] = Data.Rows.Count + 1;
                                             row1["ID"] = result.Data;
@@ -1153,7 +1154,7 @@ namespace TMS.Client.ViewModels
                                                 row1["MultiplePieces"] = 2;
                                             }
                                             row1["Weight"] = Converter.Convert<decimal>(row["SCALE_WEIGHT"]);
-                                            Data.Rows.Add(row1);
+                                            Application.Current.Dispatcher.Invoke(new Action(() => Data.Rows.Add(row1)));
                                             break;
                                         case 1:                                          
                                             ImportMessage += waybillNum + Language.Get("Lang.Speech.CheckOut.MoneyRequired") + "\r\n";
@@ -1166,7 +1167,7 @@ namespace TMS.Client.ViewModels
                                             ImportMessage += waybillNum + Language.Get("Lang.Bagged") + "\r\n";
                                             break;
                                         case 5:
-                                            var row5 = Data.NewRow();
+                                            var row5 = (DataRow)Application.Current.Dispatcher.Invoke(new Func<DataRow>(() => Data.NewRow()));
                                             row5["IsSelected"] = false;
                                             row5["Idx"] = Data.Rows.Count + 1;
                                             row5["ID"] = result.Data;
@@ -1184,14 +1185,17 @@ namespace TMS.Client.ViewModels
                                                 row5["MultiplePieces"] = 2;
                                             }
                                             row5["Weight"] = Converter.Convert<decimal>(row["SCALE_WEIGHT"]);
-                                            Data.Rows.Add(row5);
-                                            foreach (DataRow i1 in Data.Rows)
+                                            Application.Current.Dispatcher.Invoke(new Action(() =>
                                             {
-                                                if (Converter.Convert<string>(i1["WaybillNum"]) == waybillNum)
+                                                Data.Rows.Add(row5);
+                                                foreach (DataRow i1 in Data.Rows)
                                                 {
-                                                    i1["MultiplePieces"] = 3;
+                                                    if (Converter.Convert<string>(i1["WaybillNum"]) == waybillNum)
+                                                    {
+                                                        i1["MultiplePieces"] = 3;
+                                                    }
                                                 }
-                                            }
+                                            }));
                                             break;
                                         case 6:
                                             if (SettingValue.IsReadOutVoice)
@@ -1202,7 +1206,8 @@ namespace TMS.Client.ViewModels
                                             }
                                             WaybillNum = "";
                                             IsWaybillnumberFocus = true;
-                                            return;
+                                            ImportMessage += waybillNum + Speech.Setting.CheckOut.ServiceReject + "\r\n";
+                                            break;
                                         case 7:
                                             if (SettingValue.IsReadOutVoice)
                                             {
@@ -1212,7 +1217,8 @@ namespace TMS.Client.ViewModels
                                             }
                                             WaybillNum = "";
                                             IsWaybillnumberFocus = true;
-                                            return;
+                                            ImportMessage += waybillNum + Language.Get("Lang.CannotBeAdded") + "\r\n";
+                                            break;
                                     }
                                 }
                                 else
