@@ -1351,8 +1351,8 @@ namespace TMS.Client.ViewModels
                 Data = DataRequest.Query(saveSql, datataobjs.ToArray(), DataColumnUtils.IsSelectedDefaultFalse, true);
                 DataPiece = DataRequest.Query(orderDetailSql, orderDetaildatataobjs.ToArray(), DataColumnUtils.IsSelectedDefaultFalse, true);
                 DataPiece.Columns.Add("Num");
-                // Pieces are numbered 1..n in load order. SelectChange and AddPiece rely on Num
-                // matching the row position: the row for Num k is read back as Rows[k-1].
+                // Pieces are numbered 1..n in load order. SelectChange and AddPiece identify a
+                // piece by its Num value.
                 if (DataPiece.Rows.Count > 0 && DataPiece.Rows != null)
                 {
                     for (int i = 0; i < DataPiece.Rows.Count; i++)
@@ -1880,9 +1880,9 @@ namespace TMS.Client.ViewModels
                     MessageBox.Show(Utils.Language.Get("Lang.ChooseCargoType"));
                     return;
                 }
-                // Checked for edits too: when all declared pieces already have rows, even updating
-                // an existing piece is refused here.
-                if (Converter.Convert<int>(Dic["PIECES"]) == DataPiece.Rows.Count)
+                // Checked only when adding: when all declared pieces already have rows, a new
+                // piece is refused here, while an existing piece may still be updated.
+                if ((PieceNum == null || PieceNum == 0) && Converter.Convert<int>(Dic["PIECES"]) == DataPiece.Rows.Count)
                 {
                     MessageBox.Show(Utils.Language.Get("Lang.ExceededPieces"));
                     return;
@@ -1890,11 +1890,10 @@ namespace TMS.Client.ViewModels
                 if (PieceNum != null && PieceNum != 0)
                 {
                     var dataUpdateTable = DataPiece.AsEnumerable().Where(i => int.Parse(i["Num"].ToString()) == PieceNum);
-                    if (dataUpdateTable != null)
+                    if (dataUpdateTable.Any())
                     {
-                        // The row is taken by position PieceNum-1, not by searching Num. Editing
-                        // works only while the numbering is gap-free and in row order.
-                        var dr = DataPiece.Rows[(Converter.Convert<int>(PieceNum) - 1)];
+                        // The row is found by its Num value, not by its position in the table.
+                        var dr = dataUpdateTable.First();
                         dr.BeginEdit();
                         dr["Num"] = PieceNum;
                         // Missing piece dimensions are stored as 0, not DBNull, so the later sums
