@@ -87,12 +87,12 @@ namespace TMS.Client.ViewModels
                 parameters.Add(id);
                 sqlParameters += ",?";
             }
+            this.Data?.Clear();
             BackgroundWorker bw = new BackgroundWorker();
             bw.DoWork += (sender, e) =>
             {
                 try
                 {
-                    this.Data?.Clear();
                     this.IsLoading = true;
                     // decode turns zero fees into null so the grid shows blank cells instead of 0.
                     // The *_old columns hold the loaded values for comparison after edits.
@@ -222,18 +222,21 @@ namespace TMS.Client.ViewModels
                             var calcPrice = res.Data;//json转map
                             // Each fee goes through DBValue, so a recalculated 0 becomes null and
                             // matches how Query shows zero fees.
-                            row["BASE_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["baseFee"]));
-                            row["FUEL_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["fuelFee"]));
-                            row["CUSTOMS_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["customsFee"]));
-                            row["PICK_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["pickFee"]));
-                            row["SHIP_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["shipFee"]));
-                            row["PACK_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["packFee"]));
-                            row["CHECK_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["checkFee"]));
-                            row["REMOTE_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["remoteFee"]));
-                            row["OTHER_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["otherFee"]));
-                            row["INSURANCE_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["insuranceFee"]));
-                            row["TARIFF_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["tariffFee"]));
-                            row["NON_STANDARD_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["nonStandardFee"]));
+                            Application.Current.Dispatcher.Invoke(new Action(() =>
+                            {
+                                row["BASE_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["baseFee"]));
+                                row["FUEL_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["fuelFee"]));
+                                row["CUSTOMS_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["customsFee"]));
+                                row["PICK_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["pickFee"]));
+                                row["SHIP_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["shipFee"]));
+                                row["PACK_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["packFee"]));
+                                row["CHECK_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["checkFee"]));
+                                row["REMOTE_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["remoteFee"]));
+                                row["OTHER_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["otherFee"]));
+                                row["INSURANCE_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["insuranceFee"]));
+                                row["TARIFF_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["tariffFee"]));
+                                row["NON_STANDARD_FEE"] = DBValue(Converter.Convert<decimal?>(calcPrice["nonStandardFee"]));
+                            }));
                         }
                         else
                         {
