@@ -660,11 +660,11 @@ namespace TMS.Client.ViewModels
                         {
                             Data.Rows.Add(newRow);
                         }));
-                        // With auto print on, Print uses the selected grid Row if there is one,
-                        // otherwise the current WaybillNum, which has not yet been cleared at this
-                        // point.
+                        // With auto print on, the grid selection is cleared so Print uses the
+                        // current WaybillNum, which has not yet been cleared at this point.
                         if (SettingValue.IsAutoPrint)
                         {
+                            Row = null;
                             Print();
                         }
                         #endregion
@@ -730,6 +730,7 @@ namespace TMS.Client.ViewModels
                         }));
                         if (SettingValue.IsAutoPrint)
                         {
+                            Row = null;
                             Print();
                         }
                         #endregion
@@ -1035,7 +1036,7 @@ namespace TMS.Client.ViewModels
                 PreRecordEditWindow edit = new PreRecordEditWindow();
                 (edit.DataContext as PreRecordEditViewModel).Id = id;
                 (edit.DataContext as PreRecordEditViewModel).ClientId = clientId;
-                (edit.DataContext as PreRecordEditViewModel).WaybillNumber = WaybillNum;
+                (edit.DataContext as PreRecordEditViewModel).WaybillNumber = waybillNum;
                 var result = edit.ShowDialog();
                 if (result == true)
                 {
@@ -1066,7 +1067,7 @@ namespace TMS.Client.ViewModels
             Thread thread = new Thread(new ThreadStart(() =>
             {
                 int i = 0;
-                // The loop always runs twice, whether the first try succeeds or fails. The 500 ms
+                // The loop stops after a successful try and otherwise runs at most twice. The 500 ms
                 // wait happens only after an exception.
                 while (i < 2)
                 {
@@ -1077,6 +1078,7 @@ namespace TMS.Client.ViewModels
                         if (r.Status == "success")
                         {
                             _logger.Debug("上传照片成功");
+                            break;
                         }
                         else
                         {
