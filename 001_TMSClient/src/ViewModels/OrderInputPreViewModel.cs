@@ -855,10 +855,10 @@ namespace TMS.Client.ViewModels
                             Data.Rows.Add(row);
 
                             // Auto-print runs before ClearData, while WaybillNum still holds this
-                            // parcel, unless a grid row is selected, in which case Print uses that
-                            // row.
+                            // parcel. The grid selection is cleared so Print uses that number.
                             if (SettingValue.IsAutoPrint)
                             {
+                                Row = null;
                                 Print();
                             }
                         }
@@ -917,6 +917,7 @@ namespace TMS.Client.ViewModels
 
                             if (SettingValue.IsAutoPrint)
                             {
+                                Row = null;
                                 Print();
                             }
                         }
@@ -1009,7 +1010,7 @@ namespace TMS.Client.ViewModels
 
             string sql = "select t.waybill_num,t.create_date from t_order t where t.waybill_num=? or t.transfer_num=?";
             Result = DataRequest.QueryDictionary(sql, new object[] { WaybillNum, WaybillNum });
-            if (Result["WAYBILL_NUM"] != null)
+            if (Result != null && Result["WAYBILL_NUM"] != null)
             {
                 Message = WaybillNum + Language.Get("Lang.Ordered") + " " + Language.Get("Lang.OperationTime") + ":" + Converter.Convert<DateTime>(Result["CREATE_DATE"]).ToString("yyyy-MM-dd HH:mm");
             }
@@ -1049,7 +1050,7 @@ namespace TMS.Client.ViewModels
             if (counter > 10)
             {
                 counter = -1;
-                this.Weight = 0.8m;
+                this.Weight = weight;
                 Speech.SpeakAsync(Language.Get("Weight") + this.Weight + Language.Get("KG"));
             }
 
@@ -1105,7 +1106,7 @@ namespace TMS.Client.ViewModels
                 PreRecordEditWindow window = new PreRecordEditWindow();
                 (window.DataContext as PreRecordEditViewModel).Id = ID;
                 (window.DataContext as PreRecordEditViewModel).ClientId = CLIENT_ID;
-                (window.DataContext as PreRecordEditViewModel).WaybillNumber = this.WaybillNum;
+                (window.DataContext as PreRecordEditViewModel).WaybillNumber = WaybillNum;
 
                 window.ShowDialog();
             }
