@@ -465,8 +465,9 @@ namespace TMS.Client.ViewModels
             InitCommand = new DelegateCommand(Init);
             CloseServerCommand = new DelegateCommand(CloseServer);
             RestartServerCommand = new DelegateCommand(RestartServer);
-            // WeighingSettingViewModel.DataReceived is static. Once subscribed, this instance is
-            // referenced from that event and receives every measurement raised through it.
+            // WeighingSettingViewModel.DataReceived is static. While subscribed, this instance is
+            // referenced from that event and receives every measurement raised through it;
+            // Unloaded removes the handler and Init adds it again.
             WeighingSettingViewModel.DataReceived += ReceiveData;
 
             // Column names match the upper-case aliases that Save reads from the saved order. All
@@ -491,9 +492,9 @@ namespace TMS.Client.ViewModels
 
         /// <summary>
         /// Handler for the static weighing event. A barcode with size and weight from the measuring
-        /// device goes straight to Save without the pre-order lookup in NOInput. Save sends
-        /// WaybillNum, and this handler only sets NO. A null payload means no data arrived from the
-        /// device socket.
+        /// device goes through the pre-order lookup in NOInput, which sets WaybillNum before Save.
+        /// This handler sets NO, the sizes and the weight. A null payload means no data arrived
+        /// from the device socket.
         /// </summary>
         private void ReceiveData(SizeCountingData dic)
         {
@@ -504,7 +505,7 @@ namespace TMS.Client.ViewModels
                 Width = Converter.Convert<int?>(dic.Width);
                 Height = Converter.Convert<int?>(dic.Height);
                 ScaleWeightText = Converter.Convert<string>(dic.Weight);
-                Save();
+                NOInput();
             }
             else
             {
@@ -517,6 +518,7 @@ namespace TMS.Client.ViewModels
         /// </summary>
         private void Unloaded()
         {
+            WeighingSettingViewModel.DataReceived -= ReceiveData;
             if (_server == null)
                 return;
             _server.ShutDownServer();
@@ -550,6 +552,8 @@ namespace TMS.Client.ViewModels
         {
             // The listener is created only once. Unloaded shuts it down but keeps the instance, so
             // a later Init does not start listening again; RestartServer is the way back.
+            WeighingSettingViewModel.DataReceived -= ReceiveData;
+            WeighingSettingViewModel.DataReceived += ReceiveData;
             if (_server == null)
             {
                 _server = new VolumetricServer();
@@ -962,6 +966,7 @@ namespace TMS.Client.ViewModels
                         Data.Rows.Add(row);
                         if (SettingValue.IsAutoPrint)
                         {
+                            Row = null;
                             Print();
                         }
                     }
@@ -1018,6 +1023,7 @@ namespace TMS.Client.ViewModels
                         Data.Rows.Add(row);
                         if (SettingValue.IsAutoPrint)
                         {
+                            Row = null;
                             Print();
                         }
                     }
@@ -1118,7 +1124,7 @@ namespace TMS.Client.ViewModels
             // property.
             var sql = "select t.waybill_num,t.create_date from t_order t where t.waybill_num=? or t.transfer_num=?";
             Dictionary = DataRequest.QueryDictionary(sql, new object[] { WaybillNum, WaybillNum });
-            if (Dictionary["WAYBILL_NUM"] != null)
+            if (Dictionary != null && Dictionary["WAYBILL_NUM"] != null)
             {
                 // The creation time is shown to the minute, e.g. "2024-05-01 09:30".
                 tips = WaybillNum + Language.Get("Lang.Ordered") + " " + Language.Get("Lang.OperationTime") + ":" + Converter.Convert<DateTime>(Dictionary["CREATE_DATE"]).ToString("yyyy-MM-dd HH:mm");
@@ -1209,7 +1215,7 @@ namespace TMS.Client.ViewModels
                 PreRecordEditWindow preRecordEditWindow = new PreRecordEditWindow();
                 (preRecordEditWindow.DataContext as PreRecordEditViewModel).Id = id;
                 (preRecordEditWindow.DataContext as PreRecordEditViewModel).ClientId = clientId;
-                (preRecordEditWindow.DataContext as PreRecordEditViewModel).WaybillNumber = this.WaybillNum;
+                (preRecordEditWindow.DataContext as PreRecordEditViewModel).WaybillNumber = WaybillNumber;
                 var dg = preRecordEditWindow.ShowDialog();
                 if (dg == true)
                 { }
@@ -1328,8 +1334,8 @@ namespace TMS.Client.ViewModels
             try
             {
                 string waybillNum = string.Empty;
-                // A selected grid row takes precedence over the parcel just scanned. This also
-                // applies to the automatic print after Save.
+                // A selected grid row takes precedence over the parcel just scanned. The automatic
+                // print after Save clears the selection first, so it prints the parcel just saved.
                 if (Row != null)
                 {
                     waybillNum = Row["WAYBILL_NUM"].ToString();
