@@ -493,7 +493,7 @@ namespace TMS.Client.ViewModels
                 row["TRANSFERNUMBER"] = resultmodel["TRANSFER_NUM"] == null ? "" : resultmodel["TRANSFER_NUM"].ToString();
                 row["EXPRESSMODE"] = resultmodel["EXPRESSNAME"] == null ? "" : resultmodel["EXPRESSNAME"].ToString(); ;
                 row["SERVICETYPE"] = resultmodel["SERVICCETYPENAME"] == null ? "" : resultmodel["SERVICCETYPENAME"].ToString();
-                row["WEIGHT"] = resultmodel["WEIGHT"] == null ? "" : resultmodel["WEIGHT"].ToString();
+                row["WEIGHT"] = resultmodel["WEIGHT"] == null || resultmodel["WEIGHT"] is DBNull ? (object)DBNull.Value : resultmodel["WEIGHT"].ToString();
                 row["DES"] = resultmodel["DES"] == null ? "" : resultmodel["DES"].ToString();
                 Data.Rows.Add(row);
                 // Only the waybill number is cleared after a save. Client, mode, destination and
