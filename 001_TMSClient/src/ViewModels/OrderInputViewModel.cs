@@ -1844,6 +1844,7 @@ namespace TMS.Client.ViewModels
                         // when no row is selected.
                         if (SettingValue.IsAutoPrint)
                         {
+                            Row = null;
                             Print();
                         }
 
@@ -1895,6 +1896,7 @@ namespace TMS.Client.ViewModels
 
                         if (SettingValue.IsAutoPrint)
                         {
+                            Row = null;
                             Print();
                         }
                         ClearData();
@@ -1952,8 +1954,8 @@ namespace TMS.Client.ViewModels
 
             list = DataRequest.QueryDictionary(sql, null);
 
-            // A missing row yields a null WAYBILL_NUM, which is taken to mean not yet ordered.
-            if (list["WAYBILL_NUM"] != null)
+            // A missing row yields no dictionary, which is taken to mean not yet ordered.
+            if (list != null && list["WAYBILL_NUM"] != null)
             {
                 Reuslt = WaybillNum + Utils.Language.Get("Lang.Ordered") + " " + Utils.Language.Get("Lang.OperationTime") + ":" + Converter.Convert<DateTime>(list["CREATE_DATE"]).ToString("yyyy-MM-dd HH:mm");
             }
@@ -2343,21 +2345,21 @@ namespace TMS.Client.ViewModels
 
                 // The number of piece rows never exceeds PIECES. If the order states 3, the 4th
                 // add is refused.
-                if (Converter.Convert<int>(Data["PIECES"]) == DataPiece.Rows.Count)
+                if ((PieceNum == null || PieceNum == 0) && Converter.Convert<int>(Data["PIECES"]) == DataPiece.Rows.Count)
                 {
                     MessageBox.Show(Utils.Language.Get("Lang.ExceededPieces"));
                     return;
                 }
 
                 // A non-zero PieceNum edits an existing piece instead of adding one. The row is
-                // taken by position PieceNum - 1, so this relies on piece n sitting at index n-1.
+                // the one whose Num equals PieceNum.
                 if (PieceNum != null && PieceNum != 0)
                 {
                     EnumerableRowCollection<DataRow> row = DataPiece.AsEnumerable().Where(i => int.Parse((i["Num"]).ToString()) == PieceNum);
 
-                    if (row != null)
+                    if (row.Any())
                     {
-                        DataRow r = DataPiece.Rows[Converter.Convert<int>(PieceNum) - 1];
+                        DataRow r = row.First();
 
                         r.BeginEdit();
 
@@ -2485,7 +2487,7 @@ namespace TMS.Client.ViewModels
             // The whole order is reset, with fees, pieces, totals and the loaded number all
             // cleared. The next scan then goes through the first-load path in Query.
             Data = null;
-            DataTable = null;
+            DataTable?.Clear();
             SaveWaybillNumber = "";
             WaybillNumber = "";
             BaseFee = 0;
