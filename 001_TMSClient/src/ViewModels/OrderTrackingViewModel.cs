@@ -863,9 +863,9 @@ namespace TMS.Client.ViewModels
                 DataTable dt = new DataTable();
                 // Single quotes in the waybill number are doubled so they stay inside the SQL
                 // string literal. Only log rows marked 'Success' for this waybill are read.
-                String sql = string.Format(@"select * from t_tracking_log t 
-                                                 where rownum=1 and t.result='Success' and t.waybill_num='{0}' 
-                                                  order by t.request_time desc", (WaybillNum ?? "").Replace("'", "''"));
+                String sql = string.Format(@"select * from (select * from t_tracking_log t 
+                                                 where t.result='Success' and t.waybill_num='{0}' 
+                                                  order by t.request_time desc) where rownum=1", (WaybillNum ?? "").Replace("'", "''"));
                 dt = DataRequest.Query(sql, DataColumnUtils.IsSelectedDefaultFalse, true);
                 if (dt == null)
                 {
