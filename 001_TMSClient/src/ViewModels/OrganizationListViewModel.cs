@@ -81,9 +81,10 @@ namespace TMS.Client.ViewModels
         {
             try
             {
-                // Oracle applies rownum before order by, so this takes some 5000 rows and only
-                // then sorts them. When the table is larger, this is not the newest 5000.
+                // The inner query sorts first and rownum is applied outside it, so this takes the
+                // newest 5000 rows.
                 string sql = @"
+                                select * from (
                                 select
 	                                o.id,
 	                                o.name,
@@ -96,8 +97,8 @@ namespace TMS.Client.ViewModels
 	                                o.memo
                                 from
 	                                t_organization o   
-                                   where rownum <= 5000
-                                   order by o.create_date desc                       
+                                   order by o.create_date desc
+                                ) where rownum <= 5000
                             ";
                 if (!string.IsNullOrEmpty(sql))
                 {
@@ -105,10 +106,6 @@ namespace TMS.Client.ViewModels
                     worker.DoWork += (sender, e) => {
                         try
                         {
-                            // This runs on the worker thread, so the grid's table is cleared and
-                            // IsLoading raised off the UI thread.
-                            DataTable?.Clear();
-                            IsLoading = true;
                             // The extra column setup adds the IsSelected column, defaulting to
                             // false. The IsSelectAll setter and Delete both index that column.
                             DataTable dt = DataRequest.Query(sql, DataColumnUtils.IsSelectedDefaultFalse);
@@ -128,6 +125,10 @@ namespace TMS.Client.ViewModels
                         DataTable = (DataTable)e.Result;
                         IsLoading = false;
                     };
+                    // The grid's table is cleared and IsLoading raised on the thread that starts
+                    // the worker.
+                    DataTable?.Clear();
+                    IsLoading = true;
                     worker.RunWorkerAsync();
                 }
             }
