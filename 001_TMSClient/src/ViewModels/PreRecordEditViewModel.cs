@@ -928,7 +928,7 @@ namespace TMS.Client.ViewModels
             }
             catch (Exception ex)
             {
-                string s = ex.Message;
+                MessageBox.Show(ex.Message);
             }
         }
 
