@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows;
@@ -669,13 +670,13 @@ namespace TMS.Client.ViewModels
                 #region 增加开始时间和结束时间的查询条件
                 if (this.StartTime != null)
                 {
-                    var stime = this.StartTime.ToString().Substring(0, this.StartTime.ToString().Length - 8).Replace("/", "-").Trim();
+                    var stime = this.StartTime.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     var Stime = "TO_DATE('" + stime + "','yyyy-MM-dd')";
                     query += string.Format(" AND trunc(T .CREATE_DATE)>={0}", Stime);
                 }
                 if (this.EndTime != null)
                 {
-                    var etime = this.EndTime.ToString().Substring(0, this.EndTime.ToString().Length - 8).Replace("/", "-").Trim();
+                    var etime = this.EndTime.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     var Etime = "TO_DATE('" + etime + "','yyyy-MM-dd')";
                     query += string.Format(" AND trunc(T .CREATE_DATE)<={0}", Etime);
                 }
@@ -724,13 +725,13 @@ namespace TMS.Client.ViewModels
                 if (!string.IsNullOrEmpty(sql))
                 {
 
+                    this.DataTable?.Clear();
                     BackgroundWorker worker = new BackgroundWorker();
 
                     worker.DoWork += (object sender, DoWorkEventArgs e) =>
                     {
                         try
                         {
-                            this.DataTable?.Clear();
                             this.IsLoading = true;
 
                             var dt = DataRequest.Query(sql, parameterlist.ToArray(), DataColumnUtils.IsSelectedDefaultFalse, true);
@@ -920,6 +921,7 @@ namespace TMS.Client.ViewModels
 	                                            t.total_amount,
                                                 t.source,
 	                                            t.des,
+                                                t.memo,
                                                 t.pieces
                                             from
 	                                            t_order_pre t
