@@ -616,8 +616,8 @@ namespace TMS.Client.ViewModels
                     // The spreadsheet holds the price type as one of four fixed labels, which map
                     // to codes 0 to 3. The mapped value goes into the PriceType property itself,
                     // so each imported row also updates the editor's visibility flags. A row whose
-                    // label matches none of the four keeps the type set by the row before it, or
-                    // the type already on screen if it is the first row.
+                    // label matches none of the four stops the import with a message before
+                    // anything is posted.
                     switch (row["PRICE_TYPE"] as string)
                     {
                         case "速查":
@@ -632,6 +632,9 @@ namespace TMS.Client.ViewModels
                         case "直乘":
                             PriceType = 3;
                             break;
+                        default:
+                            MessageBox.Show("Invalid price type");
+                            return;
                     }
 
                     // The zone comes from each spreadsheet row's own zone column, not from the
@@ -1020,8 +1023,7 @@ namespace TMS.Client.ViewModels
                     if (result.Status == "success")
                     {
                         MessageBox.Show(Utils.Language.Get("Lang.DeleteSuccess"));
-                        // Only the list grid is re-queried after an item delete here, not the item
-                        // grid.
+                        LoadPriceItem();
                         Query();
                     }
                     else
