@@ -148,9 +148,8 @@ namespace TMS.Client.ViewModels
         {
             get { return _endNum; }
             // Padding and then converting back to int drops the leading zeros again, so EndNum
-            // stores the plain number, e.g. 7 stays 7. A null value throws here, because ToString
-            // is called on it.
-            set { _endNum = Converter.Convert<int?>(value.ToString().PadLeft(3, '0')); RaisePropertyChanged("EndNum"); }
+            // stores the plain number, e.g. 7 stays 7. A null value is stored as null.
+            set { _endNum = value == null ? null : Converter.Convert<int?>(value.ToString().PadLeft(3, '0')); RaisePropertyChanged("EndNum"); }
         }
 
         private int? _num;
