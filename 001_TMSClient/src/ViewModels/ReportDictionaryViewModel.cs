@@ -231,6 +231,8 @@ namespace TMS.Client.ViewModels {
 
         public void Create()
         {
+            if (this.Data == null) Query();
+            if (this.Data == null) return;
             System.Data.DataRow row = this.Data.NewRow();
             row["NAME"] = Language.Get("Lang.NewItem");
             this.Data.Rows.InsertAt(row, 0);
