@@ -353,6 +353,10 @@ namespace TMS.Client.ViewModels
         /// </summary>
         public void Clear()
         {
+            if (this.SelectedItem == null)
+            {
+                return;
+            }
             List<object> variables = new List<object>();
             int index = 0;
             try
@@ -487,9 +491,9 @@ namespace TMS.Client.ViewModels
                         row["INPUT_DICTIONARY"] = Converter.Convert<string>(var["INPUT_DICTIONARY"]);
                         row["INPUT_ENUM"] = Converter.Convert<string>(var["INPUT_ENUM"]);
                         row["DEFAULT_VALUE"] = Converter.Convert<string>(var["DEFAULT_VALUE"]);
-                        row["IS_DISPLAY"] = Converter.Convert<int?>(var["IS_DISPLAY"]);
-                        row["IS_REQUIRE"] = Converter.Convert<int?>(var["IS_REQUIRE"]);
-                        row["IS_EDITABLE"] = Converter.Convert<int?>(var["IS_EDITABLE"]);
+                        row["IS_DISPLAY"] = NullToDBNull(Converter.Convert<int?>(var["IS_DISPLAY"]));
+                        row["IS_REQUIRE"] = NullToDBNull(Converter.Convert<int?>(var["IS_REQUIRE"]));
+                        row["IS_EDITABLE"] = NullToDBNull(Converter.Convert<int?>(var["IS_EDITABLE"]));
                         row["MEMO"] = Converter.Convert<string>(var["MEMO"]);
 
                         this.Variables.Rows.Add(row);
