@@ -10,6 +10,7 @@ using TMS.Client.Views.WIN;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 
 namespace TMS.Client.ViewModels
 {
@@ -281,6 +282,7 @@ namespace TMS.Client.ViewModels
             if (SelectedItem != null)
             {
                 var sql = SelectedItem.Tag1 as string;
+                var replacements = new List<KeyValuePair<string, string>>();
 
                 foreach (var variable in Variables)
                 {
@@ -363,8 +365,16 @@ namespace TMS.Client.ViewModels
                     if (!String.IsNullOrEmpty(variable.Variable))
                     {
                         //添加上length属性的替换
-                        sql = sql.Replace("@" + variable.Variable + ".length", num.ToString());
-                        sql = sql.Replace("@" + variable.Variable, value);
+                        replacements.Add(new KeyValuePair<string, string>("@" + variable.Variable + ".length", num.ToString()));
+                        replacements.Add(new KeyValuePair<string, string>("@" + variable.Variable, value));
+                    }
+                }
+
+                if (sql != null)
+                {
+                    foreach (var r in replacements.OrderByDescending(p => p.Key.Length))
+                    {
+                        sql = sql.Replace(r.Key, r.Value);
                     }
                 }
 
