@@ -71,7 +71,7 @@ namespace TMS.Client.ViewModels
         {
             try
             {
-                var role = new { name = Converter.Convert<string>(Data["NAME"]), description = Converter.Convert<string>(Data["DESCRIPTION"]) };
+                var role = new { name = Converter.Convert<string>(Data["NAME"]), description = Data.ContainsKey("DESCRIPTION") ? Converter.Convert<string>(Data["DESCRIPTION"]) : null };
 
                 if (string.IsNullOrWhiteSpace(role.name))
                 {
