@@ -114,9 +114,7 @@ namespace TMS.Client.ViewModels
                         try
                         {
                             // This runs on the worker thread. If the query fails, DataTable ends
-                            // up null after completion, and both Delete and SettingPerm would then
-                            // throw.
-                            DataTable?.Clear();
+                            // up null after completion, and Delete would then throw.
                             IsLoading = true;
                             DataTable dt = DataRequest.Query(sql, DataColumnUtils.IsSelectedDefaultFalse);
                             e.Result = dt;
@@ -131,6 +129,7 @@ namespace TMS.Client.ViewModels
                         DataTable = (DataTable)e.Result;
                         IsLoading = false;
                     };
+                    DataTable?.Clear();
                     worker.RunWorkerAsync();
                 }
             }
@@ -188,7 +187,7 @@ namespace TMS.Client.ViewModels
         {
             int i = 0;
             Dictionary<string, string> dic = new Dictionary<string, string>();
-            for (int j = 0; j < DataTable.Rows.Count; j++)
+            for (int j = 0; j < (DataTable?.Rows.Count ?? 0); j++)
             {
                 if (bool.Parse(DataTable.Rows[j]["IsSelected"].ToString()))
                 {
