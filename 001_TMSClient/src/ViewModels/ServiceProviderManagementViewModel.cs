@@ -386,15 +386,22 @@ namespace TMS.Client.ViewModels
                 }
 
                 string jsonStr = JsonConvert.SerializeObject(js);
-                Result<int?> message = DataRequest.Post<int?>("/serviceProvider/add", jsonStr, 60000, true);
-                if (message.Status == "success")
+                try
                 {
-                    MessageBox.Show(Language.Get("Lang.SaveSuccess"));
-                    Query();
+                    Result<int?> message = DataRequest.Post<int?>("/serviceProvider/add", jsonStr, 60000, true);
+                    if (message.Status == "success")
+                    {
+                        MessageBox.Show(Language.Get("Lang.SaveSuccess"));
+                        Query();
+                    }
+                    else
+                    {
+                        MessageBox.Show(Language.Get("Lang.SaveFailed") + " " + message.Message);
+                    }
                 }
-                else
+                catch (Exception e)
                 {
-                    MessageBox.Show(Language.Get("Lang.SaveFailed") + " " + message.Message);
+                    MessageBox.Show(e.Message);
                 }
             }
             else
