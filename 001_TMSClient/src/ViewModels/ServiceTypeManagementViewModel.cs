@@ -45,12 +45,12 @@ namespace TMS.Client.ViewModels
 
         private void Run()
         {
-            if (!Converter.Convert<int?>(Row[0]).HasValue)
+            if (Row == null || !Converter.Convert<int?>(Row[0]).HasValue)
             {
                 MessageBox.Show(Language.Get("Lang.PleaseCheckTheSata"));
                 return;
             }
-            string path = Converter.Convert<string>(Row["COST_PRICE_PATH"]);
+            string path = PriceList.Path;
             if (path == "")
             {
                 MessageBox.Show(Language.Get("Lang.NoCostPrice"));
@@ -78,7 +78,7 @@ namespace TMS.Client.ViewModels
 
         private void Down()
         {
-            int? id = Converter.Convert<int?>(Row[0]);
+            int? id = Row == null ? null : Converter.Convert<int?>(Row[0]);
             if (!id.HasValue)
             {
                 MessageBox.Show(Language.Get("Lang.PleaseCheckTheSata"));
@@ -148,7 +148,7 @@ namespace TMS.Client.ViewModels
 
         private void Upload()
         {
-            int? id = Converter.Convert<int?>(Row[0]);
+            int? id = Row == null ? null : Converter.Convert<int?>(Row[0]);
             if (!id.HasValue)
             {
                 MessageBox.Show(Language.Get("Lang.PleaseCheckTheSata"));
@@ -167,7 +167,17 @@ namespace TMS.Client.ViewModels
             {
                 return;
             }
-            var upload = new { fileName = Converter.Convert<string>(Row[1]) + ".xlsx", file = Convert.ToBase64String(File.ReadAllBytes(path)) };
+            string fileData;
+            try
+            {
+                fileData = Convert.ToBase64String(File.ReadAllBytes(path));
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                return;
+            }
+            var upload = new { fileName = Converter.Convert<string>(Row[1]) + ".xlsx", file = fileData };
             string json = JsonConvert.SerializeObject(upload);
 
 
@@ -612,7 +622,9 @@ namespace TMS.Client.ViewModels
                         {
                             foreach (var item in ServiceProviderConnectionMessage.PropertyList)
                             {
-                                item.Value = config[item.Name];
+                                string value;
+                                config.TryGetValue(item.Name, out value);
+                                item.Value = value;
                             }
                         }
                     }
