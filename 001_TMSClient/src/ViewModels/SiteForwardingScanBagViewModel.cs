@@ -257,12 +257,10 @@ namespace TMS.Client.ViewModels
                 }
                 else
                 {
-                    if (SettingValue.BagNumData != null && SettingValue.BagNumData.Rows.Count > 0)
+                    if (SettingValue.BagRuleData != null)
                     {
-                        // Bag patterns are tried only when BagNumData has rows, and this loop
-                        // reads BagRuleData, so a setup with rules but an empty or null bag list
-                        // skips pattern matching entirely. A null BagRuleData here throws and
-                        // lands in the catch below.
+                        // Bag patterns are tried whenever BagRuleData is present, whether or not
+                        // the bag list has rows.
                         foreach (DataRow item in SettingValue.BagRuleData.Rows)
                         {
                             var rule = Converter.Convert<string>(item["BagRule"]);
@@ -283,7 +281,9 @@ namespace TMS.Client.ViewModels
                                 }
                             }
                         }
-
+                    }
+                    if (SettingValue.BagNumData != null && SettingValue.BagNumData.Rows.Count > 0)
+                    {
                         // A scan counts as a site bag only if it equals a BagNum exactly after
                         // trimming and the row's BagType is "Site"; bags of other types fall
                         // through and are treated as waybills.
@@ -326,11 +326,11 @@ namespace TMS.Client.ViewModels
                     var DataId = dataSetCombine[0];
                     foreach (DataRow i in DataTable.Rows)
                     {
-                        // The match is found by Idx, so every row sharing that Idx gets its Pieces
-                        // raised; Idx is Rows.Count + 1 at insert time, which can repeat after
+                        // The match is found by waybill and bag, the same key as the lookup above,
+                        // because Idx is Rows.Count + 1 at insert time, which can repeat after
                         // DeleteLine removes rows (three rows, delete row 2, the next row gets Idx
                         // 3 again).
-                        if (Converter.Convert<int?>(i["Idx"]) == Converter.Convert<int?>(dataSetCombine[0]))
+                        if (i["WaybillNum"].ToString() == WayBillNumber && i["BagNum"].ToString() == SavePackageNum)
                         {
                             i["Pieces"] = Converter.Convert<int?>(i["Pieces"]) + 1;
                         }
