@@ -424,10 +424,9 @@ namespace TMS.Client.ViewModels
                 {
                     if (DataTable != null)
                     {
-                        // Compares against SaveScanNumber, not BagNum, so in batch mode, where the
-                        // scanned value is a batch number, this matches only if some loaded row's
-                        // bag number happens to equal it.
-                        var list = DataTable.AsEnumerable().Where(i => i["BAG_NUM"].ToString() == SaveScanNumber).ToList();
+                        // Compares against BagNum, the bag number of the first loaded row, so a
+                        // repeat scan of the same bag or batch is recognised.
+                        var list = DataTable.AsEnumerable().Where(i => i["BAG_NUM"].ToString() == BagNum).ToList();
                         //箱包号存在判断
                         if (list.Count > 0)
                         {
@@ -602,7 +601,7 @@ namespace TMS.Client.ViewModels
         /// </summary>
         public void Save(Window win)
         {
-            if (DataTable == null)
+            if (DataTable == null || DataTable.Rows.Count == 0)
             {
                 MessageBox.Show(Language.Get("Lang.Tips.DataRequired"));
                 return;
@@ -615,7 +614,7 @@ namespace TMS.Client.ViewModels
                 param.batchNum = SaveScanNumber;
             }
             // The header id comes from the first row, so all rows are assumed to belong to one
-            // forwarding record; with an empty table this line throws.
+            // forwarding record.
             param.id = Converter.Convert<int?>(DataTable.Rows[0]["SITE_FORWARDING_ID"]);
             param.receiveSite = ReceiveSite;
             param.receiver = Receive;
@@ -697,6 +696,10 @@ namespace TMS.Client.ViewModels
         {
             // Requires a loaded table; the new row has only default values, with no id, bag or
             // counts.
+            if (DataTable == null)
+            {
+                return;
+            }
             DataRow dataRow = DataTable.NewRow();
             DataTable.Rows.Add(dataRow);
         }
