@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using TMS.Client.Utils;
@@ -435,7 +436,7 @@ namespace TMS.Client.ViewModels
                 {
                     aaa += string.Format("and t.BAG_NUM='{0}'", EscapeSql(BagNum));
                 }
-                if (SendSite != "无")
+                if (!string.IsNullOrEmpty(SendSite) && SendSite != "无")
                 {
                     aaa += string.Format("and t.send_site='{0}'", EscapeSql(SendSite));
                 }
@@ -450,29 +451,29 @@ namespace TMS.Client.ViewModels
                 if (StartSendDate.HasValue)
                 {
                     //DateTime=="yyyy-MM-dd HH:mm:ss"  替换/ 为- 因为有的电脑 年 "-" 无法分离
-                    string sd = StartSendDate.ToString().Substring(0, StartSendDate.ToString().Length - 8).Replace("/", "-").Trim();
+                    string sd = StartSendDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     string sendstardatetime = string.Format("{0}{1}{2}", "TO_DATE('", sd, "','yyyy-MM-dd')");
                     aaa += string.Format(" AND trunc(T .SEND_DATE)>={0}", sendstardatetime);
                 }
                 if (EndSendDate.HasValue)
                 {
-                    string sd =  EndSendDate.ToString().Substring(0, EndSendDate.ToString().Length - 8).Replace("/", "-").Trim();
+                    string sd = EndSendDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     string sendenddatetime = string.Format("{0}{1}{2}", "TO_DATE('", sd, "','yyyy-MM-dd')");
                     aaa += string.Format(" AND trunc(T .SEND_DATE)<={0}", sendenddatetime);
                 }
                 if (StartReceiveDate.HasValue)
                 {
-                    string sd = StartReceiveDate.ToString().Substring(0, StartReceiveDate.ToString().Length - 8).Replace("/", "-").Trim();
+                    string sd = StartReceiveDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     string receivestardatetime = string.Format("{0}{1}{2}", "TO_DATE('", sd, "','yyyy-MM-dd')");
                     aaa += string.Format(" AND trunc(T .RECEIVE_DATE)>={0}", receivestardatetime);
                 }
                 if (EndReceiveDate.HasValue)
                 {
-                    string sd = EndReceiveDate.ToString().Substring(0, EndReceiveDate.ToString().Length - 8).Replace("/", "-").Trim(); ;
+                    string sd = EndReceiveDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     string receiveenddatetime = string.Format("{0}{1}{2}", "TO_DATE('", sd, "','yyyy-MM-dd')");
                     aaa += string.Format(" AND trunc(T .RECEIVE_DATE)<={0}", receiveenddatetime);
                 }
-                if (ReceiveSite != "无")
+                if (!string.IsNullOrEmpty(ReceiveSite) && ReceiveSite != "无")
                 {
                     aaa += string.Format("and t.receive_site='{0}'", EscapeSql(ReceiveSite));
                 }
@@ -501,12 +502,12 @@ namespace TMS.Client.ViewModels
 
                 if (!string.IsNullOrEmpty(sql))
                 {
+                    DataTable?.Clear();
                     BackgroundWorker worker = new BackgroundWorker();
                     worker.DoWork += (object sender, DoWorkEventArgs e) =>
                     {
                         try
                         {
-                            DataTable?.Clear();
                             IsLoading = true;
                             DataTable result = TMS.Client.Utils.DataRequest.Query(sql, DataColumnUtils.IsSelectedDefaultFalse, true);
                             e.Result = result;
