@@ -162,8 +162,15 @@ namespace TMS.Client.ViewModels.SystemSetting
             // unchecked and shows any exception.
             if (PortName != null && BaudRate != null)
             {
-                ElectronicBalanceSerialPort.SaveAndInit(PortName, BaudRate, 8);
-                this.Config = ElectronicBalanceSerialPort.Setting.PortName + "|" + ElectronicBalanceSerialPort.Setting.BaudRate;
+                try
+                {
+                    ElectronicBalanceSerialPort.SaveAndInit(PortName, BaudRate, 8);
+                    this.Config = ElectronicBalanceSerialPort.Setting.PortName + "|" + ElectronicBalanceSerialPort.Setting.BaudRate;
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
             }
         }
 
