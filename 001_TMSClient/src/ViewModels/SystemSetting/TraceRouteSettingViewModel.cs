@@ -75,6 +75,11 @@ namespace TMS.Client.ViewModels.SystemSetting
             #region update or insert
             var selectSql = string.Format("SELECT * FROM t_config where key = 'track.setting'");
             var dt = DataRequest.Query(selectSql, DataColumnUtils.IsSelectedDefaultFalse);
+            if (dt == null)
+            {
+                MessageBox.Show(Language.Get("Lang.UpdateFailed"));
+                return;
+            }
             // Both branches send the same key/value JSON. An existing row decides between update
             // and add, so the key is not inserted twice.
             if (dt.Rows.Count > 0)
