@@ -410,8 +410,8 @@ namespace TMS.Client.ViewModels
                                                       left join t_main_waybill_tracking m
                                                         on t.id = m.mwb_id
                                                      where t.id ='" + Id + "' order by m.time";
-                    // Any query failure is swallowed, so the grid silently keeps its previous
-                    // contents.
+                    // DataRequest.Query shows a failed request itself and returns null, so the
+                    // grid is emptied rather than left with the previous waybill's events.
                     Data = DataRequest.Query(sql, DataColumnUtils.IsSelectedDefaultFalse);
                 }
                 catch (Exception)
@@ -531,7 +531,10 @@ namespace TMS.Client.ViewModels
                     MessageBox.Show(Language.Get("Lang.AddFailed") + result.Message);
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(Language.Get("Lang.AddFailed") + ex.Message);
+            }
         }
         public void Close(System.Windows.Window win)
         {
