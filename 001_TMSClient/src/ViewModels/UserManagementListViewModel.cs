@@ -196,7 +196,7 @@ namespace TMS.Client.ViewModels
                     {
                         try
                         {
-                            DataTable?.Clear();
+                            Application.Current.Dispatcher.Invoke(() => DataTable?.Clear());
                             IsLoading = true;
                             var dataTable = DataRequest.Query(sql, DataColumnUtils.IsSelectedDefaultFalse); e.Result = dataTable;
                         }
@@ -268,7 +268,7 @@ namespace TMS.Client.ViewModels
                     {
                         try
                         {
-                            DataTable?.Clear();
+                            Application.Current.Dispatcher.Invoke(() => DataTable?.Clear());
                             IsLoading = true;
                             var dataTable = DataRequest.Query(sql, DataColumnUtils.IsSelectedDefaultFalse); e.Result = dataTable;
                         }
