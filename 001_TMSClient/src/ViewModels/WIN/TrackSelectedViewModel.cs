@@ -231,11 +231,10 @@ namespace TMS.Client.ViewModels.WIN
         {
             try
             {
-                // The Where is lazy and never returns null, so the else branch is not reached;
-                // when nothing is selected the loop does not run and the dialog still closes with
-                // DialogResult true.
+                // When nothing is selected, the else branch shows a message and the dialog stays
+                // open.
                 var data = DataTable.AsEnumerable().Where(i => bool.Parse(i["IsSelected"].ToString()));
-                if (data != null)
+                if (data.Any())
                 {
                     // When several rows are selected, each one overwrites the previous, so the
                     // last selected row in table order is the one returned.
