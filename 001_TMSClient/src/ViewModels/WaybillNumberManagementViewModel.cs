@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using TMS.Client.Utils;
@@ -209,30 +210,28 @@ namespace TMS.Client.ViewModels
 
                 if (StartTime.HasValue)
                 {
-                    // The date is rendered with the current culture and the last 8 characters are
-                    // cut to drop the time part, then "/" becomes "-" to suit the 'yyyy-MM-dd'
-                    // mask; e.g. "2020/3/5 0:00:00" becomes "2020-3-5". A culture whose date or
-                    // time text has another shape will give a string the database cannot parse.
-                    string _startTime = StartTime.ToString().Substring(0, StartTime.ToString().Length - 8).Replace("/", "-").Trim();
+                    // The date is rendered with the invariant culture in the 'yyyy-MM-dd' shape
+                    // that the database mask expects; e.g. 5 March 2020 becomes "2020-03-05".
+                    string _startTime = StartTime.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(_startTime);
                     where += " and trunc(T.create_date)>=to_date(?,'yyyy-MM-dd')";
                 }
 
                 if (EndTime.HasValue)
                 {
-                    string _endTime = EndTime.ToString().Substring(0, EndTime.ToString().Length - 8).Replace("/", "-").Trim();
+                    string _endTime = EndTime.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(_endTime);
                     where += " and trunc(T.create_date)<=to_date(?,'yyyy-MM-dd')";
                 }
                 if (ExtraStartTime.HasValue)
                 {
-                    string _extraStartTime = ExtraStartTime.ToString().Substring(0, ExtraStartTime.ToString().Length - 8).Replace("/", "-").Trim();
+                    string _extraStartTime = ExtraStartTime.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(_extraStartTime);
                     where += " and trunc(T.modify_date)>=to_date(?,'yyyy-MM-dd')";
                 }
                 if (ExtraEndTime.HasValue)
                 {
-                    string _extraEndTime = ExtraEndTime.ToString().Substring(0, ExtraEndTime.ToString().Length - 8).Replace("/", "-").Trim();
+                    string _extraEndTime = ExtraEndTime.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(_extraEndTime);
                     where += " and trunc(T.modify_date)<=to_date(?,'yyyy-MM-dd')";
                 }
@@ -277,14 +276,14 @@ namespace TMS.Client.ViewModels
                 {
                     // The query runs on a worker thread so the window stays responsive; DataTable
                     // and IsLoading are set again in the completed handler.
+                    // The old rows are cleared before loading so the grid does not show
+                    // stale results while the query runs.
+                    DataTable?.Clear();
                     BackgroundWorker worker = new BackgroundWorker();
                     worker.DoWork += (sender, e) =>
                     {
                         try
                         {
-                            // The old rows are cleared before loading so the grid does not show
-                            // stale results while the query runs.
-                            DataTable?.Clear();
                             IsLoading = true;
                             var data = DataRequest.Query(sql, parameters.ToArray(), DataColumnUtils.IsSelectedDefaultFalse, true);
                             e.Result = data;
