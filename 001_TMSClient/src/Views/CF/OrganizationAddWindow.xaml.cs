@@ -10,6 +10,7 @@ namespace TMS.Client.Views.CF
     {
         public OrganizationAddWindow()
         {
+            InitializeComponent();
         }
     }
 }
