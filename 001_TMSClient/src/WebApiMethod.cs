@@ -1,6 +1,8 @@
 using System;
 using System.Text;
 using System.Net;
+using System.IO;
+using System.IO.Compression;
 using TMS.Core;
 
 namespace TMS.Client
@@ -96,6 +98,7 @@ namespace TMS.Client
                             results = webClient.UploadData(uri, "POST", entityData);
                             break;
                     }
+                    results = DecompressResult(results, webClient.ResponseHeaders == null ? null : webClient.ResponseHeaders["Content-Encoding"]);
                     // The reply is always decoded as UTF-8, whatever charset the server declares.
                     return Encoding.UTF8.GetString(results);
                 }
@@ -118,6 +121,25 @@ namespace TMS.Client
                 return "011";
             }
            
+        }
+
+        private static byte[] DecompressResult(byte[] data, string contentEncoding)
+        {
+            if (string.IsNullOrEmpty(contentEncoding) || data == null || data.Length == 0)
+                return data;
+            Stream stream;
+            if (contentEncoding.IndexOf("gzip", StringComparison.OrdinalIgnoreCase) >= 0)
+                stream = new GZipStream(new MemoryStream(data), CompressionMode.Decompress);
+            else if (contentEncoding.IndexOf("deflate", StringComparison.OrdinalIgnoreCase) >= 0)
+                stream = new DeflateStream(new MemoryStream(data), CompressionMode.Decompress);
+            else
+                return data;
+            using (stream)
+            using (var output = new MemoryStream())
+            {
+                stream.CopyTo(output);
+                return output.ToArray();
+            }
         }
 
         /// <summary>
