@@ -13,13 +13,27 @@ namespace TMS.Core.Client.Common
 
        private static string WebApiUrl = Convert.ToString(ConfigurationManager.AppSettings["WebApiUrl"]);
 
+        private class DecompressingWebClient : WebClient
+        {
+            protected override WebRequest GetWebRequest(Uri address)
+            {
+                WebRequest request = base.GetWebRequest(address);
+                HttpWebRequest httpRequest = request as HttpWebRequest;
+                if (httpRequest != null)
+                {
+                    httpRequest.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
+                }
+                return request;
+            }
+        }
+
         public static JsonResultData RequestWithGet(string url, string data)
         {
             JsonResultData result = new JsonResultData();
             try
             {
                 System.Net.ServicePointManager.DefaultConnectionLimit = 500;
-                WebClient client = new WebClient();
+                WebClient client = new DecompressingWebClient();
                 client.Proxy = null;
                 client.Encoding = Encoding.UTF8;
                 client.Headers.Add("Content-Type", "application/json");
@@ -58,7 +72,7 @@ namespace TMS.Core.Client.Common
             try
             {
                 System.Net.ServicePointManager.DefaultConnectionLimit = 500;
-                WebClient client = new WebClient();
+                WebClient client = new DecompressingWebClient();
                 client.Proxy = null;
                 client.Encoding = Encoding.UTF8;
                 client.Headers.Add("Content-Type", "application/json");
