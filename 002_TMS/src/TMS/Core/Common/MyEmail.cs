@@ -161,8 +161,8 @@ namespace TMS.Core.Common
         /// </summary>
         public void Send()
         {
-            // Errors from connecting or sending are only written to the console, so callers cannot
-            // tell whether the message went out.
+            // Errors from connecting or sending are written to the console and then passed on to
+            // the caller, so a failed send is not mistaken for a delivered message.
             try
             {
                 // Check the mail message detail is not null
@@ -211,6 +211,7 @@ namespace TMS.Core.Common
             {
                 // Write exception as console message
                 Console.WriteLine(e.ToString());
+                throw;
             }
         }
     }   
