@@ -105,9 +105,8 @@ namespace TMS.Core.Server.Manage
 
         /// <summary>
         /// isCancel 1 restores a payment and 2 voids it. Any other value changes only the status on
-        /// the arrears row and leaves the balances alone. The arrears row is saved before the
-        /// income row, outside any transaction, so a failure between them leaves the two out of
-        /// step.
+        /// the arrears row and leaves the balances alone. The arrears row and the income row are
+        /// saved in one transaction, so neither is kept unless both succeed.
         /// </summary>
         public string CancelDriverArrearsReocrd(int isCancel, long Id, string buuser)
         {
@@ -116,43 +115,48 @@ namespace TMS.Core.Server.Manage
                 Drv_Arrears arrear = db.Drv_Arrears.Find(Id);
                 if (arrear != null)
                 {
-                    arrear.Status = isCancel;
-                    arrear.UpdatedBy = buuser;
-                    arrear.UpdatedDate = DateTime.Now;
-                    db.Drv_Arrears.Attach(arrear);
-                    db.Entry(arrear).State = System.Data.Entity.EntityState.Modified;
-                    db.SaveChanges();
-                    var income = db.Drv_IncomeFee.Find(arrear.DriverIncomeId);
-                    if (income != null)
+                    using (var scope = new System.Transactions.TransactionScope())
                     {
-                        if (isCancel == 1)
-                        {
-                            // Restoring reapplies the payment: it moves from arrears to paid.
-                            // Voiding below reverses that.
-                            income.RealAmounts = income.RealAmounts + arrear.PaymentArrears;
-                            income.ArrearsAmounts = income.ArrearsAmounts - arrear.PaymentArrears;
-
-                        }
-                        else if (isCancel == 2)
-                        {
-                            income.RealAmounts = income.RealAmounts - arrear.PaymentArrears;
-                            income.ArrearsAmounts = income.ArrearsAmounts + arrear.PaymentArrears;
-                        }
-                        // IsArrears is recomputed from the balance after either change, so any
-                        // positive arrears sets it again.
-                        if (income.ArrearsAmounts > 0)
-                        {
-                            income.IsArrears = true;
-                        }
-                        else
-                        {
-                            income.IsArrears = false;
-                        }
-                        income.UpdatedBy = buuser;
-                        income.UpdatedDate = DateTime.Now;
-                        db.Drv_IncomeFee.Attach(income);
-                        db.Entry(income).State = System.Data.Entity.EntityState.Modified;
+                        var oldStatus = arrear.Status;
+                        arrear.Status = isCancel;
+                        arrear.UpdatedBy = buuser;
+                        arrear.UpdatedDate = DateTime.Now;
+                        db.Drv_Arrears.Attach(arrear);
+                        db.Entry(arrear).State = System.Data.Entity.EntityState.Modified;
                         db.SaveChanges();
+                        var income = db.Drv_IncomeFee.Find(arrear.DriverIncomeId);
+                        if (income != null && oldStatus != isCancel)
+                        {
+                            if (isCancel == 1)
+                            {
+                                // Restoring reapplies the payment: it moves from arrears to paid.
+                                // Voiding below reverses that.
+                                income.RealAmounts = income.RealAmounts + arrear.PaymentArrears;
+                                income.ArrearsAmounts = income.ArrearsAmounts - arrear.PaymentArrears;
+
+                            }
+                            else if (isCancel == 2)
+                            {
+                                income.RealAmounts = income.RealAmounts - arrear.PaymentArrears;
+                                income.ArrearsAmounts = income.ArrearsAmounts + arrear.PaymentArrears;
+                            }
+                            // IsArrears is recomputed from the balance after either change, so any
+                            // positive arrears sets it again.
+                            if (income.ArrearsAmounts > 0)
+                            {
+                                income.IsArrears = true;
+                            }
+                            else
+                            {
+                                income.IsArrears = false;
+                            }
+                            income.UpdatedBy = buuser;
+                            income.UpdatedDate = DateTime.Now;
+                            db.Drv_IncomeFee.Attach(income);
+                            db.Entry(income).State = System.Data.Entity.EntityState.Modified;
+                            db.SaveChanges();
+                        }
+                        scope.Complete();
                     }
 
 
