@@ -90,6 +90,7 @@ namespace TMS.Core.Server.Manage
                         left.UpdatedBy = first.UpdatedBy;
                         left.UpdatedDate = first.UpdatedDate;
                         left.DriverId = first.DriverId;
+                        left.DriverIncomeId = first.Id;
                         db.Drv_LeftFee.Add(left);
                         db.SaveChanges();
                     }
