@@ -34,6 +34,11 @@ namespace TMS.Core.Manage
 
                 Veh_Insurance imodel = JsonUtils.DeserializeJsonToObject<Veh_Insurance>(list[1].ToString());
                 Veh_Insurance model = db.Veh_Insurance.SingleOrDefault(m => m.Id == imodel.Id);
+                if (model == null)
+                {
+                    // 没有保险记录时不新增保险，只保存办理记录
+                    model = new Veh_Insurance();
+                }
                 model.TFICompany = imodel.TFICompany;
                 model.TFINumber = imodel.TFINumber;
                 model.ProcessNum = imodel.ProcessNum;
