@@ -657,7 +657,7 @@ namespace TMS.Core.Server.Manage
             try
             {
                 return from m in db.Sys_OperateLog
-                       where m.CreatedBy == name && m.Owner == owner
+                       where m.OperateUser == name && m.Owner == owner
                        select m;
             }
             catch (Exception)
