@@ -133,51 +133,56 @@ namespace TMS.Core.Server.Manage
         {
             try
             {
-                // Unlike saving, this runs with no transaction, so the arrears row can be saved
-                // while the income update fails.
+                // As with saving, the arrears row and the income update are saved in one
+                // transaction, so neither is kept unless both succeed.
                 Veh_Arrears v = db.Veh_Arrears.Find(Id);
                 if (v != null)
                 {
-                    v.Status = isCancel;
-                    v.UpdatedBy = buuser;
-                    v.UpdatedDate = DateTime.Now;
-                    db.Veh_Arrears.Attach(v);
-                    db.Entry(v).State = System.Data.Entity.EntityState.Modified;
-                    db.SaveChanges();
-
-                    // If the income record is missing, the arrears status is still saved and "成功"
-                    // is returned.
-                    Veh_IncomeFee vi = db.Veh_IncomeFee.Find(v.VehicleIncomeId);
-                    if (vi != null)
+                    using (TransactionScope scope = new TransactionScope())
                     {
-                        // Status 1 puts the payment back on the income record, and 2 takes it off.
-                        // Any other value changes only the arrears row's Status, though the flag
-                        // below is still recomputed.
-                        if (isCancel == 1)
-                        {
-                            vi.RealAmounts = vi.RealAmounts + v.PaymentArrears;
-                            vi.ArrearsAmounts = vi.ArrearsAmounts - v.PaymentArrears;
-                        }
-                        else if (isCancel == 2)
-                        {
-                            vi.RealAmounts = vi.RealAmounts - v.PaymentArrears;
-                            vi.ArrearsAmounts = vi.ArrearsAmounts + v.PaymentArrears;
-                        }
-                        // The flag is recomputed from the balance instead of copied, so it stays
-                        // consistent after either direction.
-                        if (vi.ArrearsAmounts > 0)
-                        {
-                            vi.IsArrears = true;
-                        }
-                        else
-                        {
-                            vi.IsArrears = false;
-                        }
-                        vi.UpdatedBy = buuser;
-                        vi.UpdatedDate = DateTime.Now;
-                        db.Veh_IncomeFee.Attach(vi);
-                        db.Entry(vi).State = System.Data.Entity.EntityState.Modified;
+                        var oldStatus = v.Status;
+                        v.Status = isCancel;
+                        v.UpdatedBy = buuser;
+                        v.UpdatedDate = DateTime.Now;
+                        db.Veh_Arrears.Attach(v);
+                        db.Entry(v).State = System.Data.Entity.EntityState.Modified;
                         db.SaveChanges();
+
+                        // If the income record is missing, the arrears status is still saved and "成功"
+                        // is returned.
+                        Veh_IncomeFee vi = db.Veh_IncomeFee.Find(v.VehicleIncomeId);
+                        if (vi != null && oldStatus != isCancel)
+                        {
+                            // Status 1 puts the payment back on the income record, and 2 takes it off.
+                            // Any other value changes only the arrears row's Status, though the flag
+                            // below is still recomputed.
+                            if (isCancel == 1)
+                            {
+                                vi.RealAmounts = vi.RealAmounts + v.PaymentArrears;
+                                vi.ArrearsAmounts = vi.ArrearsAmounts - v.PaymentArrears;
+                            }
+                            else if (isCancel == 2)
+                            {
+                                vi.RealAmounts = vi.RealAmounts - v.PaymentArrears;
+                                vi.ArrearsAmounts = vi.ArrearsAmounts + v.PaymentArrears;
+                            }
+                            // The flag is recomputed from the balance instead of copied, so it stays
+                            // consistent after either direction.
+                            if (vi.ArrearsAmounts > 0)
+                            {
+                                vi.IsArrears = true;
+                            }
+                            else
+                            {
+                                vi.IsArrears = false;
+                            }
+                            vi.UpdatedBy = buuser;
+                            vi.UpdatedDate = DateTime.Now;
+                            db.Veh_IncomeFee.Attach(vi);
+                            db.Entry(vi).State = System.Data.Entity.EntityState.Modified;
+                            db.SaveChanges();
+                        }
+                        scope.Complete();
                     }
                     return "成功";
                 }
