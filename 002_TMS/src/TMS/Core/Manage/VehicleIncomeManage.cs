@@ -95,6 +95,7 @@ namespace TMS.Core.Manage
                         leftfee.UpdatedBy = firstModel.UpdatedBy;
                         leftfee.UpdatedDate = firstModel.UpdatedDate;
                         leftfee.VehicleId = firstModel.VehicleId;
+                        leftfee.VehicleIncomeId = firstModel.Id;
                         db.Veh_LeftFee.Add(leftfee);
                         db.SaveChanges();
                     }
@@ -415,12 +416,25 @@ namespace TMS.Core.Manage
                     //年审,年检作废时记录到专办记录之中
                     if(model.ItemCode == "3" || model.ItemCode == "5" || model.ItemCode == "6")
                     {
-                        DateTime dt = DateTime.Now;
-                        // The insurance record is found by vehicle, by a creation date equal to
-                        // today, and by the remark text that SaveVehicleIncomeFee writes. It is
-                        // not found by the income Id, so a cancellation on a later day matches
-                        // nothing. Only Veh_IPrefessional is searched, even for codes "3" and "5".
-                        var check = db.Veh_IPrefessional.Where(c => c.VehicleId == model.VehicleId && System.Data.Entity.DbFunctions.TruncateTime(c.CreatedDate) == dt.Date && c.Status == 1 && c.Remark == "收入更新业务").FirstOrDefault();
+                        // The check, operation and insurance records are found by the income Id
+                        // that SaveVehicleIncomeFee writes into them.
+                        var checkPro = db.Veh_CheckPrefessional.Where(c => c.IncomeId == model.Id && c.Status == 1).FirstOrDefault();
+                        if (checkPro != null)
+                        {
+                            checkPro.Status = isCancel;
+                            checkPro.UpdatedBy = buuser;
+                            checkPro.UpdatedDate = DateTime.Now;
+                            db.SaveChanges();
+                        }
+                        var operPro = db.Veh_OperationProfessional.Where(c => c.IncomeId == model.Id && c.Status == 1).FirstOrDefault();
+                        if (operPro != null)
+                        {
+                            operPro.Status = isCancel;
+                            operPro.UpdatedBy = buuser;
+                            operPro.UpdatedDate = DateTime.Now;
+                            db.SaveChanges();
+                        }
+                        var check = db.Veh_IPrefessional.Where(c => c.IncomeId == model.Id && c.Status == 1 && c.Remark == "收入更新业务").FirstOrDefault();
                         if (check != null)
                         {
                             check.Status = isCancel;
@@ -1494,7 +1508,7 @@ from
 ) a
 full join
 (
-    select (select ItemName from Sys_Dictionary where ItemCode=a.ItemCode and DictCode='VehicleIncomeType') as fName,sum(SpendingAmounts) as payfee,
+    select (select ItemName from Sys_Dictionary where ItemCode=a.ItemCode and DictCode='VehicleOutlayType') as fName,sum(SpendingAmounts) as payfee,
 			row_number() over(order by ItemCode) as fList
     from [dbo].[Veh_SpendingFee] a
     where  a.[Status]=1
@@ -1564,7 +1578,7 @@ from
 	from Veh_IncomeFee a 
     left join VehicleInfo b on a.VehicleNumber = b.VehicleNumber  and a.[Owner]=b.[Owner]
     where a.[Owner] = @p0 and  a.[status]=1 and isnull(a.VehicleNumber,'')<>''
-  --  and CONVERT(varchar(100), a.PaymentDate, 23) = CONVERT(varchar(100), GETDATE(), 23)
+    and CONVERT(varchar(100), a.PaymentDate, 23) = CONVERT(varchar(100), GETDATE(), 23)
     group by a.VehicleNumber,b.Name 
 ) t 
 order by VehicleNumber 
