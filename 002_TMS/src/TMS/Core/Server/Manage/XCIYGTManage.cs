@@ -196,7 +196,7 @@ left outer join
     where b.owner = @companyId 
     and b.companyId = @companyId
 ) b
-on sc.companyId = b.companyId     --公司id一致
+on sc.companyId = b.companyId and a.CHEPAIHM = b.VehicleNumber     --公司id和车牌号一致
 where sc.companyId = @companyId--没有业户同步时的车队id时，直接用选择的车队id同步数据
 ----------
 -- 2 如果存在新数据，插入新数据
