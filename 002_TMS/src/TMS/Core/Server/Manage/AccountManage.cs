@@ -28,7 +28,7 @@ namespace TMS.Core.Server.Manage
             try
             {
                 var AccountInfo = new Sys_User();
-                if (IsRegEx("^1\\d{10}$|^(0\\d{2,3}-?|\\(0\\d{2,3}\\))?[1-9]\\d{4,7}(-\\d{1,8})?$}", loginID))
+                if (IsRegEx("^1\\d{10}$|^(0\\d{2,3}-?|\\(0\\d{2,3}\\))?[1-9]\\d{4,7}(-\\d{1,8})?$", loginID))
                 {
                     AccountInfo = db.Sys_User.SingleOrDefault(m => m.Phone == loginID && m.Password == password && m.Status == 1);
                 }
@@ -232,6 +232,10 @@ namespace TMS.Core.Server.Manage
             try
             {
                 var user = db.Sys_User.SingleOrDefault(m => m.UserName == userid && m.Status > 0);
+                if (user == null)
+                {
+                    return new List<Sys_Notice>();
+                }
                 User_Setting userSetting = db.User_Setting.SingleOrDefault(m => m.Owner == user.Owner && m.Code == "NoticeLastUpdateDate");
                 //消息的上次更新时间
                 DateTime dNoticeLastDate;
@@ -280,6 +284,10 @@ namespace TMS.Core.Server.Manage
             {
                 string resultString = "";
                 var user = db.Sys_User.SingleOrDefault(m => m.UserId == userid);
+                if (user == null)
+                {
+                    return "用户不存在！";
+                }
                 var sysAdvice = getLastAdviceDate(userid);
                 if (sysAdvice == null)
                 {
