@@ -93,7 +93,8 @@ namespace TMS.Core.Server.Manage
                             Status = 1,
                             UpdatedBy = model.UpdatedBy,
                             UpdatedDate = model.UpdatedDate,
-                            VehicleId = model.VehicleId
+                            VehicleId = model.VehicleId,
+                            VehicleIncomeId = model.Id
                         };
                         db.Veh_LeftFee.Add(lef);//新增预存上限
                         db.SaveChanges();
