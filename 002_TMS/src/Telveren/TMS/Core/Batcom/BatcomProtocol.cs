@@ -263,7 +263,6 @@ namespace Telveren.TMS.Core.Batcom
                 // thread id and the receive callback may run on another thread.
                 var group = CurrentGroup;
 
-                KnownReceivers.Add(resp);
                 Action<object, EventArgs> callback = (s, e) =>
                 {
                     resp.LogIngoing("Response", socket, this, group);
@@ -278,6 +277,7 @@ namespace Telveren.TMS.Core.Batcom
                 {
                     try
                     {
+                        KnownReceivers.Add(resp);
                         resp.OnReceive += callback.Invoke;
 
                         req.LogOutgoing("Request", this, socket, group);
@@ -727,7 +727,7 @@ namespace Telveren.TMS.Core.Batcom
                 case "DisableBadElectrolyteRecognitionInterval":
                     // A value one second above 3 days (259201) stands for disabled; enabling
                     // accepts 3 s up to exactly 3 days.
-                    Talk(socket, KeyValueMsg.WriteRequest(63, new KeyValueMsg.UINT32ValueLE(Convert.ToUInt32(TimeSpan.FromDays(3).TotalSeconds + 1))), KeyValueMsg.WriteResponse(55));
+                    Talk(socket, KeyValueMsg.WriteRequest(63, new KeyValueMsg.UINT32ValueLE(Convert.ToUInt32(TimeSpan.FromDays(3).TotalSeconds + 1))), KeyValueMsg.WriteResponse(63));
                     break;
 
                 case "EnableBadElectrolyteRecognitionInterval":
@@ -739,7 +739,7 @@ namespace Telveren.TMS.Core.Batcom
 
                 case "IsBadElectrolyteRecognitionIntervalEnabled":
                     // Below 3 days + 1 s counts as enabled, matching the disable marker above.
-                    ret = Talk(socket, KeyValueMsg.ReadRequest(63), KeyValueMsg.ReadResponse(55, new KeyValueMsg.UINT32ValueLE())).GetValue<KeyValueMsg.UINT32ValueLE>().Value < TimeSpan.FromDays(3).TotalSeconds + 1;
+                    ret = Talk(socket, KeyValueMsg.ReadRequest(63), KeyValueMsg.ReadResponse(63, new KeyValueMsg.UINT32ValueLE())).GetValue<KeyValueMsg.UINT32ValueLE>().Value < TimeSpan.FromDays(3).TotalSeconds + 1;
                     break;
 
                 case "GetOemTypeVers":
