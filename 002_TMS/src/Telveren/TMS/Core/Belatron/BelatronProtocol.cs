@@ -52,8 +52,8 @@ namespace Telveren.TMS.Core.Belatron
         {
             string debugInformation = "";
 
-            // set mre to default value
-            mre.Reset();
+            // set mre to default value when a new update starts
+            if (cmd?.StartsWith("Update") == true) mre.Reset();
 
             // setup event handler for belatron
             var action = new Action<object, Telveren.Belatron.DeviceStateChangedArgs>(
