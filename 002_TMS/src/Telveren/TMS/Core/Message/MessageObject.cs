@@ -53,9 +53,8 @@ namespace Telveren.TMS.Core.Message
 
         internal static void CacheType(Type t)
         {
-            // Locks on the Type object only; the shared dictionary write itself is not guarded by
-            // a single common lock.
-            lock (t)
+            // Locks on the shared dictionary so concurrent writes for different types are serialized.
+            lock (Types)
             {
                 // when not created before
                 MessagePartType entry = new MessagePartType(t);
@@ -198,8 +197,8 @@ namespace Telveren.TMS.Core.Message
         {
             get
             {
-                // The buffer is sized before BeforeSerialzeFunc runs; a hook that changes part
-                // sizes would overflow or leave trailing zero bytes.
+                // The buffer is sized before BeforeSerialzeFunc runs; it is resized to fit parts
+                // whose size a hook changes.
                 byte[] retVal = new byte[Size];
                 int offset = 0;
                 int curSize = 0;
@@ -209,21 +208,29 @@ namespace Telveren.TMS.Core.Message
                 {
                     PropertyInfo prop = entry.Key;
                     MsgPart part = entry.Value;
-                    curSize = GetObjectSize(part);
                     // call befrore get method
                     if (part.BeforeSerialzeFunc != null)
                     {
                         MethodInfo methodInfo = MessageObject.GetMethodInfo(GetType(), part.BeforeSerialzeFunc);
                         methodInfo.Invoke(this, null);
                     }
+                    curSize = GetObjectSize(part);
 
                     Object curObj = prop.GetValue(this);
                     if (curObj != null)
                     {
                         byte[] curBytes = MsgPart.SupportedTypes[MessageObject.GetBaseType(UnderlyingType(this, part))].Produce(this, curObj, part);
+                        if (offset + curSize > retVal.Length)
+                        {
+                            Array.Resize(ref retVal, offset + curSize);
+                        }
                         System.Buffer.BlockCopy(curBytes, 0, retVal, offset, curSize);
                         offset += curSize;
                     }
+                }
+                if (offset != retVal.Length)
+                {
+                    Array.Resize(ref retVal, offset);
                 }
                 return retVal;
             }
