@@ -293,8 +293,8 @@ namespace TMS.Server.Controllers
             }
             catch (Exception ex)
             {
-
-                return Ok(ex);
+                log.Error("检查公司重复异常", ex);
+                return InternalServerError();
             }
 
         }
@@ -314,8 +314,8 @@ namespace TMS.Server.Controllers
             {
 
                 _sys.createSysLog("获取公司Id", "公司表", this.writeLog()[1].ToString(), this.writeLog()[0].ToString(), "获取公司失败");
-
-                return ex.Message;
+                log.Error("获取公司Id异常", ex);
+                throw new HttpResponseException(System.Net.HttpStatusCode.InternalServerError);
             }
         }
 
@@ -334,8 +334,8 @@ namespace TMS.Server.Controllers
             catch (Exception ex)
             {
                 _sys.createSysLog("查询公司Id", "公司表", this.writeLog()[1].ToString(), this.writeLog()[0].ToString(), "查询公司失败");
-
-                return Ok(ex);
+                log.Error("查询公司Id异常", ex);
+                return InternalServerError();
             }
 
         }
@@ -355,8 +355,8 @@ namespace TMS.Server.Controllers
             catch (Exception ex)
             {
                 _sys.createSysLog("删除公司", "公司表", this.writeLog()[1].ToString(), this.writeLog()[0].ToString(), "删除公司失败");
-
-                return Ok(ex);
+                log.Error("删除公司异常", ex);
+                return (ex is FormatException || ex is OverflowException) ? (IHttpActionResult)BadRequest() : InternalServerError();
             }
         }
 
@@ -377,8 +377,8 @@ namespace TMS.Server.Controllers
             catch (Exception ex)
             {
                 _sys.createSysLog("查询公司", "公司表", this.writeLog()[1].ToString(), this.writeLog()[0].ToString(), "查询公司失败");
-
-                return Ok(ex);
+                log.Error("查询公司异常", ex);
+                return InternalServerError();
             }
 
         }
