@@ -29,7 +29,7 @@ namespace TMS.Server.Controllers
             catch (Exception error)
             {
                 log.Error("获取字典列表错误，错误信息：", error);
-                return Ok(error.Message);
+                return InternalServerError();
             }
         }
         #endregion
@@ -50,7 +50,7 @@ namespace TMS.Server.Controllers
             catch (Exception error)
             {
                 log.Error("增加字典列表错误，错误信息：", error);
-                return Ok(error.Message);
+                return InternalServerError();
             }
         }
 
@@ -70,7 +70,7 @@ namespace TMS.Server.Controllers
             catch (Exception error)
             {
                 log.Error("增加字典列表错误，错误信息：", error);
-                return Ok(error.Message);
+                return InternalServerError();
             }
         }
 
@@ -91,7 +91,7 @@ namespace TMS.Server.Controllers
             catch (Exception error)
             {
                 log.Error("增加字典列表错误，错误信息：", error);
-                return Ok(error.Message);
+                return InternalServerError();
             }
         }
 
