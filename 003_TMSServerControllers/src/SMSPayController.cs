@@ -485,6 +485,7 @@ namespace TMS.Server.Controllers
 
                     }
                     log.Info("支付宝支付通知：success");
+                    Response.Write("success");
                 }
                 else
                 {
@@ -496,7 +497,7 @@ namespace TMS.Server.Controllers
             }
             catch (Exception ex)
             {
-                // Failures are only logged. The response stays empty either way.
+                // Failures are only logged. No acknowledgement is written in that case.
                 log.Error("接收通知失败", ex);
             }
         }
