@@ -165,8 +165,7 @@ namespace TMS.Server.Controllers
             try
             {
                 _sys.createSysLog("删除系统公告", "公告信息表", writeLog()[1].ToString(), writeLog()[0].ToString(), "删除系统公告成功");
-                smodel.deleteSystemNotice(owner, id);
-                return Ok(sdmodel.deleteSystemNotice(owner, id));
+                return Ok(smodel.deleteSystemNotice(owner, id));
             }
             catch (Exception ex)
             {
