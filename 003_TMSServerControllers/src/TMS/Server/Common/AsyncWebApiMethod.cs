@@ -61,7 +61,7 @@ namespace TMS.Server.Common
                     switch (sMethod.ToUpper())
                     {
                         case "POST":
-                            HttpContent content = new StringContent(sEntity);
+                            HttpContent content = new StringContent(sEntity, Encoding.UTF8, sContentType.ToUpper() == "XML" ? "application/xml" : "application/json");
                             HttpResponseMessage response = await hc.PostAsync(uri, content);
                             string Result = await response.Content.ReadAsStringAsync();
                             return Result;
