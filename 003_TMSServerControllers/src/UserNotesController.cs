@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Web;
 using System.Web.Http;
 using TMS.Core.DataService;
@@ -47,7 +48,7 @@ namespace TMS.Server.Controllers
         catch (Exception ex)
         {
             _sys.createSysLog("增加便签", "便签表", writeLog()[1].ToString(), writeLog()[0].ToString(), "增加失败");
-            return Ok(ex.Message);
+            return Content(HttpStatusCode.InternalServerError, ex.Message);
         }
     }
     [HttpPost]
@@ -61,7 +62,7 @@ namespace TMS.Server.Controllers
         catch (Exception ex)
         {
             _sys.createSysLog("增加便签", "便签表", writeLog()[1].ToString(), writeLog()[0].ToString(), "更新失败");
-            return Ok(ex.Message);
+            return Content(HttpStatusCode.InternalServerError, ex.Message);
         }
     }
     /// <summary>
@@ -80,7 +81,7 @@ namespace TMS.Server.Controllers
         catch (Exception ex)
         {
             _sys.createSysLog("增加便签", "便签表", writeLog()[1].ToString(), writeLog()[0].ToString(), "查询失败");
-            return Ok(ex.Message);
+            return Content(HttpStatusCode.InternalServerError, ex.Message);
         }
     }
     /// <summary>
@@ -99,7 +100,7 @@ namespace TMS.Server.Controllers
         catch (Exception ex)
         {
             _sys.createSysLog("删除便签", "便签表", writeLog()[1].ToString(), writeLog()[0].ToString(), "删除便签失败");
-            return Ok(ex.Message);
+            return Content(HttpStatusCode.InternalServerError, ex.Message);
         }
     }
     }
