@@ -178,7 +178,6 @@ namespace TMS.Client.ViewModels.CS
                     {
                         try
                         {
-                            this.DataTable?.Clear();
                             IsLoading = true;
                             DataTable dataTable = Utils.DataRequest.Query(sql, Utils.DataColumnUtils.IsSelectedDefaultFalse);
                             e.Result = dataTable;
@@ -193,6 +192,7 @@ namespace TMS.Client.ViewModels.CS
                         this.DataTable = (DataTable)e.Result;
                         IsLoading = false;
                     });
+                    this.DataTable?.Clear();
                     worker.RunWorkerAsync();
                 }
 
