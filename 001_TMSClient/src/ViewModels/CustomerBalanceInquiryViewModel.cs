@@ -274,9 +274,6 @@ namespace TMS.Client.ViewModels
                     {
                         try
                         {
-                            // Runs on the worker thread before the request, so the grid empties at
-                            // once while loading.
-                            DataTable?.Clear();
                             IsLoading = true;
                             // The last two arguments ask for the added "IsSelected" column that
                             // Delete and IsSelectAll rely on.
@@ -298,6 +295,9 @@ namespace TMS.Client.ViewModels
                         DataTable = (DataTable)e.Result;
                         IsLoading = false;
                     };
+                    // Cleared on the calling thread before the request, so the grid empties at once
+                    // while loading.
+                    DataTable?.Clear();
                     RunBW.RunWorkerAsync();
                 }
             }
