@@ -288,9 +288,6 @@ namespace TMS.Client.ViewModels
                     {
                         try
                         {
-                            // Clears on the worker thread before the request so the grid empties
-                            // while loading.
-                            DataTable?.Clear();
                             IsLoading = true;
                             var data = DataRequest.Query(sql, parameters.ToArray(), DataColumnUtils.IsSelectedDefaultFalse, true);
                             e.Result = data;
@@ -307,6 +304,9 @@ namespace TMS.Client.ViewModels
                         DataTable = (DataTable)e.Result;
                         IsLoading = false;
                     };
+                    // Clears on the calling thread before the request so the grid empties while
+                    // loading.
+                    DataTable?.Clear();
                     RunBW.RunWorkerAsync();
                 }
             }
