@@ -385,13 +385,12 @@ namespace TMS.Client.ViewModels.FM
                 if (!string.IsNullOrEmpty(resultSql))
                 {
                     var bd = new BackgroundWorker();
-                    // This body runs off the UI thread. DataList and IsLoading are set here before
-                    // the request, and errors are shown from this thread.
+                    // This body runs off the UI thread. IsLoading is set here before the request,
+                    // and errors are shown from this thread.
                     bd.DoWork += (object sender, DoWorkEventArgs e) =>
                     {
                         try
                         {
-                            DataList?.Clear();
                             IsLoading = true;
 
                             // IsSelectedDefaultFalse gives the table an IsSelected column, which
@@ -413,6 +412,7 @@ namespace TMS.Client.ViewModels.FM
                         DataList = (DataTable)e.Result;
                         IsLoading = false;
                     };
+                    DataList?.Clear();
                     bd.RunWorkerAsync();
                 }
             }
