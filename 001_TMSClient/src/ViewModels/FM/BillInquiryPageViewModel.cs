@@ -251,7 +251,6 @@ namespace TMS.Client.ViewModels.FM
                     {
                         try
                         {
-                            DataList?.Clear();
                             IsLoading = true;
                             // IsSelectedDefaultFalse is passed so the result carries the
                             // IsSelected column that Delete, ChangePeriod, ExportDetailed and
@@ -272,6 +271,7 @@ namespace TMS.Client.ViewModels.FM
                         DataList = (DataTable)e.Result;
                         IsLoading = false;
                     };
+                    DataList?.Clear();
                     tlh.RunWorkerAsync();
                 }
             }
