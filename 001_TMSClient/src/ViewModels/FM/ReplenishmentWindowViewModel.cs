@@ -180,7 +180,6 @@ namespace TMS.Client.ViewModels.FM
                     {
                         try
                         {
-                            DataList?.Clear();
                             IsLoading = true;
                             var data = DataRequest.Query(sql, parameters.ToArray(), DataColumnUtils.IsSelectedDefaultFalse);
                             e.Result = data;
@@ -196,6 +195,7 @@ namespace TMS.Client.ViewModels.FM
                         DataList = (DataTable)e.Result;
                         IsLoading = false;
                     };
+                    DataList?.Clear();
                     worker.RunWorkerAsync();
                 }
             }
