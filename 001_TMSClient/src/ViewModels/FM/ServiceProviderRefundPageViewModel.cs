@@ -262,9 +262,6 @@ namespace TMS.Client.ViewModels.FM
                     {
                         try
                         {
-                            // Clears the existing rows so stale refunds are not shown while the
-                            // new query runs.
-                            DataTable?.Clear();
                             IsLoading = true;
                             // If this throws, e.Result stays null and the completed handler sets
                             // DataTable to null.
@@ -283,6 +280,9 @@ namespace TMS.Client.ViewModels.FM
                         DataTable = (DataTable)e.Result;
                         IsLoading = false;
                     };
+                    // Clears the existing rows on the calling thread so stale refunds are not shown
+                    // while the new query runs.
+                    DataTable?.Clear();
                     bw.RunWorkerAsync();
                 }
             }
