@@ -614,7 +614,6 @@ pregoods.HS_CODE  海关HS编码
                     {
                         try
                         {
-                            DataTable?.Clear();
                             IsLoading = true;
                             var dt = DataRequest.Query(sql, parameterlist.ToArray(), DataColumnUtils.IsSelectedDefaultFalse, true);
                             e.Result = dt;
@@ -635,6 +634,7 @@ pregoods.HS_CODE  海关HS编码
                         }
                         IsLoading = false;
                     };
+                    DataTable?.Clear();
                     worker.RunWorkerAsync();
                 }
             }
