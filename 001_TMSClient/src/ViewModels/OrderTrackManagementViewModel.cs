@@ -969,7 +969,6 @@ namespace TMS.Client.ViewModels
                     {
                         try
                         {
-                            DataTable?.Clear();
                             IsLoading = true;
                             // The loaded table gets an IsSelected column defaulting to false. The
                             // selection logic in GetTrack, BulkAdd, Delete and IsSelectAll reads
@@ -988,6 +987,7 @@ namespace TMS.Client.ViewModels
                         DataTable = (DataTable)e.Result;
                         IsLoading = false;
                     };
+                    DataTable?.Clear();
                     backgroundWorker.RunWorkerAsync();
                 }
             }
