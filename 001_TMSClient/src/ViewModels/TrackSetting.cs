@@ -488,7 +488,6 @@ namespace TMS.Client.ViewModels
 
                 try
                 {
-                    DataTable?.Clear();
                     IsLoading = true;
                     var sql = @" select *
                                       from (select t.id, t.code, t.name, t.alias, t.tracking_status
@@ -508,6 +507,7 @@ namespace TMS.Client.ViewModels
             {
                 IsLoading = false;
             };
+            DataTable?.Clear();
             worker.RunWorkerAsync();
         }
         #endregion
@@ -890,7 +890,6 @@ namespace TMS.Client.ViewModels
                         {
 
 
-                            DataTable?.Clear();
                             IsLoading = true;
                             var  table = DataRequest.Query(sql, new DataColumn[] { DataColumnUtils.IsSelectedDefaultFalse, DataColumnUtils.MapResult }, true);
                            
@@ -907,6 +906,7 @@ namespace TMS.Client.ViewModels
                         DataTable = (DataTable)e.Result;
                         IsLoading = false;
                     };
+                    DataTable?.Clear();
                     worker.RunWorkerAsync();
                 }
             }
