@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows;
@@ -271,20 +272,18 @@ namespace TMS.Client.ViewModels.FM
 
                 if (BeginDate.HasValue)
                 {
-                    // BeginDate.ToString() yields the date in the current culture, and removing
-                    // its last 8 characters drops the time part. The slashes are then turned into
-                    // dashes so that to_date can read the value as 'yyyy-MM-dd'. This works only
-                    // where the culture prints the date first as year/month/day and ends with an
-                    // 8-character time. For example, "2024/3/5 0:00:00" becomes "2024-3-5".
-                    var beginDateTime = BeginDate.ToString().Substring(0, BeginDate.ToString().Length - 8).Replace("/", "-").Trim();
+                    // The date is formatted as year-month-day whatever the current culture, so
+                    // that to_date can read the value as 'yyyy-MM-dd'. For example, 5 March 2024
+                    // becomes "2024-03-05".
+                    var beginDateTime = BeginDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(beginDateTime);
                     sql += " and trunc(o.create_date) >= to_date(?,'yyyy-MM-dd')";
                 }
                 if (EndDate.HasValue)
                 {
-                    // This is cut the same way as BeginDate. Because the SQL compares
+                    // This is formatted the same way as BeginDate. Because the SQL compares
                     // trunc(o.create_date) against it, the bound includes the whole end day.
-                    var endDateTime = EndDate.ToString().Substring(0, EndDate.ToString().Length - 8).Replace("/", "-").Trim();
+                    var endDateTime = EndDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(endDateTime);
                     sql += " and trunc(o.create_date) <= to_date(?,'yyyy-MM-dd')";
                 }
