@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows;
@@ -150,18 +151,16 @@ namespace TMS.Client.ViewModels.FM
 
                 if (BeginDate.HasValue)
                 {
-                    // DateTime?.ToString() follows the current culture, so this assumes a "date
-                    // time" form whose last 8 characters are " H:mm:ss" at midnight, e.g. "
-                    // 0:00:00". Cutting them and turning "/" into "-" leaves a date that to_date
-                    // parses as 'yyyy-MM-dd'.
-                    string BeginDate1 = this.BeginDate.ToString().Substring(0, (this.BeginDate.ToString().Length - 8)).Replace("/", "-").Trim();
+                    // Formatted as year-month-day whatever the current culture, so to_date parses
+                    // it as 'yyyy-MM-dd'.
+                    string BeginDate1 = this.BeginDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(BeginDate1);
                     sqlWhere += " and cb.bill_date >= to_date(?,'yyyy-MM-dd')";
                 }
 
                 if (EndDate.HasValue)
                 {
-                    string EndDate1 = this.EndDate.ToString().Substring(0, (this.EndDate.ToString().Length - 8)).Replace("/", "-").Trim();
+                    string EndDate1 = this.EndDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(EndDate1);
                     sqlWhere += " and cb.bill_date <= to_date(?,'yyyy-MM-dd')";
                 }
