@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using TMS.Client.Utils;
@@ -198,9 +199,9 @@ namespace TMS.Client.ViewModels.FM
                 string conditions = "";
                 if (BeginDate.HasValue)
                 {
-                    // Removes the 8-character time part from the culture-formatted value and
-                    // replaces "/" with "-"; for example "2024/3/5 0:00:00" becomes "2024-3-5".
-                    string begin = BeginDate.ToString().Substring(0, BeginDate.ToString().Length - 8).Replace("/", "-").Trim();
+                    // Formats the date as year-month-day whatever the current culture; for
+                    // example 5 March 2024 becomes "2024-03-05".
+                    string begin = BeginDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(begin);
                     // The date filter applies to modify_date, not refund_date, and trunc makes
                     // both bounds include the whole day.
@@ -208,7 +209,7 @@ namespace TMS.Client.ViewModels.FM
                 }
                 if (EndDate.HasValue)
                 {
-                    string end = EndDate.ToString().Substring(0, EndDate.ToString().Length - 8).Replace("/", "-").Trim();
+                    string end = EndDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(end);
                     conditions += " and trunc(t.modify_date)<=to_date(?,'yyyy-MM-dd')";
                 }
