@@ -4,6 +4,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -508,13 +509,13 @@ pregoods.HS_CODE  海关HS编码
                             #region 业务日期
                             if (StartTime != null)
                             {
-                                var strStartDate = (StartTime.ToString()).Substring(0, (StartTime.ToString()).Length - 8).Replace("/", "-").Trim();
+                                var strStartDate = StartTime.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                                 string sStartDate = string.Format("{0}{1}{2}", "TO_DATE('", strStartDate, "','yyyy-MM-dd')");
                                 where += string.Format(" AND trunc(T .CREATE_DATE)>={0}", sStartDate);
                             }
                             if (EndTime != null)
                             {
-                                var strEndDate = (EndTime.ToString()).Substring(0, (EndTime.ToString()).Length - 8).Replace("/", "-").Trim();
+                                var strEndDate = EndTime.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                                 string sEndDate = string.Format("{0}{1}{2}", "TO_DATE('", strEndDate, "','yyyy-MM-dd')");
                                 where += string.Format(" AND trunc(T .CREATE_DATE)<={0}", sEndDate);
                             }
@@ -524,13 +525,13 @@ pregoods.HS_CODE  海关HS编码
                             #region 出入日期
                             if (StartTime != null)
                             {
-                                var strStartDate = (StartTime.ToString()).Substring(0, (StartTime.ToString()).Length - 8).Replace("/", "-").Trim();
+                                var strStartDate = StartTime.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                                 string sStartDate = string.Format("{0}{1}{2}", "TO_DATE('", strStartDate, "','yyyy-MM-dd')");
                                 where += string.Format(" AND trunc(T .OUT_DATE)>={0}", sStartDate);
                             }
                             if (EndTime != null)
                             {
-                                var strEndDate = (EndTime.ToString()).Substring(0, (EndTime.ToString()).Length - 8).Replace("/", "-").Trim();
+                                var strEndDate = EndTime.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                                 string sEndDate = string.Format("{0}{1}{2}", "TO_DATE('", strEndDate, "','yyyy-MM-dd')");
                                 where += string.Format(" AND trunc(T .OUT_DATE)<={0}", sEndDate);
                             }
@@ -540,13 +541,13 @@ pregoods.HS_CODE  海关HS编码
                             #region 签收日期
                             if (StartTime != null)
                             {
-                                var strStartDate = (StartTime.ToString()).Substring(0, (StartTime.ToString()).Length - 8).Replace("/", "-").Trim();
+                                var strStartDate = StartTime.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                                 string sStartDate = string.Format("{0}{1}{2}", "TO_DATE('", strStartDate, "','yyyy-MM-dd')");
                                 where += string.Format(" AND trunc(T .SIGN_DATE)>={0}", sStartDate);
                             }
                             if (EndTime != null)
                             {
-                                var strEndDate = (EndTime.ToString()).Substring(0, (EndTime.ToString()).Length - 8).Replace("/", "-").Trim();
+                                var strEndDate = EndTime.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                                 string sEndDate = string.Format("{0}{1}{2}", "TO_DATE('", strEndDate, "','yyyy-MM-dd')");
                                 where += string.Format(" AND trunc(T .SIGN_DATE)<={0}", sEndDate);
                             }
