@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows;
@@ -808,12 +809,9 @@ namespace TMS.Client.ViewModels
                         case "业务日期":
                             if (this.StartTime != null)
                             {
-                                // Dropping the last 8 characters of the DateTime text removes a
-                                // trailing time part such as " 0:00:00". Slashes then become
-                                // dashes for to_date with 'yyyy-MM-dd'. This depends on the
-                                // current culture's date and time format, and a single-digit hour
-                                // leaves exactly that 8-character tail.
-                                string startTime = this.StartTime.ToString().Substring(0, this.StartTime.ToString().Length - 8).Replace("/", "-").Trim();
+                                // The date is formatted as year-month-day whatever the current
+                                // culture, for to_date with 'yyyy-MM-dd'.
+                                string startTime = this.StartTime.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                                 parameters.Add(startTime);
                                 // trunc on the column compares whole days, so both the start and
                                 // the end date are inclusive.
@@ -822,7 +820,7 @@ namespace TMS.Client.ViewModels
 
                             if (this.EndTime != null)
                             {
-                                string endTime = this.EndTime.ToString().Substring(0, this.EndTime.ToString().Length - 8).Replace("/", "-").Trim();
+                                string endTime = this.EndTime.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                                 parameters.Add(endTime);
                                 whereClause += " and trunc(o .CREATE_DATE)<=to_date(?,'yyyy-MM-dd')";
                             }
@@ -831,14 +829,14 @@ namespace TMS.Client.ViewModels
                         case "出入日期":
                             if (this.StartTime != null)
                             {
-                                string startTime = this.StartTime.ToString().Substring(0, this.StartTime.ToString().Length - 8).Replace("/", "-").Trim();
+                                string startTime = this.StartTime.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                                 parameters.Add(startTime);
                                 whereClause += " and trunc(o .OUT_DATE)>=to_date(?,'yyyy-MM-dd')";
                             }
 
                             if (this.EndTime != null)
                             {
-                                string endTime = this.EndTime.ToString().Substring(0, this.EndTime.ToString().Length - 8).Replace("/", "-").Trim();
+                                string endTime = this.EndTime.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                                 parameters.Add(endTime);
                                 whereClause += " and trunc(o .OUT_DATE)<=to_date(?,'yyyy-MM-dd')";
                             }
@@ -847,14 +845,14 @@ namespace TMS.Client.ViewModels
                         case "签收日期":
                             if (this.StartTime != null)
                             {
-                                string startTime = this.StartTime.ToString().Substring(0, this.StartTime.ToString().Length - 8).Replace("/", "-").Trim();
+                                string startTime = this.StartTime.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                                 parameters.Add(startTime);
                                 whereClause += " and trunc(o .SIGN_DATE)>=to_date(?,'yyyy-MM-dd')";
                             }
 
                             if (this.EndTime != null)
                             {
-                                string endTime = this.EndTime.ToString().Substring(0, this.EndTime.ToString().Length - 8).Replace("/", "-").Trim();
+                                string endTime = this.EndTime.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                                 parameters.Add(endTime);
                                 whereClause += " and trunc(o .SIGN_DATE)<=to_date(?,'yyyy-MM-dd')";
                             }
