@@ -238,7 +238,7 @@ namespace TMS.Client.ViewModels.FM {
           @"SELECT t.id ,t.BILL_NUM,t.AMOUNT,
         (t.AMOUNT-t.PAYMENT_AMOUNT) ToPay,t.PAYMENT_AMOUNT,t.memo
         FROM T_SERVICE_PROVIDER_PAY_ITEM t
-        where  PAYMENT_ID = {0}", ServiceProviderId), DataColumnUtils.IsSelectedDefaultFalse, true);
+        where  PAYMENT_ID = {0}", Id), DataColumnUtils.IsSelectedDefaultFalse, true);
     }
 
     void Close(Window win) {
