@@ -176,7 +176,7 @@ namespace TMS.Client.ViewModels
                        t.volume_limit,
                        t.description,
                        t.price_id,
-                       (case t2.id when null then 0 else 1 end) as is_valid
+                       (case when t2.id is null then 0 else 1 end) as is_valid
                   from t_area t
                   left join t_des t2
                     on t.name = t2.name
