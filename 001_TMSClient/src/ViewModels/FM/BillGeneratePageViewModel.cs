@@ -349,10 +349,9 @@ namespace TMS.Client.ViewModels.FM
 
                 // The rows returned are shipped orders capped at 5000, excluding any whose waybill
                 // number already appears on a client bill item, so billed orders never show. The
-                // rownum limit is applied before the ORDER BY, so it caps which rows are picked
-                // rather than keeping the newest 5000.
+                // sorted query is wrapped so that rownum keeps the newest 5000.
                 var resultSql = string.Format(@"
-                                select
+                                select * from (select
                                     o.id as order_id,
                                     o.client_id,
                                     c.name as client_name,
@@ -377,9 +376,9 @@ namespace TMS.Client.ViewModels.FM
                                     left join t_express_model em on em.code=o.express_model_code
                               left join t_client c
                               on c.id = o.client_id
-                                    where rownum<=5000
+                                    where 1=1
                                    and  not exists   (select 1 from t_client_bill_item cbi where cbi.waybill_num =  o.waybill_num)
-                                {0}
+                                {0}) where rownum<=5000
                                     ", sql);
                 if (!string.IsNullOrEmpty(resultSql))
                 {
