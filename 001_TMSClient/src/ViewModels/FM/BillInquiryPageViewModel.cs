@@ -216,8 +216,9 @@ namespace TMS.Client.ViewModels.FM
                 // The ordering is appended after every filter so that it always ends the WHERE
                 // text. Any filter added below this line would land after ORDER BY.
                 sqlWhere += " order by cb.id desc";
+                // The sorted query is wrapped so that rownum keeps the newest 5000 bills.
                 string sql = $@"
-                                select cb.id,
+                                select * from (select cb.id,
                                    cb.id as bill_id,
                                    c.name as client_name,
                                    c.id as client_id,
@@ -237,8 +238,8 @@ namespace TMS.Client.ViewModels.FM
                                       from t_client_bill cb
                                       left join t_client c
                                       on c.id = cb.client_id
-                                    where rownum<=5000
-                                    {sqlWhere}
+                                    where 1=1
+                                    {sqlWhere}) where rownum<=5000
                                     ";
                 if (!string.IsNullOrEmpty(sql))
                 {
