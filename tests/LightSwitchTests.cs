@@ -100,13 +100,17 @@ namespace TMS.Tests
             Shown<TruckOwnerManagement>().OrderHeaders.Load();
             Assert.Equal(2, Shown<TruckOwnerManagement>().OrderHeaders.Count);
 
-            // the screen's rule replaces the dates asked for with the last ten days
+            // the screen keeps the date asked for; a date left unset gets the last ten days through today
             app.ShowSearchOrder();
             SearchOrder search = Shown<SearchOrder>();
             search.FromDate = DateTime.Today.AddDays(-60);
             search.SearchOrder1.Load(search.FromDate, search.ToDate, null, null, "R" + tag, null, null);
-            Assert.Equal(DateTime.Today.AddDays(-10), search.FromDate);
-            Assert.Equal(new[] { DateTime.Today }, search.SearchOrder1.Select(o => o.OrderDate));
+            Assert.Equal(DateTime.Today.AddDays(-60), search.FromDate);
+            Assert.Equal(DateTime.Today, search.ToDate);
+            Assert.Equal(new[] { DateTime.Today.AddDays(-30), DateTime.Today }, search.SearchOrder1.Select(o => o.OrderDate).OrderBy(d => d));
+            app.ShowSearchOrder();
+            Shown<SearchOrder>().ToDate = DateTime.Today;
+            Assert.Equal(DateTime.Today.AddDays(-10), Shown<SearchOrder>().FromDate);
 
             app.ShowInvoiceManagement();
             InvoiceManagement invoiceScreen = Shown<InvoiceManagement>();
