@@ -83,6 +83,12 @@ namespace TMS.Tests
                 var stream = client.GetStream();
                 Assert.Contains("\"code\":200", SendAndRead(stream, "{\"weight\":2.5}"));
                 Assert.Contains("\"code\":401", SendAndRead(stream, "weight=2.5"));
+                // a second scale connects; each one gets the answer to its own reading
+                using (var second = new TcpClient("127.0.0.1", 11211))
+                {
+                    Assert.Contains("\"code\":401", SendAndRead(second.GetStream(), "weight=3"));
+                    Assert.Contains("\"code\":200", SendAndRead(stream, "{\"weight\":2.5}"));
+                }
             }
         }
 
