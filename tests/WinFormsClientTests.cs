@@ -1,4 +1,9 @@
 using System.Collections.Generic;
+using System.IO.Compression;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Windows.Forms;
 using Telerik.WinControls.UI;
 using TMS.Client;
@@ -7,6 +12,7 @@ using TMS.Client.ProfessionalManage;
 using TMS.Client.Vehicle;
 using TMS.Client.YGTmanage;
 using TMS.Core.DataService;
+using TMS.Core.Utility;
 using Xunit;
 
 namespace TMS.Tests
@@ -163,6 +169,35 @@ namespace TMS.Tests
             });
             Assert.Equal(new object[] { "03", "审验费", 500m, 320m, 180m, "10000", "admin" },
                 new object[] { saved.ItemCode, saved.ItemName, saved.ShouldAmounts, saved.RealAmounts, saved.ArrearsAmounts, saved.Owner, saved.CreatedBy });
+        }
+
+        [Fact]
+        public void WebApiMethod_ReadsAListTheServerSentCompressed()
+        {
+            // a server that honours the client's Accept-Encoding and gzips its reply
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/api/";
+            probe.Stop();
+            using (var server = new HttpListener())
+            {
+                server.Prefixes.Add(url);
+                server.Start();
+                server.BeginGetContext(ar =>
+                {
+                    HttpListenerContext context = server.EndGetContext(ar);
+                    byte[] list = Encoding.UTF8.GetBytes("[{\"Id\":1,\"VehicleNumber\":\"豫A10001\"},{\"Id\":2,\"VehicleNumber\":\"豫A10002\"}]");
+                    context.Response.ContentType = "application/json; charset=utf-8";
+                    context.Response.AddHeader("Content-Encoding", "gzip");
+                    using (var gzip = new GZipStream(context.Response.OutputStream, CompressionMode.Compress))
+                        gzip.Write(list, 0, list.Length);
+                    context.Response.Close();
+                }, null);
+                string errMsg;
+                string json = WebApiMethod.RequestJsonGetMethod(url + "VehicleInfo/GetVehicleInfoByNum?num=&owner=10000", out errMsg);
+                Assert.Equal("", errMsg);
+                Assert.Equal(new[] { "豫A10001", "豫A10002" }, JsonUtils.DeserializeJsonToList<VehicleInfo>(json).Select(v => v.VehicleNumber));
+            }
         }
     }
 }
