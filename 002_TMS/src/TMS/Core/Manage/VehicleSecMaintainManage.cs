@@ -66,7 +66,7 @@ case when ol.PLRegisterDate is null or year(ol.PLRegisterDate)<=1900 then cast('
 case when ol.PLRegisterDate is null or year(ol.PLRegisterDate)<=1900 then null else month(ol.PLRegisterDate) end as yyMonth,	--营运证月份
 case when b.id is null then 
 	case when pl.RegisterDate is null or year(pl.RegisterDate)<=1900 then cast('1900-01-01' as datetime) 
-		else b.[MaintainDate] 
+		else pl.RegisterDate 
 	end 
 else 
 	case when b.[MaintainDate] is null or year(b.[MaintainDate])<=1900 then cast('1900-01-01' as datetime) else b.[MaintainDate] end
