@@ -165,6 +165,10 @@ namespace TMS.Core.Manage
             {
                 User_Setting setting;
                 var user = db.Sys_User.SingleOrDefault(m => m.UserName == userid && m.Status > 0);
+                if (user == null)
+                {
+                    return new List<Sys_Notice>();
+                }
                 setting = db.User_Setting.SingleOrDefault(m => m.Owner == user.Owner && m.Code == "NoticeLastUpdateDate");
                 DateTime lastUpdateDate = Convert.ToDateTime("1900-01-01 00:00:00");
                 if (setting != null)
@@ -206,6 +210,10 @@ namespace TMS.Core.Manage
             {
                 string strResult = "";
                 Sys_User user = db.Sys_User.SingleOrDefault(m => m.UserId == userid);
+                if (user == null)
+                {
+                    return "用户不存在！";
+                }
                 var dbModel = getLastAdviceDate(userid);
                 if (dbModel == null)
                 {
