@@ -2,6 +2,7 @@ using log4net;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using Newtonsoft.Json;
@@ -24,7 +25,7 @@ namespace TMS.Server.Controllers
             }
             catch (Exception e)
             {
-                return Ok(e.Message);
+                return Content(HttpStatusCode.InternalServerError, e.Message);
             }
         }
 
@@ -61,7 +62,7 @@ namespace TMS.Server.Controllers
             catch (Exception e)
             {
                 _sys.createSysLog("查询列表", "车辆信息表", this.writeLog()[1].ToString(), this.writeLog()[0].ToString(), "查询失败，系统错误");
-                return Ok(e.Message);
+                return Content(HttpStatusCode.InternalServerError, e.Message);
             }
         }
 
@@ -76,7 +77,7 @@ namespace TMS.Server.Controllers
             catch (Exception e)
             {
                 _sys.createSysLog("更新列表", "车辆信息表", this.writeLog()[1].ToString(), this.writeLog()[0].ToString(), "更新失败，系统错误");
-                return Ok(e.Message);
+                return Content(HttpStatusCode.InternalServerError, e.Message);
             }
         }
 
@@ -91,7 +92,7 @@ namespace TMS.Server.Controllers
             catch (Exception e)
             {
                 _sys.createSysLog("查询Id", "车辆信息表", this.writeLog()[1].ToString(), this.writeLog()[0].ToString(), "查询数据Id失败");
-                return Ok(e.Message);
+                return Content(HttpStatusCode.InternalServerError, e.Message);
             }
         }
 
@@ -106,7 +107,7 @@ namespace TMS.Server.Controllers
             catch (Exception e)
             {
                 _sys.createSysLog("删除Id", "车辆信息表", this.writeLog()[1].ToString(), this.writeLog()[0].ToString(), "删除Id失败");
-                return Ok(e.Message);
+                return Content(HttpStatusCode.InternalServerError, e.Message);
             }
         }
 
@@ -121,7 +122,7 @@ namespace TMS.Server.Controllers
             catch (Exception e)
             {
                 _sys.createSysLog("删除通过model", "车辆信息表", this.writeLog()[1].ToString(), this.writeLog()[0].ToString(), "删除通过model失败");
-                return Ok(e.Message);
+                return Content(HttpStatusCode.InternalServerError, e.Message);
             }
         }
 
