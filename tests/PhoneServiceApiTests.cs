@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
+using TMS.Core.DataService;
 using Xunit;
 
 namespace TMS.Tests
@@ -27,6 +28,19 @@ namespace TMS.Tests
             Assert.Equal("李师傅", (string)vehicles["datas"].Single()["CheZhuName"]);
             var company = JObject.Parse(api.Get("TMSPhoneService/GetCompanyInfo?companyId=" + companyId));
             Assert.Equal("示例运输公司", (string)company["data"]["CompanyName"]);
+        }
+
+        [Fact]
+        public void PhoneApp_LogsInWithALandlineNumber()
+        {
+            using (var db = new Entities())
+            {
+                db.Sys_User.Add(new Sys_User { UserId = "t5tel", UserName = "t5tel", Password = "tel123", Phone = "029-88886666", Status = 1, Owner = "10000" });
+                db.SaveChanges();
+            }
+            var login = JObject.Parse(api.Post("TMSPhoneService/UserLogin", new { UserName = "029-88886666", password = "tel123" }));
+            Assert.Equal("0", (string)login["code"]);
+            Assert.Equal("t5tel", (string)login["data"]["UserId"]);
         }
 
         [Fact]

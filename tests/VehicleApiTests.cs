@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
+using TMS.Core.DataService;
 using Xunit;
 
 namespace TMS.Tests
@@ -140,6 +141,59 @@ namespace TMS.Tests
 
             var list = JArray.Parse(api.Post("DriverIncome/GetDriverIncomeList", new { Owner = "10000", DriverNumber = driver, ItemCode = "0", BUUser = buUser, StartDate = "2020-01-01", EndDate = "2030-01-01", PaymentDate = "2020-01-01", UpdatedDate = "2030-01-01", Status = 900 }));
             Assert.Equal(count, list.Count);
+        }
+
+        [Fact]
+        public void CancelVehicleIncomeReocrd_AlsoVoidsItsPrepaidBalance()
+        {
+            string plate = "鲁L" + Unique();
+            long vehicleId = long.Parse(CreateVehicle(plate));
+            var fee = new { VehicleId = vehicleId, VehicleNumber = plate, ItemCode = "01", ItemName = "服务费", StartDate = "2026-01-01", EndDate = "2027-01-01", PaymentDate = "2026-12-14", ShouldAmounts = 500, RealAmounts = 600, ArrearsAmounts = 0, BUUser = "admin", ReceiptNumber = "00000001", Status = 1, Owner = "10000" };
+            Assert.Equal("成功", (string)JToken.Parse(api.Post("VehicleIncome/SaveVehicleIncomeFee", new object[] { new[] { fee }, new[] { new { PreStoreAmounts = 100, LeftAmounts = 100 } } })));
+            var left = new { VehicleId = vehicleId, Owner = "10000" };
+            Assert.Equal(100m, (decimal)JObject.Parse(api.Post("VehicleIncome/GetVehicleLeftFeeByVehicleNumber", left))["LeftAmounts"]);
+            long incomeId = (long)JArray.Parse(api.Post("VehicleIncome/GetVehicleIncomeByVehicleNumber", new { VehicleNumber = plate, Owner = "10000" })).Single()["Id"];
+
+            Assert.Equal("成功", (string)JToken.Parse(api.Post("VehicleIncome/CancelVehicleIncomeReocrd", new { Id = incomeId, Status = 0, BUUser = "admin" })));
+            Assert.Equal("null", api.Post("VehicleIncome/GetVehicleLeftFeeByVehicleNumber", left));
+        }
+
+        [Fact]
+        public void CancelDriverIncomeReocrd_AlsoVoidsItsPrepaidBalance()
+        {
+            string driver = "D" + Unique();
+            long driverId = DateTime.Now.Ticks;
+            var fee = new { DriverId = driverId, DriverNumber = driver, ItemCode = "01", ItemName = "服务费", StartDate = "2026-01-01", EndDate = "2027-01-01", PaymentDate = "2026-12-14", ShouldAmounts = 400, RealAmounts = 500, ArrearsAmounts = 0, BUUser = "admin", ReceiptNumber = "00000001", Status = 1, Owner = "10000" };
+            Assert.Equal("成功", (string)JToken.Parse(api.Post("DriverIncome/SaveDriverIncomeFee", new object[] { new[] { fee }, new[] { new { PreStoreAmounts = 100, LeftAmounts = 100 } } })));
+            var left = new { DriverId = driverId, Owner = "10000" };
+            Assert.Equal(100m, (decimal)JObject.Parse(api.Post("DriverIncome/GetDriverLeftFeeByDriverNumber", left))["LeftAmounts"]);
+            long incomeId = (long)JArray.Parse(api.Post("DriverIncome/GetDriverIncomeByDriverNumber", new { DriverNumber = driver, Owner = "10000" })).Single()["Id"];
+
+            Assert.Equal("成功", (string)JToken.Parse(api.Post("DriverIncome/CancelDriverIncomeReocrd", new { Id = incomeId, Status = 0, BUUser = "admin" })));
+            Assert.Equal("null", api.Post("DriverIncome/GetDriverLeftFeeByDriverNumber", left));
+        }
+
+        [Fact]
+        public void CancelDriverArrearsReocrd_VoidedTwice_OwesThePaymentOnce()
+        {
+            string driver = "D" + Unique();
+            long driverId = DateTime.Now.Ticks;
+            var fee = new { DriverId = driverId, DriverNumber = driver, ItemCode = "01", ItemName = "服务费", StartDate = "2026-01-01", EndDate = "2027-01-01", PaymentDate = "2026-12-14", ShouldAmounts = 400, RealAmounts = 200, ArrearsAmounts = 200, IsArrears = true, BUUser = "admin", ReceiptNumber = "00000001", Status = 1, Owner = "10000" };
+            Assert.Equal("成功", (string)JToken.Parse(api.Post("DriverIncome/SaveDriverIncomeFee", new object[] { new[] { fee } })));
+            var owed = new { DriverId = driverId, Owner = "10000" };
+            long incomeId = (long)JArray.Parse(api.Post("DriverArrears/GetDriverArrears", owed)).Single()["Id"];
+            var payment = new { DriverId = driverId, DriverIncomeId = incomeId, DriverNumber = driver, ItemCode = "01", StartDate = "2026-01-01", EndDate = "2027-01-01", PaymentDate = "2026-12-14", ArrearsAmounts = 200, PaymentArrears = 150, ArrearsNumber = "00000001", BUUser = "admin", Status = 1, Owner = "10000" };
+            Assert.Equal("成功", (string)JToken.Parse(api.Post("DriverArrears/SaveDriverArrears", new[] { payment })));
+            Assert.Equal(50m, (decimal)JArray.Parse(api.Post("DriverArrears/GetDriverArrears", owed)).Single()["ArrearsAmounts"]);
+            long paymentId;
+            using (var db = new Entities())
+            {
+                paymentId = db.Drv_Arrears.Single(a => a.DriverIncomeId == incomeId && a.PaymentArrears == 150).Id;
+            }
+
+            Assert.Equal("成功", (string)JToken.Parse(api.Post("DriverArrears/CancelDriverArrearsReocrd", new { Id = paymentId, Status = 2, BUUser = "admin" })));
+            Assert.Equal("成功", (string)JToken.Parse(api.Post("DriverArrears/CancelDriverArrearsReocrd", new { Id = paymentId, Status = 2, BUUser = "admin" })));
+            Assert.Equal(200m, (decimal)JArray.Parse(api.Post("DriverArrears/GetDriverArrears", owed)).Single()["ArrearsAmounts"]);
         }
     }
 }
