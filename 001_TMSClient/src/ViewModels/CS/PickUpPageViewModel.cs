@@ -126,7 +126,7 @@ namespace TMS.Client.ViewModels.CS
                 }
                 if (this.PickUpBeginDate != null)
                 {
-                    condition += string.Format("AND P.PICKUP_DATE >= to_date('{0}','YYYY-MM-DD HH24:MI:SS') ", this.PickUpBeginDate.ToString());
+                    condition += string.Format("AND P.PICKUP_DATE >= to_date('{0}','YYYY-MM-DD HH24:MI:SS') ", this.PickUpBeginDate.Value.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
                 }
                 if (this.PickUpEndDate != null)
                 {
