@@ -132,8 +132,8 @@ namespace TMS.Client.ViewModels.CS
                 {
                     string dt = this.PickUpEndDate.ToString();
                     var aDate = DateTime.Parse(dt);
-                    string a = aDate.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss");
-                    condition += string.Format("AND P.PICKUP_DATE <= to_date('{0}','YYYY-MM-DD HH24:MI:SS') ", a);
+                    string a = aDate.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+                    condition += string.Format("AND P.PICKUP_DATE < to_date('{0}','YYYY-MM-DD HH24:MI:SS') ", a);
                 }
                 if (Status.HasValue)
                 {
