@@ -89,8 +89,11 @@ namespace TMS.Client.ViewModels.LC
                             Dictionary<string, object> dic = DataRequest.QueryDictionary(string.Format("select * from t_service_provider where name= '{0}'", item["Name"].ToString().Replace("'", "''")));
                             if (dic != null)
                             {
-                                item["RunStatus"] = 0;
-                                item["RunResult"] = Language.Get("Lang.Alert.Existed", "Lang.Permission.R_ServiceProvider");
+                                lock (DataList)
+                                {
+                                    item["RunStatus"] = 0;
+                                    item["RunResult"] = Language.Get("Lang.Alert.Existed", "Lang.Permission.R_ServiceProvider");
+                                }
                                 countdown.Signal();
                                 continue;
                             }
@@ -119,15 +122,18 @@ namespace TMS.Client.ViewModels.LC
                                     }
                                     string jsonParams = JsonConvert.SerializeObject(obj);
                                     var addResult = DataRequest.Post<int?>("/serviceProvider/add", jsonParams, 300000, true);
-                                    if (addResult.Status == "success")
+                                    lock (DataList)
                                     {
-                                        item["RunStatus"] = 1;
-                                        item["RunResult"] = Language.Get("Lang.RunSuccess");
-                                    }
-                                    else
-                                    {
-                                        item["RunStatus"] = 0;
-                                        item["RunResult"] = Language.Get("Lang.RunFailed");
+                                        if (addResult.Status == "success")
+                                        {
+                                            item["RunStatus"] = 1;
+                                            item["RunResult"] = Language.Get("Lang.RunSuccess");
+                                        }
+                                        else
+                                        {
+                                            item["RunStatus"] = 0;
+                                            item["RunResult"] = Language.Get("Lang.RunFailed");
+                                        }
                                     }
                                 }
                                 catch (Exception)
