@@ -38,11 +38,19 @@ namespace TMS.Tests
             public override string this[string key] { get { return values[key]; } }
         }
 
+        private class WrittenResponse : HttpResponseBase
+        {
+            public readonly StringBuilder Text = new StringBuilder();
+            public override void Write(string s) { Text.Append(s); }
+        }
+
         private class Context : HttpContextBase
         {
             private readonly HttpRequestBase request;
+            public readonly WrittenResponse Written = new WrittenResponse();
             public Context(NameValueCollection values) { request = new Request(values); }
             public override HttpRequestBase Request { get { return request; } }
+            public override HttpResponseBase Response { get { return Written; } }
         }
 
         private SMSPayController Controller(params string[] nameValues)
@@ -73,12 +81,15 @@ namespace TMS.Tests
         }
 
         /// <summary>A gateway notice of a paid order, signed as the gateway signs (sorted name=value, the key, MD5 of the GBK bytes).</summary>
-        private void Notify(string orderNo, string fee)
+        /// <returns>what the notify action wrote back to the gateway</returns>
+        private string Notify(string orderNo, string fee)
         {
             var values = new[] { "notify_id", "n" + orderNo, "out_trade_no", orderNo, "total_fee", fee, "trade_status", "TRADE_SUCCESS", "subject", "短信充值", "buyer_id", "2088000000000001" };
             string signed = string.Join("&", Enumerable.Range(0, values.Length / 2).Select(i => values[2 * i] + "=" + values[2 * i + 1]).OrderBy(s => s, StringComparer.Ordinal)) + "YOUR_ALIPAY_KEY";
             string sign = string.Concat(MD5.Create().ComputeHash(Encoding.GetEncoding("GBK").GetBytes(signed)).Select(b => b.ToString("x2")));
-            Controller(values.Concat(new[] { "sign", sign, "sign_type", "MD5" }).ToArray()).Notify();
+            var controller = Controller(values.Concat(new[] { "sign", sign, "sign_type", "MD5" }).ToArray());
+            controller.Notify();
+            return ((Context)controller.ControllerContext.HttpContext).Written.Text.ToString();
         }
 
         [Fact]
@@ -150,7 +161,7 @@ namespace TMS.Tests
                         context.Response.Close();
                     }
                 });
-                Notify(orderNo, "10.00");
+                Assert.Equal("success", Notify(orderNo, "10.00"));
                 Notify(orderNo, "10.00");
             }
 
