@@ -126,14 +126,14 @@ namespace TMS.Client.ViewModels.CS
                 }
                 if (this.PickUpBeginDate != null)
                 {
-                    condition += string.Format("AND P.PICKUP_DATE >= to_date('{0}','YYYY-MM-DD HH24:MI:SS') ", this.PickUpBeginDate.ToString());
+                    condition += string.Format("AND P.PICKUP_DATE >= to_date('{0}','YYYY-MM-DD HH24:MI:SS') ", this.PickUpBeginDate.Value.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
                 }
                 if (this.PickUpEndDate != null)
                 {
                     string dt = this.PickUpEndDate.ToString();
                     var aDate = DateTime.Parse(dt);
-                    string a = aDate.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss");
-                    condition += string.Format("AND P.PICKUP_DATE <= to_date('{0}','YYYY-MM-DD HH24:MI:SS') ", a);
+                    string a = aDate.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+                    condition += string.Format("AND P.PICKUP_DATE < to_date('{0}','YYYY-MM-DD HH24:MI:SS') ", a);
                 }
                 if (Status.HasValue)
                 {
@@ -178,7 +178,6 @@ namespace TMS.Client.ViewModels.CS
                     {
                         try
                         {
-                            this.DataTable?.Clear();
                             IsLoading = true;
                             DataTable dataTable = Utils.DataRequest.Query(sql, Utils.DataColumnUtils.IsSelectedDefaultFalse);
                             e.Result = dataTable;
@@ -193,6 +192,7 @@ namespace TMS.Client.ViewModels.CS
                         this.DataTable = (DataTable)e.Result;
                         IsLoading = false;
                     });
+                    this.DataTable?.Clear();
                     worker.RunWorkerAsync();
                 }
 

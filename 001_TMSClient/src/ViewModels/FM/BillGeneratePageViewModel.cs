@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows;
@@ -271,20 +272,18 @@ namespace TMS.Client.ViewModels.FM
 
                 if (BeginDate.HasValue)
                 {
-                    // BeginDate.ToString() yields the date in the current culture, and removing
-                    // its last 8 characters drops the time part. The slashes are then turned into
-                    // dashes so that to_date can read the value as 'yyyy-MM-dd'. This works only
-                    // where the culture prints the date first as year/month/day and ends with an
-                    // 8-character time. For example, "2024/3/5 0:00:00" becomes "2024-3-5".
-                    var beginDateTime = BeginDate.ToString().Substring(0, BeginDate.ToString().Length - 8).Replace("/", "-").Trim();
+                    // The date is formatted as year-month-day whatever the current culture, so
+                    // that to_date can read the value as 'yyyy-MM-dd'. For example, 5 March 2024
+                    // becomes "2024-03-05".
+                    var beginDateTime = BeginDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(beginDateTime);
                     sql += " and trunc(o.create_date) >= to_date(?,'yyyy-MM-dd')";
                 }
                 if (EndDate.HasValue)
                 {
-                    // This is cut the same way as BeginDate. Because the SQL compares
+                    // This is formatted the same way as BeginDate. Because the SQL compares
                     // trunc(o.create_date) against it, the bound includes the whole end day.
-                    var endDateTime = EndDate.ToString().Substring(0, EndDate.ToString().Length - 8).Replace("/", "-").Trim();
+                    var endDateTime = EndDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(endDateTime);
                     sql += " and trunc(o.create_date) <= to_date(?,'yyyy-MM-dd')";
                 }
@@ -350,10 +349,9 @@ namespace TMS.Client.ViewModels.FM
 
                 // The rows returned are shipped orders capped at 5000, excluding any whose waybill
                 // number already appears on a client bill item, so billed orders never show. The
-                // rownum limit is applied before the ORDER BY, so it caps which rows are picked
-                // rather than keeping the newest 5000.
+                // sorted query is wrapped so that rownum keeps the newest 5000.
                 var resultSql = string.Format(@"
-                                select
+                                select * from (select
                                     o.id as order_id,
                                     o.client_id,
                                     c.name as client_name,
@@ -378,20 +376,19 @@ namespace TMS.Client.ViewModels.FM
                                     left join t_express_model em on em.code=o.express_model_code
                               left join t_client c
                               on c.id = o.client_id
-                                    where rownum<=5000
+                                    where 1=1
                                    and  not exists   (select 1 from t_client_bill_item cbi where cbi.waybill_num =  o.waybill_num)
-                                {0}
+                                {0}) where rownum<=5000
                                     ", sql);
                 if (!string.IsNullOrEmpty(resultSql))
                 {
                     var bd = new BackgroundWorker();
-                    // This body runs off the UI thread. DataList and IsLoading are set here before
-                    // the request, and errors are shown from this thread.
+                    // This body runs off the UI thread. IsLoading is set here before the request,
+                    // and errors are shown from this thread.
                     bd.DoWork += (object sender, DoWorkEventArgs e) =>
                     {
                         try
                         {
-                            DataList?.Clear();
                             IsLoading = true;
 
                             // IsSelectedDefaultFalse gives the table an IsSelected column, which
@@ -413,6 +410,7 @@ namespace TMS.Client.ViewModels.FM
                         DataList = (DataTable)e.Result;
                         IsLoading = false;
                     };
+                    DataList?.Clear();
                     bd.RunWorkerAsync();
                 }
             }

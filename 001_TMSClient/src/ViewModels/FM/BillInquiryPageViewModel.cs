@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows;
@@ -150,18 +151,16 @@ namespace TMS.Client.ViewModels.FM
 
                 if (BeginDate.HasValue)
                 {
-                    // DateTime?.ToString() follows the current culture, so this assumes a "date
-                    // time" form whose last 8 characters are " H:mm:ss" at midnight, e.g. "
-                    // 0:00:00". Cutting them and turning "/" into "-" leaves a date that to_date
-                    // parses as 'yyyy-MM-dd'.
-                    string BeginDate1 = this.BeginDate.ToString().Substring(0, (this.BeginDate.ToString().Length - 8)).Replace("/", "-").Trim();
+                    // Formatted as year-month-day whatever the current culture, so to_date parses
+                    // it as 'yyyy-MM-dd'.
+                    string BeginDate1 = this.BeginDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(BeginDate1);
                     sqlWhere += " and cb.bill_date >= to_date(?,'yyyy-MM-dd')";
                 }
 
                 if (EndDate.HasValue)
                 {
-                    string EndDate1 = this.EndDate.ToString().Substring(0, (this.EndDate.ToString().Length - 8)).Replace("/", "-").Trim();
+                    string EndDate1 = this.EndDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     parameters.Add(EndDate1);
                     sqlWhere += " and cb.bill_date <= to_date(?,'yyyy-MM-dd')";
                 }
@@ -217,8 +216,9 @@ namespace TMS.Client.ViewModels.FM
                 // The ordering is appended after every filter so that it always ends the WHERE
                 // text. Any filter added below this line would land after ORDER BY.
                 sqlWhere += " order by cb.id desc";
+                // The sorted query is wrapped so that rownum keeps the newest 5000 bills.
                 string sql = $@"
-                                select cb.id,
+                                select * from (select cb.id,
                                    cb.id as bill_id,
                                    c.name as client_name,
                                    c.id as client_id,
@@ -238,8 +238,8 @@ namespace TMS.Client.ViewModels.FM
                                       from t_client_bill cb
                                       left join t_client c
                                       on c.id = cb.client_id
-                                    where rownum<=5000
-                                    {sqlWhere}
+                                    where 1=1
+                                    {sqlWhere}) where rownum<=5000
                                     ";
                 if (!string.IsNullOrEmpty(sql))
                 {
@@ -251,7 +251,6 @@ namespace TMS.Client.ViewModels.FM
                     {
                         try
                         {
-                            DataList?.Clear();
                             IsLoading = true;
                             // IsSelectedDefaultFalse is passed so the result carries the
                             // IsSelected column that Delete, ChangePeriod, ExportDetailed and
@@ -272,6 +271,7 @@ namespace TMS.Client.ViewModels.FM
                         DataList = (DataTable)e.Result;
                         IsLoading = false;
                     };
+                    DataList?.Clear();
                     tlh.RunWorkerAsync();
                 }
             }
