@@ -60,7 +60,7 @@ STUBS_EXE="$HERE/stubs/TMS.Stubs.Services/bin/Debug/net48/TMS.Stubs.Services.exe
 setsid mono "$STUBS_EXE" "$SITE/Web.config" > "$RUN_DIR/stubs.out" 2>&1 < /dev/null &
 echo $! > "$RUN_DIR/stubs.pid"
 
-# the ASP.NET host, in its own session so stop.sh can end its whole group
+# the ASP.NET host, in its own session so server-stop.sh can end its whole group
 setsid fastcgi-mono-server4 /applications=/:"$SITE" /socket=tcp:127.0.0.1:$FCGI_PORT \
   /loglevels=Standard /logfile="$RUN_DIR/fastcgi.log" \
   > "$RUN_DIR/fastcgi.out" 2>&1 < /dev/null &

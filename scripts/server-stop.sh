@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Stops what start.sh started (nginx, fastcgi-mono-server4 and the stand-in services of RUN_DIR).
+# Stops what server-start.sh started (nginx, fastcgi-mono-server4 and the stand-in services of RUN_DIR).
 HERE="$(cd "$(dirname "$0")/.." && pwd)"
 RUN_DIR="${TMS_RUN_DIR:-$HERE/run}"
 if [ -f "$RUN_DIR/nginx.pid" ]; then
