@@ -39,7 +39,7 @@ namespace TMS.Core.Server.Manage
                 return "无参数";
             SetTotal(model);
             model.CreatedDate = model.CreatedDate ?? DateTime.Now;
-            model.Status = model.Status ?? 1;
+            model.Status = model.Status ?? (int)StatusEnum.IsValid;
             db.Finance_FixedaAssets.Add(model);
             db.SaveChanges();
             return "成功";

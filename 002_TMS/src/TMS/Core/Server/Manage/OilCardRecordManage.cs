@@ -25,7 +25,7 @@ namespace TMS.Core.Server.Manage
                 return "油卡卡号不能为空";
             model.BuyDate = model.BuyDate ?? DateTime.Now;
             model.CreatedDate = DateTime.Now;
-            model.Status = 1;
+            model.Status = (int)StatusEnum.IsValid;
             db.OC_OilCardRecord.Add(model);
             db.SaveChanges();
             return "成功";
@@ -63,7 +63,7 @@ namespace TMS.Core.Server.Manage
         {
             DateTime begin, end;
             Range(year, month, out begin, out end);
-            var q = db.OC_OilCardRecord.Where(m => m.Owner == owner && m.Status == 1 && m.BuyDate >= begin && m.BuyDate < end);
+            var q = db.OC_OilCardRecord.Where(m => m.Owner == owner && m.Status == (int)StatusEnum.IsValid && m.BuyDate >= begin && m.BuyDate < end);
             if (!string.IsNullOrEmpty(oilCardNumber))
                 q = q.Where(m => m.OilCardNumber.Contains(oilCardNumber));
             return q.OrderBy(m => m.BuyDate).ThenBy(m => m.Id).ToList();
@@ -87,7 +87,7 @@ namespace TMS.Core.Server.Manage
                 return "该油卡没有库存";
             model.BuyDate = model.BuyDate ?? DateTime.Now;
             model.CreatedDate = DateTime.Now;
-            model.Status = 1;
+            model.Status = (int)StatusEnum.IsValid;
             db.OC_OilCardRecordSales.Add(model);
             db.SaveChanges();
             return "成功";
@@ -126,7 +126,7 @@ namespace TMS.Core.Server.Manage
         {
             DateTime begin, end;
             Range(year, month, out begin, out end);
-            var q = db.OC_OilCardRecordSales.Where(m => m.Owner == owner && m.Status == 1 && m.BuyDate >= begin && m.BuyDate < end);
+            var q = db.OC_OilCardRecordSales.Where(m => m.Owner == owner && m.Status == (int)StatusEnum.IsValid && m.BuyDate >= begin && m.BuyDate < end);
             if (!string.IsNullOrEmpty(oilCardNumber))
                 q = q.Where(m => m.OilCardNumber.Contains(oilCardNumber));
             return q.OrderBy(m => m.BuyDate).ThenBy(m => m.Id).ToList();
@@ -146,14 +146,14 @@ namespace TMS.Core.Server.Manage
         {
             if (string.IsNullOrWhiteSpace(model.OilCardNumber))
                 return "油卡卡号不能为空";
-            int sold = db.OC_OilCardRecordSales.Count(m => m.Owner == model.Owner && m.Status == 1 && m.OilCardNumber == model.OilCardNumber);
-            int back = db.OC_OilCardRecordExChange.Where(m => m.Owner == model.Owner && m.Status == 1 && m.OilCardNumber == model.OilCardNumber)
+            int sold = db.OC_OilCardRecordSales.Count(m => m.Owner == model.Owner && m.Status == (int)StatusEnum.IsValid && m.OilCardNumber == model.OilCardNumber);
+            int back = db.OC_OilCardRecordExChange.Where(m => m.Owner == model.Owner && m.Status == (int)StatusEnum.IsValid && m.OilCardNumber == model.OilCardNumber)
                 .Select(m => m.Amount).ToList().Sum(a => a.GetValueOrDefault());
             if (model.Amount.GetValueOrDefault() > sold - back)
                 return "退换数量超过已出售数量";
             model.BuyDate = model.BuyDate ?? DateTime.Now;
             model.CreatedDate = DateTime.Now;
-            model.Status = 1;
+            model.Status = (int)StatusEnum.IsValid;
             db.OC_OilCardRecordExChange.Add(model);
             db.SaveChanges();
             return "成功";
@@ -166,7 +166,7 @@ namespace TMS.Core.Server.Manage
         {
             DateTime begin, end;
             Range(year, month, out begin, out end);
-            var q = db.OC_OilCardRecordExChange.Where(m => m.Owner == owner && m.Status == 1 && m.BuyDate >= begin && m.BuyDate < end);
+            var q = db.OC_OilCardRecordExChange.Where(m => m.Owner == owner && m.Status == (int)StatusEnum.IsValid && m.BuyDate >= begin && m.BuyDate < end);
             if (!string.IsNullOrEmpty(oilCardNumber))
                 q = q.Where(m => m.OilCardNumber.Contains(oilCardNumber));
             return q.OrderBy(m => m.BuyDate).ThenBy(m => m.Id).ToList();
@@ -208,13 +208,13 @@ namespace TMS.Core.Server.Manage
         public IList<VehicleSummaryModel> FindByStaticsList(int year, string owner)
         {
             DateTime end = new DateTime(year + 1, 1, 1);
-            var buys = db.OC_OilCardRecord.Where(m => m.Owner == owner && m.Status == 1 && m.BuyDate < end)
+            var buys = db.OC_OilCardRecord.Where(m => m.Owner == owner && m.Status == (int)StatusEnum.IsValid && m.BuyDate < end)
                 .Select(m => new { Date = m.BuyDate.Value, m.Amount }).ToList()
                 .Select(m => new { m.Date, Amount = (int)m.Amount.GetValueOrDefault() }).ToList();
-            var sales = db.OC_OilCardRecordSales.Where(m => m.Owner == owner && m.Status == 1 && m.BuyDate < end)
+            var sales = db.OC_OilCardRecordSales.Where(m => m.Owner == owner && m.Status == (int)StatusEnum.IsValid && m.BuyDate < end)
                 .Select(m => m.BuyDate.Value).ToList()
                 .Select(d => new { Date = d, Amount = 1 }).ToList();
-            var backs = db.OC_OilCardRecordExChange.Where(m => m.Owner == owner && m.Status == 1 && m.BuyDate < end)
+            var backs = db.OC_OilCardRecordExChange.Where(m => m.Owner == owner && m.Status == (int)StatusEnum.IsValid && m.BuyDate < end)
                 .Select(m => new { Date = m.BuyDate.Value, m.Amount }).ToList()
                 .Select(m => new { m.Date, Amount = m.Amount.GetValueOrDefault() }).ToList();
 
@@ -265,9 +265,9 @@ namespace TMS.Core.Server.Manage
         /// <param name="exact">true 时卡号须相同，否则卡号包含 oilCardNumber 即可（为空时取全部）</param>
         private List<OC_OilCardRecord> Stock(string owner, string oilCardNumber, bool exact, DateTime? before)
         {
-            var buys = db.OC_OilCardRecord.Where(m => m.Owner == owner && m.Status == 1);
-            var sales = db.OC_OilCardRecordSales.Where(m => m.Owner == owner && m.Status == 1);
-            var backs = db.OC_OilCardRecordExChange.Where(m => m.Owner == owner && m.Status == 1);
+            var buys = db.OC_OilCardRecord.Where(m => m.Owner == owner && m.Status == (int)StatusEnum.IsValid);
+            var sales = db.OC_OilCardRecordSales.Where(m => m.Owner == owner && m.Status == (int)StatusEnum.IsValid);
+            var backs = db.OC_OilCardRecordExChange.Where(m => m.Owner == owner && m.Status == (int)StatusEnum.IsValid);
             if (before.HasValue)
             {
                 buys = buys.Where(m => m.BuyDate < before);

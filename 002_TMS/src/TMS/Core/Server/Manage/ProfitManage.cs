@@ -34,7 +34,7 @@ namespace TMS.Core.Server.Manage
             if (model == null)
                 return "无参数";
             model.CreatedDate = model.CreatedDate ?? DateTime.Now;
-            model.Status = model.Status ?? 1;
+            model.Status = model.Status ?? (int)StatusEnum.IsValid;
             db.Finance_ProfitTable.Add(model);
             db.SaveChanges();
             return "成功";

@@ -46,7 +46,7 @@ namespace TMS.Core.Server.Manage
                 return Update(model);
             SetTotals(model);
             model.CreatedDate = model.CreatedDate ?? DateTime.Now;
-            model.Status = model.Status ?? 1;
+            model.Status = model.Status ?? (int)StatusEnum.IsValid;
             db.Finance_SalaryPayment.Add(model);
             db.SaveChanges();
             return "成功";
