@@ -48,7 +48,7 @@ namespace TMS.Core.Server.Manage
                     long currentNumber = receiptNumberManage.GetMaxNumberByType(new ReceiptNumber()
                {
                    Owner = originalVA.Owner,
-                   BillType = 3
+                   BillType = (int)BillType.Arrear
                });
                     // Only the first row's number is compared. If the stored maximum is higher,
                     // every row is renumbered to that maximum padded to 8 digits; for example,
@@ -93,9 +93,9 @@ namespace TMS.Core.Server.Manage
                     #region 更新编号器
                     // Each save adds a new counter row rather than updating one;
                     // GetMaxNumberByType is expected to read the highest number for this Owner and
-                    // BillType 3.
+                    // BillType.Arrear.
                     ReceiptNumber rn = new ReceiptNumber();
-                    rn.BillType = 3;
+                    rn.BillType = (int)BillType.Arrear;
                     rn.CreatedBy = originalVA.CreatedBy;
                     rn.CreatedDate = DateTime.Now;
                     rn.Id = 0;
