@@ -467,7 +467,7 @@ namespace TMS.Client.ViewModels
                 //计费类型
                 if (Converter.Convert<decimal?>(Result["VOLUMETRIC_TYPE"]) == null)
                 {
-                    VolumetricType = 0;
+                    VolumetricType = (int)VolumetricTypeEnum.CubicWeight;
                     VolumetricTypeStr = Language.Get("Lang.Enum.VolumetricType.0");
                 }
                 else
@@ -475,7 +475,7 @@ namespace TMS.Client.ViewModels
                     VolumetricType = Converter.Convert<int>(Result["VOLUMETRIC_TYPE"]);
                     // Only type 1 sets a new label. Any other non-null type leaves
                     // VolumetricTypeStr as it was from the previous scan.
-                    if (VolumetricType == 1)
+                    if (VolumetricType == (int)VolumetricTypeEnum.CubeWeight)
                     {
                         VolumetricTypeStr = Language.Get("Lang.Enum.VolumetricType.1");
                     }
