@@ -98,7 +98,7 @@ namespace TMS.Client
                             results = webClient.UploadData(uri, "POST", entityData);
                             break;
                     }
-                    results = DecompressResult(results, webClient.ResponseHeaders == null ? null : webClient.ResponseHeaders["Content-Encoding"]);
+                    results = DecompressResult(results, webClient.ResponseHeaders["Content-Encoding"]);
                     // The reply is always decoded as UTF-8, whatever charset the server declares.
                     return Encoding.UTF8.GetString(results);
                 }
@@ -125,7 +125,7 @@ namespace TMS.Client
 
         private static byte[] DecompressResult(byte[] data, string contentEncoding)
         {
-            if (string.IsNullOrEmpty(contentEncoding) || data == null || data.Length == 0)
+            if (string.IsNullOrEmpty(contentEncoding) || data.Length == 0)
                 return data;
             Stream stream;
             if (contentEncoding.IndexOf("gzip", StringComparison.OrdinalIgnoreCase) >= 0)
