@@ -1,7 +1,6 @@
 // Stand-in for AvalonEdit's ICSharpCode.AvalonEdit.Highlighting (not served by any registry): the
 // highlighting definitions looked up by name. The stand-in editor shows plain text, so a
 // definition carries its name only.
-using System;
 using System.Collections.Generic;
 
 namespace ICSharpCode.AvalonEdit.Highlighting
