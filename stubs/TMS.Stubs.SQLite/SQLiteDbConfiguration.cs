@@ -2,7 +2,6 @@
 // This DbConfiguration exists only for that SQLite setup (named by
 // <entityFramework codeConfigurationType="..."> in Web.config / App.config);
 // with SQL Server it is not needed.
-using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
@@ -24,7 +23,7 @@ namespace TMS.Stubs.SQLite
             AddInterceptor(new SQLiteToStringInterceptor());
             SetProviderFactory("System.Data.SQLite", SQLiteFactory.Instance);
             SetProviderFactory("System.Data.SQLite.EF6", SQLiteProviderFactory.Instance);
-            var services = (DbProviderServices)((IServiceProvider)SQLiteProviderFactory.Instance)
+            var services = (DbProviderServices)SQLiteProviderFactory.Instance
                 .GetService(typeof(DbProviderServices));
             SetProviderServices("System.Data.SQLite", services);
             SetProviderServices("System.Data.SQLite.EF6", services);
