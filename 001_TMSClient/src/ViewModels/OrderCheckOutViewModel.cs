@@ -1136,7 +1136,7 @@ namespace TMS.Client.ViewModels
                                     switch (result.Data)
                                     {
                                         case 100:
-                                            var row1 = (DataRow)Application.Current.Dispatcher.Invoke(new Func<DataRow>(() => Data.NewRow()));
+                                            var row1 = Application.Current.Dispatcher.Invoke(new Func<DataRow>(() => Data.NewRow()));
                                             row1["IsSelected"] = false;
                                             row1["Idx"] = Data.Rows.Count + 1;
                                             row1["ID"] = result.Data;
@@ -1167,7 +1167,7 @@ namespace TMS.Client.ViewModels
                                             ImportMessage += waybillNum + Language.Get("Lang.Bagged") + "\r\n";
                                             break;
                                         case 5:
-                                            var row5 = (DataRow)Application.Current.Dispatcher.Invoke(new Func<DataRow>(() => Data.NewRow()));
+                                            var row5 = Application.Current.Dispatcher.Invoke(new Func<DataRow>(() => Data.NewRow()));
                                             row5["IsSelected"] = false;
                                             row5["Idx"] = Data.Rows.Count + 1;
                                             row5["ID"] = result.Data;
