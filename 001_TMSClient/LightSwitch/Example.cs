@@ -138,7 +138,7 @@ namespace LightSwitchApplication
             Console.WriteLine("DestinationManagement #{0} {1}: {2} orders", destination.Id, destinationScreen.DestinationProperty.DestinationCompany,
                 destinationScreen.OrderHeaders.Count);
 
-            // SearchOrder: the screen's rule keeps the range to the last ten days
+            // SearchOrder: the screen searches the dates asked for (an unset date gets the last ten days through today)
             app.ShowSearchOrder();
             SearchOrder searchOrder = Shown<SearchOrder>();
             searchOrder.FromDate = DateTime.Today.AddDays(-60);
