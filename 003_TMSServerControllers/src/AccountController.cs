@@ -9,6 +9,7 @@ using Newtonsoft.Json.Linq;
 using System.Reflection;
 using TMS.Core.Server.Manage;
 using TMS.Core.DataService;
+using TMS.Core.Model;
 namespace TMS.Server.Controllers
 {
     public class AccountController : ApiController
@@ -47,9 +48,10 @@ namespace TMS.Server.Controllers
         /// <summary>
         /// NameSpace:api/Account/userLogin
         /// </summary>
-        [HttpGet]
-        public IHttpActionResult UserLogin(string username, string password)
+        [HttpPost]
+        public IHttpActionResult UserLogin([FromBody] LoginModel login)
         {
+            string username = login?.UserName, password = login?.password;
             try
             {
                 if (string.IsNullOrEmpty(password) || string.IsNullOrEmpty(username))
@@ -81,9 +83,10 @@ namespace TMS.Server.Controllers
         /// <summary>
         /// 修改密码
         /// </summary>
-        [HttpGet]
-        public int changePassword(string userID, string password, string oldpassword)
+        [HttpPost]
+        public int changePassword([FromBody] ChangePasswordModel model)
         {
+            string userID = model?.userID, password = model?.password, oldpassword = model?.oldPassword;
             try
             {
 

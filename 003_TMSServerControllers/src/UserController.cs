@@ -10,6 +10,7 @@ using System.Web;
 using TMS.Core.Server.WebAPI;
 using TMS.Core.DataService;
 using TMS.Core.Utility;
+using TMS.Core.Model;
 
 namespace TMS.Server.Controllers
 {
@@ -45,9 +46,10 @@ namespace TMS.Server.Controllers
         /// </summary>
         /// <returns></returns>
         [AllowAnonymous]
-        [HttpGet]
-        public System.Web.Http.Results.JsonResult<JsonResultData> UserLogin(string userName, string password)
+        [HttpPost]
+        public System.Web.Http.Results.JsonResult<JsonResultData> UserLogin([FromBody] LoginModel login)
         {
+            string userName = login?.UserName, password = login?.password;
             try
             {
                 if (string.IsNullOrEmpty(userName))
@@ -105,9 +107,10 @@ namespace TMS.Server.Controllers
         /// 用户修改密码
         /// </summary>
         /// <returns></returns>
-        [HttpGet]
-        public System.Web.Http.Results.JsonResult<JsonResultData> ChangePassword(string userName, string oldPassword, string newPassword)
+        [HttpPost]
+        public System.Web.Http.Results.JsonResult<JsonResultData> ChangePassword([FromBody] ChangePasswordModel model)
         {
+            string userName = model?.userName, oldPassword = model?.oldPassword, newPassword = model?.newPassword;
             try
             {
                 if (string.IsNullOrEmpty(userName))

@@ -130,4 +130,16 @@ namespace TMS.Core.Model
         public string password { get; set; }
     
     }
+    /// <summary>
+    /// Holds a password change in the request body. User/ChangePassword sends userName, oldPassword
+    /// and newPassword; Account/changePassword sends userID, password (the new one) and oldpassword.
+    /// </summary>
+    public class ChangePasswordModel
+    {
+        public string userName { get; set; }
+        public string userID { get; set; }
+        public string password { get; set; }
+        public string oldPassword { get; set; }
+        public string newPassword { get; set; }
+    }
 }

@@ -29,8 +29,8 @@ namespace TMS.Core.Client.Manage
             try
             {
                 string apiUrl = "/User/UserLogin";
-                string requestJson = "userName=" + EscapeQueryValue(userName) + "&password=" + EscapeQueryValue(password);
-                JsonResultData result = WebAPIHelper.RequestWithGet(apiUrl, requestJson);
+                var requestJson = new { userName = userName, password = password };
+                JsonResultData result = WebAPIHelper.RequestWithPost(apiUrl, requestJson);
                 if (result != null)
                 {
                     if (result.Code == "0")
@@ -285,8 +285,8 @@ namespace TMS.Core.Client.Manage
             try
             {
                 string apiUrl = "/User/ChangePassword";
-                string requestJson = "userName=" + EscapeQueryValue(userName) + "&oldPassword=" + EscapeQueryValue(oldPassword) + "&newPassword=" + EscapeQueryValue(newPassword);
-                JsonResultData result = WebAPIHelper.RequestWithGet(apiUrl, requestJson);
+                var requestJson = new { userName = userName, oldPassword = oldPassword, newPassword = newPassword };
+                JsonResultData result = WebAPIHelper.RequestWithPost(apiUrl, requestJson);
                 if (result != null)
                 {
                     if (result.Code == "0")
