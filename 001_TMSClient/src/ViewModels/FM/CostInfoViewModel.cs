@@ -178,10 +178,9 @@ namespace TMS.Client.ViewModels.FM
 
             // 服务商数据
             ServiceProviderData = new DataTable();
-            Data = new DataTable();
-            Data.Columns.Add("ServiceProviderName", typeof(string));
-            Data.Columns.Add("ServiceProviderAmount", typeof(decimal));
-            Data.Columns.Add("IsSelected", typeof(bool));
+            ServiceProviderData.Columns.Add("ServiceProviderName", typeof(string));
+            ServiceProviderData.Columns.Add("ServiceProviderAmount", typeof(decimal));
+            ServiceProviderData.Columns.Add("IsSelected", typeof(bool));
 
             // 初始化命令
             QueryCommand = new DelegateCommand(Query);
