@@ -1010,21 +1010,19 @@ namespace TMS.Client.ViewModels
         {
             try
             {
-                // IDs of the selected rows are posted as a priceItemId array, and a successful
-                // reply triggers a fresh query. Nothing is sent until the user confirms with OK.
+                // The order IDs of the selected rows are posted as an array of {"id": n} objects,
+                // and a successful reply triggers a fresh query. Nothing is sent until the user
+                // confirms with OK.
                 List<string> priceItemId = DataTable.AsEnumerable().Where(i => bool.Parse(i["IsSelected"].ToString())).Select(i => i["ID"].ToString()).ToList();
                 if (priceItemId.Count > 0)
                 {
                     MessageBoxResult result = MessageBox.Show(Language.Get("Lang.Alert.ConfirmDeleteSelected", "Lang.PriceList"), Language.Get("Lang.Title.Alert"), MessageBoxButton.OKCancel, MessageBoxImage.Question);
                     if (result == MessageBoxResult.OK)
                     {
-                        var data = new
-                        {
-                            priceItemId = priceItemId
-                        };
+                        var data = priceItemId.Select(i => new { id = long.Parse(i) });
                         string postData = JsonConvert.SerializeObject(data);
                         // 发请求
-                        Result<int?> res = DataRequest.Post<int?>("/price/deleteItem", postData, 60000, true);
+                        Result<int?> res = DataRequest.Post<int?>("/order/delete", postData, 60000, true);
                         if (res.Status == "success")
                         {
                             MessageBox.Show(Language.Get("Lang.SaveSuccess"));

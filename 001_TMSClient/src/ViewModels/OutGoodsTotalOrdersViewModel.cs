@@ -426,21 +426,21 @@ namespace TMS.Client.ViewModels
                 List<string> ids = DataTable.AsEnumerable().Where(i => bool.Parse(i["IsSelected"].ToString())).Select(i => i["ID"].ToString()).ToList();
                 if (ids.Count > 0)
                 {
-                    MessageBoxResult result = MessageBox.Show(Language.Get("Lang.Alert.ConfirmDeleteSelected", "Lang.PriceList"), Language.Get("Lang.Title.Alert"), MessageBoxButton.OKCancel, MessageBoxImage.Question);
+                    MessageBoxResult result = MessageBox.Show(Language.Get("Lang.Alert.ConfirmDeleteSelected", "Lang.Order"), Language.Get("Lang.Title.Alert"), MessageBoxButton.OKCancel, MessageBoxImage.Question);
                     if (result == MessageBoxResult.OK)
                     {
-                        M.Delete req = new M.Delete();
+                        List<M.Delete> req = ids.Select(i => new M.Delete { id = long.Parse(i) }).ToList();
                       
                         var str = JsonConvert.SerializeObject(req);
-                        var res = DataRequest.Post<int?>("/price/deleteItem", str, 60 * 1000);
+                        var res = DataRequest.Post<int?>("/order/delete", str, 60 * 1000);
                         if (res.Status == "success")
                         {
-                            MessageBox.Show(Language.Get("Lang.SaveSuccess"));
+                            MessageBox.Show(Language.Get("Lang.DeleteSuccess"));
                             Query();
                         }
                         else
                         {
-                            MessageBox.Show(Language.Get("Lang.SaveFailed") + " " + res.Message);
+                            MessageBox.Show(Language.Get("Lang.DeleteFailed") + " " + res.Message);
                         }
                     }
                 }
