@@ -426,7 +426,7 @@ namespace TMS.Client.ViewModels
                 List<string> ids = DataTable.AsEnumerable().Where(i => bool.Parse(i["IsSelected"].ToString())).Select(i => i["ID"].ToString()).ToList();
                 if (ids.Count > 0)
                 {
-                    MessageBoxResult result = MessageBox.Show(Language.Get("Lang.Alert.ConfirmDeleteSelected", "Lang.Order"), Language.Get("Lang.Title.Alert"), MessageBoxButton.OKCancel, MessageBoxImage.Question);
+                    MessageBoxResult result = MessageBox.Show(Language.Get("Lang.Alert.ConfirmDeleteSelected", "Lang.PriceList"), Language.Get("Lang.Title.Alert"), MessageBoxButton.OKCancel, MessageBoxImage.Question);
                     if (result == MessageBoxResult.OK)
                     {
                         List<M.Delete> req = ids.Select(i => new M.Delete { id = long.Parse(i) }).ToList();
@@ -435,12 +435,12 @@ namespace TMS.Client.ViewModels
                         var res = DataRequest.Post<int?>("/order/delete", str, 60 * 1000);
                         if (res.Status == "success")
                         {
-                            MessageBox.Show(Language.Get("Lang.DeleteSuccess"));
+                            MessageBox.Show(Language.Get("Lang.SaveSuccess"));
                             Query();
                         }
                         else
                         {
-                            MessageBox.Show(Language.Get("Lang.DeleteFailed") + " " + res.Message);
+                            MessageBox.Show(Language.Get("Lang.SaveFailed") + " " + res.Message);
                         }
                     }
                 }
