@@ -219,6 +219,7 @@ namespace TMS.Core.Manage
                 {
                     dbModel = new Sys_AdviceFeedback();
                     dbModel.UserId = userid;
+                    dbModel.UserAdvice = advice;
                     dbModel.CreatedBy = user.CreatedBy;
                     dbModel.UpdatedBy = user.UpdatedBy;
                     dbModel.Status = 1;
@@ -233,6 +234,7 @@ namespace TMS.Core.Manage
                 {
                     if (DateTime.Now.Subtract(Convert.ToDateTime(dbModel.CreatedDate)).TotalMinutes >= 10)
                     {
+                        dbModel.UserAdvice = advice;
                         dbModel.CreatedDate = DateTime.Now;
                         db.Sys_AdviceFeedback.Add(dbModel);
                         db.SaveChanges();
