@@ -78,12 +78,8 @@ namespace Telveren.TMS.Core
         }              
         void ListChanged()
         {
-            // Removing the last entry leaves Count at zero, so listeners get no event for it.
-            if (Count > 0)
-            {
-                // A null property name signals that every property changed.
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(null));
-            }
+            // A null property name signals that every property changed.
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(null));
         }                
     }
 }
