@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using TMS.Core.Client.Common;
 using TMS.Core.DataService;
+using TMS.Core.Model;
 using TMS.Core.Server.WebAPI;
 using Newtonsoft.Json.Linq;
 using System.Configuration;
@@ -29,7 +30,7 @@ namespace TMS.Core.Client.Manage
             try
             {
                 string apiUrl = "/User/UserLogin";
-                var requestJson = new { userName = userName, password = password };
+                var requestJson = new LoginModel { UserName = userName, password = password };
                 JsonResultData result = WebAPIHelper.RequestWithPost(apiUrl, requestJson);
                 if (result != null)
                 {
@@ -285,7 +286,7 @@ namespace TMS.Core.Client.Manage
             try
             {
                 string apiUrl = "/User/ChangePassword";
-                var requestJson = new { userName = userName, oldPassword = oldPassword, newPassword = newPassword };
+                var requestJson = new ChangePasswordModel { userName = userName, oldPassword = oldPassword, newPassword = newPassword };
                 JsonResultData result = WebAPIHelper.RequestWithPost(apiUrl, requestJson);
                 if (result != null)
                 {
