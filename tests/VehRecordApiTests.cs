@@ -1,3 +1,4 @@
+using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -53,7 +54,7 @@ namespace TMS.Tests
         [Fact]
         public void Gps_PushOrgAndCar_ReadBack()
         {
-            Assert.Equal("1", (string)JToken.Parse(api.Post("GpsApiData/createGpsOrg", new[] { new { OrgId = 7001, OrgName = "南京车队" } })));
+            Assert.Equal("1", (string)JToken.Parse(api.Post("GpsApiData/createGpsOrg", new[] { new { OrgId = 7001, OrgName = "南京车队", TMS_CompanyId = "10000" } })));
             Assert.Equal("南京车队", (string)JToken.Parse(api.Get("GpsApiData/GetOrgInfo?orgId=7001"))["OrgName"]);
 
             var car = new object[] { new { CarID = 7101, OrgID = 7001, PlateNo = "苏A7101", TerminalID = "T7101" }, new { EquipCode = "T7101", Model = "GT06" }, new { Speed = 60 } };
@@ -66,6 +67,10 @@ namespace TMS.Tests
             Assert.Equal("苏A7101X", (string)JToken.Parse(api.Get("GpsApiData/GetCarInfo?carId=7101"))["PlateNo"]);
             Assert.Equal("GT06", (string)JToken.Parse(api.Get("GpsApiData/GetTerminalInfo?TerminalID=T7101"))["Model"]);
             Assert.Equal("0", (string)JToken.Parse(api.Post("GpsApiData/createGpscar", new object[0])));
+
+            string gps = "VehicleInfo/GetCarGPSInfo?pageIndex=1&pageSize=10&carNum=" + System.Uri.EscapeDataString("苏A7101X") + "&companyId=";
+            Assert.Equal(60, (int)JToken.Parse(api.Get(gps + "10000"))["Data"]["DataList"].Single()["Speed"]);
+            Assert.Equal(0, (int)JToken.Parse(api.Get(gps + "10001"))["Data"]["Total"]);
         }
     }
 }

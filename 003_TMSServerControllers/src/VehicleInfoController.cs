@@ -442,6 +442,8 @@ namespace TMS.Server.Controllers
                 Entities bs = new Entities();
                 IQueryable<CarGPSModel> CarGPSModels = from o in bs.IData_XCI_CarInfo
                                                        join m in bs.IData_XCI_CarLastGps on o.CarID equals m.CarID
+                                                       join g in bs.IData_XCI_OrgInfo on o.OrgID equals (int?)g.OrgId
+                                                       where g.TMS_CompanyId == companyId && o.PlateNo == carNum
                                                        select new CarGPSModel()
                                                        {
                                                            CarID = o.CarID,
