@@ -78,12 +78,13 @@ namespace TMS.Server.Common
                 HttpWebResponse wr = wex.Response as HttpWebResponse;
                 HttpStatusCode rex = wr.StatusCode;
                 string strAuth = wr.Headers.Get("WWW-Authenticate");
-                return wex.Message;
+                return null;
 
             }
             catch (Exception ex)
             {
-                return ex.Message;
+                // 请求失败时没有服务端的应答
+                return null;
             }
         }
 
