@@ -143,7 +143,20 @@ namespace TMS.Core.Manage
                     foreach (var v in model)
                     {
                         //处理专办记录专插入，更新专插入
-                        Veh_IPrefessional i = new Veh_IPrefessional();
+                        // 车保、车船税与保险共用的专办记录字段
+                        Veh_IPrefessional i = new Veh_IPrefessional()
+                        {
+                            Owner = v.Owner,
+                            Remark = "收入更新业务",
+                            CreatedBy = v.CreatedBy,
+                            CreatedDate = DateTime.Now,
+                            UpdatedBy = v.UpdatedBy,
+                            UpdatedDate = DateTime.Now,
+                            IncomeId = v.Id,
+                            Veh_IWorkDate = DateTime.Now,
+                            VehicleId = v.VehicleId,
+                            Veh_VehicleNumber = v.VehicleNumber
+                        };
                         //审车
                         if (v.ItemCode == "3")
                         {
@@ -267,18 +280,20 @@ namespace TMS.Core.Manage
                                 i.BIEndDate = v.EndDate;
                                 i.BIPrice = v.ShouldAmounts;
                                 i.BIStartDate = v.StartDate;
+                                i.Status = 1;
                             }
                             else if (v.ItemCode == "4")//车船税
                             {
                                 i.VSTTaxPrice = v.ShouldAmounts;
                                 i.VSTStartDate = v.StartDate;
                                 i.VSTEndDate = v.EndDate;
+                                i.Status = 1;
                             }
                         }
 
-                        // Only the insurance branch (ItemCode "6") sets Status to 1. So a
-                        // Veh_IPrefessional row is added only for insurance items, and the fields
-                        // set for codes "2" and "4" are not saved by this step.
+                        // The insurance ("6"), vehicle insurance ("2") and vehicle tax ("4")
+                        // branches set Status to 1, so a Veh_IPrefessional row is added for those
+                        // items only.
                         if (i.Status == 1)
                         {
                             db.Veh_IPrefessional.Add(i);
