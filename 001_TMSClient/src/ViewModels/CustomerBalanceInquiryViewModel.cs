@@ -368,13 +368,13 @@ namespace TMS.Client.ViewModels
         {
             try
             {
-                // Reads an "ID" column, which this screen's query does not alias; every row must
-                // also hold a parseable bool in "IsSelected".
-                var ids = DataTable.AsEnumerable().Where(i => bool.Parse(i["IsSelected"].ToString())).Select(i => i["ID"].ToString()).ToList();
+                // Reads the client id from the CLIENTID column of the query; every row must also
+                // hold a parseable bool in "IsSelected".
+                var ids = DataTable.AsEnumerable().Where(i => bool.Parse(i["IsSelected"].ToString())).Select(i => i["CLIENTID"].ToString()).ToList();
 
                 if (ids.Count > 0)
                 {
-                    MessageBoxResult result = MessageBox.Show(Language.Get("Lang.Alert.ConfirmDeleteSelected", "Lang.User"), Language.Get("Lang.Title.Alert"), MessageBoxButton.OKCancel, MessageBoxImage.Question);
+                    MessageBoxResult result = MessageBox.Show(Language.Get("Lang.Alert.ConfirmDeleteSelected", "Lang.Client"), Language.Get("Lang.Title.Alert"), MessageBoxButton.OKCancel, MessageBoxImage.Question);
                     if (result == MessageBoxResult.OK)
                     {
                         var userIdList = new List<object>();
@@ -390,7 +390,7 @@ namespace TMS.Client.ViewModels
                         {
                             var json = JsonConvert.SerializeObject(userIdList);
                             // Timeout is 60 * 1000 = 60000 ms.
-                            var res = DataRequest.Post<int?>("/user/delete", json, 60 * 1000);
+                            var res = DataRequest.Post<int?>("/client/delete", json, 60 * 1000);
                             if (res.Status == "success")
                             {
                                 MessageBox.Show(Language.Get("Lang.DeleteSuccess"));

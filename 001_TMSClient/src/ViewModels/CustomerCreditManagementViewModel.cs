@@ -267,10 +267,10 @@ namespace TMS.Client.ViewModels
 		                                            select
 			                                            cb.client_id,
 			                                            sum (cb.bill_amount) bill_amount,
-			                                            count (bi. id) cnt
+			                                            sum (bi.cnt) cnt
 		                                            from
 			                                            t_client_bill cb,
-			                                            t_client_bill_item bi
+			                                            (select bill_id, count (id) cnt from t_client_bill_item group by bill_id) bi
 		                                            where
 			                                            cb. id = bi.bill_id
 		                                            and cb.payment_status = 0
@@ -347,13 +347,13 @@ namespace TMS.Client.ViewModels
         {
             try
             {
-                // Expects an "ID" column that this query does not alias and a parseable bool in
-                // "IsSelected" on every row.
-                var ids = DataTable.AsEnumerable().Where(i => bool.Parse(i["IsSelected"].ToString())).Select(i => i["ID"].ToString()).ToList();
+                // Reads the client id from the CLIENTID column of the query and expects a
+                // parseable bool in "IsSelected" on every row.
+                var ids = DataTable.AsEnumerable().Where(i => bool.Parse(i["IsSelected"].ToString())).Select(i => i["CLIENTID"].ToString()).ToList();
 
                 if (ids.Count > 0)
                 {
-                    MessageBoxResult result = MessageBox.Show(Language.Get("Lang.Alert.ConfirmDeleteSelected", "Lang.User"), Language.Get("Lang.Title.Alert"), MessageBoxButton.OKCancel, MessageBoxImage.Question);
+                    MessageBoxResult result = MessageBox.Show(Language.Get("Lang.Alert.ConfirmDeleteSelected", "Lang.Client"), Language.Get("Lang.Title.Alert"), MessageBoxButton.OKCancel, MessageBoxImage.Question);
                     if (result == MessageBoxResult.OK)
                     {
                         var userIdList = new List<object>();
@@ -369,7 +369,7 @@ namespace TMS.Client.ViewModels
                         {
                             var json = JsonConvert.SerializeObject(userIdList);
                             // Timeout is 60 * 1000 = 60000 ms.
-                            var res = DataRequest.Post<int?>("/user/delete", json, 60 * 1000);
+                            var res = DataRequest.Post<int?>("/client/delete", json, 60 * 1000);
                             if (res.Status == "success")
                             {
                                 MessageBox.Show(Language.Get("Lang.DeleteSuccess"));
