@@ -321,6 +321,7 @@ namespace TMS.Client.ViewModels.FM
                 // the converted values, not the raw properties.
                 var param = new
                 {
+                    id = this.Id.Convert<long?>(),
                     clientId = this.ClientId.Convert<int?>(),
                     billNum = this.BillNum.Convert<string>(),
                     amount = this.Amount.Convert<decimal?>(),
@@ -356,8 +357,8 @@ namespace TMS.Client.ViewModels.FM
 
                 var postValue = JsonConvert.SerializeObject(param);
 
-                // Add and edit post to the same endpoint with a 60000 ms timeout. Which message is
-                // shown is decided afterwards, from Id.
+                // Add and edit post to the same endpoint with a 60000 ms timeout; the id tells the
+                // server which bill to update. Which message is shown is decided afterwards, from Id.
                 var rst = DataRequest.Post<int?>("/fm/clientBill", postValue, 60000, true);
 
 
@@ -417,7 +418,9 @@ namespace TMS.Client.ViewModels.FM
                                     T.CLIENT_ID,
 	                                C.NAME AS CLIENT_NAME,
 	                                T.BILL_NUM,
+	                                T.BILL_BEGIN_DATE,
 	                                T.BILL_DATE,
+	                                T.TYPE,
 	                                T.BILL_AMOUNT,
                                     T.PAYMENT_STATUS,
 	                                T.MEMO,
@@ -442,13 +445,17 @@ namespace TMS.Client.ViewModels.FM
                     // The catch below then shows the exception message.
                     this.Id = Data["ID"].Convert<int?>();
                     // Missing columns fall back to defaults: empty text for name and memo, zero
-                    // for amount, client and payment method, and "0" for the bill number.
+                    // for amount, client and payment method, "0" for the bill number, and no
+                    // dates or bill type.
                     this.ClientName = Data.TryGetValue("CLIENT_NAME", out dataObj) ? Data["CLIENT_NAME"].Convert<string>() : "";
                     this.Amount = Data.TryGetValue("BILL_AMOUNT", out dataObj) ? Data["BILL_AMOUNT"].Convert<decimal?>() : 0;
                     this.ClientId = Data.TryGetValue("CLIENT_ID", out dataObj) ? Data["CLIENT_ID"].Convert<int>() : 0;
                     this.BillNum = Data.TryGetValue("BILL_NUM", out dataObj) ? Data["BILL_NUM"].Convert<string>() : "0";
                     this.PayWay = Data.TryGetValue("PAYMENT_METHOD", out dataObj) ? Data["PAYMENT_METHOD"].Convert<int?>() : 0;
                     this.Memo = Data.TryGetValue("MEMO", out dataObj) ? Data["MEMO"].Convert<string>() : "";
+                    this.BillBeginDate = Data.TryGetValue("BILL_BEGIN_DATE", out dataObj) ? Data["BILL_BEGIN_DATE"].Convert<DateTime?>() : null;
+                    this.BillDate = Data.TryGetValue("BILL_DATE", out dataObj) ? Data["BILL_DATE"].Convert<DateTime?>() : null;
+                    this.BillType = Data.TryGetValue("TYPE", out dataObj) ? Data["TYPE"].Convert<int?>() : null;
                 }
 
             }
