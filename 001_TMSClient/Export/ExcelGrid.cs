@@ -9,7 +9,7 @@ using NPOI.XSSF.UserModel;
 namespace Export
 {
     /// <summary>
-    /// 按列把 DataTable 的行写入 Excel 文件: .xlsx 写 Office Open XML, 其他扩展名写 .xls
+    /// 按列把 DataTable 的行写入 Excel 文件: .xlsx 写 Office Open XML, .csv 写逗号分隔文本, 其他扩展名写 .xls
     /// </summary>
     public class ExcelGrid
     {
@@ -75,6 +75,25 @@ namespace Export
                         }
                     }
                 }
+            }
+
+            if (".csv".Equals(Path.GetExtension(path), StringComparison.OrdinalIgnoreCase))
+            {
+                //按单元格的文本写出, 含逗号、引号或换行的加引号
+                using (var writer = new StreamWriter(path, false, new System.Text.UTF8Encoding(true)))
+                {
+                    for (int r = 0; r <= sheet.LastRowNum; r++)
+                    {
+                        var cells = new List<string>();
+                        for (int c = 0; c < Columns.Count; c++)
+                        {
+                            string text = sheet.GetRow(r).GetCell(c).ToString();
+                            cells.Add(text.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0 ? text : "\"" + text.Replace("\"", "\"\"") + "\"");
+                        }
+                        writer.WriteLine(string.Join(",", cells));
+                    }
+                }
+                return;
             }
 
             using (var stream = new FileStream(path, FileMode.Create, FileAccess.Write))

@@ -92,6 +92,22 @@ namespace TMS.Tests
             }
         }
 
+        [Fact]
+        public void ExcelGrid_ACsvPathGetsCommaSeparatedText()
+        {
+            var table = new System.Data.DataTable();
+            table.Columns.Add("NAME");
+            table.Columns.Add("AMOUNT", typeof(decimal));
+            table.Rows.Add("南京, 仓库", 12.5m);
+            var grid = new Export.ExcelGrid { ItemSource = table };
+            grid.Columns.Add(new Export.ExcelGridTextColumn("名称", "NAME"));
+            grid.Columns.Add(new Export.ExcelGridTextColumn("金额", "AMOUNT"));
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".csv");
+            grid.ToExcel(path, null);
+            Assert.Equal(new[] { "名称,金额", "\"南京, 仓库\",12.5" }, System.IO.File.ReadAllLines(path, Encoding.UTF8));
+            System.IO.File.Delete(path);
+        }
+
         static string SendAndRead(NetworkStream stream, string text)
         {
             var bytes = Encoding.UTF8.GetBytes(text);

@@ -220,7 +220,7 @@ namespace TMS.Client.ViewModels.WIN
         public void Browse() {
             Microsoft.Win32.SaveFileDialog fileDialog = new Microsoft.Win32.SaveFileDialog();
             // ExcelCheck only picks the dialog filter and extension here; Save does not read it or
-            // CsvCheck.
+            // CsvCheck: the chosen file's extension decides whether ExcelGrid writes Excel or CSV.
             if (ExcelCheck)
             {
                 fileDialog.Filter = "excel|*.xlsx";
