@@ -260,8 +260,8 @@ namespace TMS.Client
                     if (item.ToString() == "W_User" || item.ToString() == "R_User") { menu6.Children.Add(new MainMenuItemViewModel(new MainMenuItemModel("用户管理", "/Views/CF/UserManagementListPage.xaml"), NemuClickCommand)); num6 += item.ToString(); }
                     if (item.ToString() == "W_Role") { menu6.Children.Add(new MainMenuItemViewModel(new MainMenuItemModel("角色权限", "/Views/CF/RolePermissionsListPage.xaml"), NemuClickCommand)); num6 += item.ToString(); }
                     if (item.ToString() == "W_AutoTrackingConfig" || item.ToString() == "W_TrackingStatusConfig" || item.ToString() == "W_ExchangeRate" || item.ToString() == "R_AutoTrackingConfig" || item.ToString() == "R_TrackingStatusConfig" || item.ToString() == "R_ExchangeRate") { menu6.Children.Add(new MainMenuItemViewModel(new MainMenuItemModel("系统设置", "/Views/CF/SystemSettingPage.xaml"), NemuClickCommand)); num6 += item.ToString(); }
-                    if (item.ToString() == "W_LabelConfig") { menu6.Children.Add(new MainMenuItemViewModel(new MainMenuItemModel("标签管理", "/Views/CF/LabelManagementPage.xaml"), NemuClickCommand)); num6 += item.ToString(); }
-                    if (item.ToString() == "W_SystemTool" || item.ToString() == "R_LabelConfig") { menu6.Children.Add(new MainMenuItemViewModel(new MainMenuItemModel("系统工具", "/Views/CF/ToolsPage.xaml"), NemuClickCommand)); num6 += item.ToString(); }
+                    if (item.ToString() == "W_LabelConfig" || item.ToString() == "R_LabelConfig") { menu6.Children.Add(new MainMenuItemViewModel(new MainMenuItemModel("标签管理", "/Views/CF/LabelManagementPage.xaml"), NemuClickCommand)); num6 += item.ToString(); }
+                    if (item.ToString() == "W_SystemTool") { menu6.Children.Add(new MainMenuItemViewModel(new MainMenuItemModel("系统工具", "/Views/CF/ToolsPage.xaml"), NemuClickCommand)); num6 += item.ToString(); }
                 }
                 // Groups are added in fixed order 0 to 6, whatever order the permissions arrive
                 // in. Each group is passed through DiscountM so that a page granted by both its W_
