@@ -294,11 +294,10 @@ namespace TMS.Client.ViewModels.FM
             List<Dictionary<string, object>> obj = new List<Dictionary<string, object>>();
             foreach (DataRow Row in Data.Rows)
             {
-                // The loop stops at the first row without a cost type, so any rows after it are
-                // not sent, even if they are filled in.
+                // Rows without a cost type are skipped; the filled rows after them are still sent.
                 if (string.IsNullOrWhiteSpace(Row["COST_TYPE"].Convert<string>()))
                 {
-                    break;
+                    continue;
                 }
                 // 公共参数
                 Dictionary<string, object> pairs = new Dictionary<string, object>();
