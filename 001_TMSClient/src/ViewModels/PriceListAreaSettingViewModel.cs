@@ -199,11 +199,11 @@ namespace TMS.Client.ViewModels
             if (rows.Count > 0)
             {
                 List<dynamic> list = new List<dynamic>();
+                List<dynamic> stored = new List<dynamic>();
                 foreach (DataRow row in rows)
                 {
-                    // priceId ends up holding the PRICE_ID of the last ticked row only. It picks
-                    // update or addBatch for the whole batch, while each payload entry gets Id as
-                    // its priceId.
+                    // A row's own PRICE_ID puts it in the update batch (stored) or the add batch,
+                    // while each payload entry gets Id as its priceId.
                     priceId = Converter.Convert<int?>(row["PRICE_ID"]);
                     dynamic dynamic = new
                     {
@@ -232,7 +232,7 @@ namespace TMS.Client.ViewModels
                     {
                         mes += Language.Get("Lang.Alert.Required", "Lang.Partition") + "\r\n";
                     }
-                    list.Add(dynamic);
+                    (priceId > 0 ? stored : list).Add(dynamic);
                 }
                 if(!string.IsNullOrEmpty(mes))
                 {
@@ -240,13 +240,13 @@ namespace TMS.Client.ViewModels
                 }
                 else
                 {
-                    // A row that already has a positive PRICE_ID is stored, so the batch goes to
-                    // update. Imported or newly added rows have no PRICE_ID and go to addBatch.
-                    if (priceId > 0)
+                    // Rows that already have a positive PRICE_ID are stored and go to update.
+                    // Imported or newly added rows have no PRICE_ID and go to addBatch.
+                    if (stored.Count > 0)
                     {
                         try
                         {
-                            var json = JsonConvert.SerializeObject(list);
+                            var json = JsonConvert.SerializeObject(stored);
                             Result<int?> res = DataRequest.Post<int?>("/area/update", json, 1000 * 60, true);
                             if (res.Status == "success")
                             {
@@ -265,7 +265,7 @@ namespace TMS.Client.ViewModels
                             System.Windows.MessageBox.Show(ex.Message);
                         }
                     }
-                    else
+                    if (list.Count > 0)
                     {
                         try
                         {
@@ -347,6 +347,8 @@ namespace TMS.Client.ViewModels
                 dict.Add("", "PRICE_ID");
 
                 DataTable dt = ExcelHelper.ExcelToTable(dlg.FileName, dict);
+                // 目的地不存在的行不进入表格
+                List<DataRow> notExist = new List<DataRow>();
                 try
                 {
                     //开始读取上传的excel文件中的数据 
@@ -382,6 +384,7 @@ namespace TMS.Client.ViewModels
                         {
 
                             sqlString += string.Format(dt.Rows[i]["NAME"].ToString() + ":" + Language.Get("Lang.Alert.NotExist", "Lang.Des") + "\r\n");
+                            notExist.Add(dt.Rows[i]);
                         }
                        
                         else
@@ -389,6 +392,7 @@ namespace TMS.Client.ViewModels
                             Data = dt;
                         }
                     }
+                    notExist.ForEach(dt.Rows.Remove);
                     if (!string.IsNullOrEmpty(sqlString))
                     {
                         TextWindow ttf = new TextWindow();
