@@ -81,7 +81,7 @@ namespace TMS.Server.Common
                 return null;
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // 请求失败时没有服务端的应答
                 return null;
